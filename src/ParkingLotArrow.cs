@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Marker type with no behaviour of its own.
+/// </summary>
+public class ParkingLotArrow : MonoBehaviour
+{
+}

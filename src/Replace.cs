@@ -1,0 +1,17 @@
+using UnityEngine;
+
+/// <summary>
+/// Swaps itself for replaceObj at the same pose and parent, then destroys itself.
+/// </summary>
+public class Replace : MonoBehaviour {
+
+	public GameObject replaceObj;
+
+	// Use this for initialization
+	void Awake () {
+		Debug.Log("xdcfds");
+		GameObject fuck = (GameObject)Instantiate(replaceObj,transform.position,transform.rotation);
+		fuck.transform.parent = transform.parent;
+		Destroy(gameObject);
+	}
+}

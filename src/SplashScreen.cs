@@ -1,0 +1,158 @@
+using UnityEngine;
+using UnityEngine.UI;
+using System.Collections;
+using DG.Tweening;
+
+public class SplashScreen : MonoBehaviour
+{
+
+    /// <summary>
+    /// Splashes the image.
+    /// </summary>
+    [System.Serializable]
+    public class SplashImage
+    {
+        public Sprite splashSprite;
+        public bool useScale;
+        [Range(0.5f, 3f)]
+        public float showDuration=0.5f;
+        [Range(0.5f, 3f)]
+        public float keepDuration = 0.5f;
+        [Range(0.5f, 3f)]
+        public float hideDuration = 0.5f;
+    }
+
+    public Image splashImage;
+    public SplashImage[] splashAnims;
+    private AsyncOperation async = null;
+    private Image lastLogo;
+
+    private bool haveHideLastLogo = false;
+
+    private bool showLogoAnimOver = false;
+    private bool loadAssetOver = false;
+
+	// Use this for initialization
+	void Start ()
+	{
+        ShowLogo(() =>
+        {
+
+            ChangeScene();
+        });
+
+        // Loading starts one second in, in parallel with the logo animation; activation waits for
+        // the animation to finish.
+        Invoke("Load_Scene", 1f);
+
+
+       
+    }
+
+
+    public void ShowLogo(System.Action _callBack=null)
+    {
+        Sequence imgseq = DOTween.Sequence();
+        Sequence scaleseq = DOTween.Sequence();
+
+        for (int i = 0; i < splashAnims.Length; i++)
+        {
+            Sequence seq = DOTween.Sequence();
+            // Each splash entry gets its own copy of the template image, starting transparent.
+            Image img =CopyObj(splashImage.gameObject, splashImage.transform.parent).GetComponent<Image>();
+            img.sprite = splashAnims[i].splashSprite;
+            img.color = Color.clear;
+
+
+            Tween colorIn = img.DOColor(Color.white, splashAnims[i].showDuration);
+            // Scale tween spans the entry's full show+keep+hide time, but runs only if useScale is
+            // set, in its own sequence.
+            Tween scale = img.transform.DOScale(img.transform.localScale*1.1f, splashAnims[i].showDuration + splashAnims[i].keepDuration + splashAnims[i].hideDuration);
+            // colorOut is never appended, so images fade in and hold but do not fade out through
+            // this sequence.
+            Tween colorOut = img.DOColor(Color.clear, splashAnims[i].hideDuration);
+            
+            
+            seq.Append(colorIn);
+            seq.AppendInterval(splashAnims[i].keepDuration);
+            if (splashAnims[i].useScale) {
+                scaleseq.Append(scale);
+            }
+
+
+            imgseq.Append(seq);
+        }
+
+        imgseq.PlayForward();
+        scaleseq.PlayForward();
+        // ChangeScene runs on completion; if this fires before Load_Scene has run, async is still
+        // null.
+        imgseq.OnComplete(() =>
+        {
+            if (_callBack != null)
+            {
+                _callBack();
+            }
+        });
+    }
+
+    public void HideLastLogo(System.Action _callBack = null)
+    {
+        if (!haveHideLastLogo)
+        {
+            haveHideLastLogo = true;
+            // lastLogo is never assigned in this class.
+            lastLogo.DOColor(Color.clear,splashAnims[splashAnims.Length-1].hideDuration).OnComplete(()=>
+            {
+                if(_callBack!=null){
+                    _callBack();
+                }
+            });
+        }
+    }
+
+    public void Load_Scene()
+    {
+        StartCoroutine(LoadScene());
+    }
+
+
+	
+    IEnumerator LoadScene()
+    {
+        async = Application.LoadLevelAsync(1);
+        // Holding activation keeps progress at 0.9 once loading is done, hence the 0.9 threshold
+        // below.
+        async.allowSceneActivation = false;
+        while (async.progress<0.9f)
+        {
+            yield return new WaitForEndOfFrame();
+        }
+        loadAssetOver=true;
+        yield return new WaitForEndOfFrame();
+       
+    }
+
+
+    public void ChangeScene()
+    {
+        async.allowSceneActivation = true;
+    }
+
+
+    public GameObject CopyObj(GameObject _Prefab, Transform _parent)
+    {
+
+        GameObject obj = (GameObject)Instantiate(_Prefab);
+        
+        obj.transform.SetParent(_parent);
+
+        obj.SetActive(true);
+
+
+        obj.transform.localScale = _Prefab.transform.localScale;
+        obj.transform.localPosition = _Prefab.transform.localPosition;
+        return obj;
+
+    }
+}

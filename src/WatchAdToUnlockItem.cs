@@ -1,0 +1,89 @@
+using UnityEngine;
+using UnityEngine.UI;
+using UnityEngine.SceneManagement;
+
+public class WatchAdToUnlockItem : ZallalinComponent {
+	private static WatchAdToUnlockItem sington;
+	public Text info;
+	public Transform body;
+	public GameObject messTarget;
+	public string buyFunction;
+	public string watchadFunction;
+
+	public Text itembuyText;
+
+	public Image buttonimage;
+	public Sprite noad;
+	public Sprite havead;
+
+	public void OnBuy(){
+		// SendMessage calls the method named buyFunction on messTarget; Unity logs an error if no
+		// receiver exists.
+		messTarget.SendMessage (buyFunction);
+		Close ();
+	}
+
+	void Update(){
+		// Polled every frame so the ad button sprite follows whether a rewarded ad is loaded.
+		if (ZallalinSDK.Instance ().IsRewardAdReady ()) {
+			buttonimage.sprite = havead;
+		} else {
+			buttonimage.sprite = noad;
+		}
+	}
+
+	public void OnWatchAd(){
+		if (watchadFunction != string.Empty) {
+			if (ZallalinSDK.Instance().IsRewardAdReady()==true) {
+				ZallalinSDK.Instance().WatchRewardAd (this);
+			} else {
+				InfoWindowsCtrl.AddInfo(gameObject,"No Ad Available PLEASE CHECK YOUR INTERNET CONNECTION.",string.Empty,true,string.Empty,false,0,string.Empty,false);
+			}
+		}
+	}
+
+	/// <summary>
+	/// Called back after WatchRewardAd(this) completes; only then is the watch-ad method sent and
+	/// the dialog closed.
+	/// </summary>
+	public override void OnRewardAdCompleted() {
+		messTarget.SendMessage (watchadFunction);
+		Close ();
+	}
+
+	public void Close(){
+		UITween.HideTween("WatchAdToUnlockItem");
+	}
+
+	public static void CloseInfo(){
+		if (sington != null) {
+			// Hides through the UITween on whichever dialog FindObjectOfType returns, not through
+			// sington.
+			FindObjectOfType<WatchAdToUnlockItem> ().GetComponent<UITween> ().HideAllThisName ();
+		}
+	}
+
+	public static void AddInfo(GameObject target,string info , string itemtext = "" ,string buyFunction = "" ,string watchadFunction = ""){
+		// Every request recentres the dialog and replaces target and method names, so only the
+		// latest request is answered.
+		if (sington != null) {
+			UITween.ShowTween("WatchAdToUnlockItem");
+			sington.transform.localScale = Vector3.one;
+			sington.GetComponent<RectTransform> ().anchoredPosition = Vector2.zero;
+			sington.itembuyText.text = itemtext ;
+			sington.messTarget = target;
+			sington.buyFunction = buyFunction;
+			sington.watchadFunction = watchadFunction;
+		} else {
+			// FindObjectOfType skips inactive objects, so the dialog must be active on the first
+			// call.
+			sington = FindObjectOfType<WatchAdToUnlockItem> ().GetComponent<WatchAdToUnlockItem>();
+			sington.transform.localScale = Vector3.one;
+			sington.GetComponent<RectTransform> ().anchoredPosition = Vector2.zero;
+			sington.itembuyText.text = itemtext;
+			sington.messTarget = target;
+			sington.buyFunction = buyFunction;
+			sington.watchadFunction = watchadFunction;
+		}
+	}
+}
