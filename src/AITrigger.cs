@@ -1,6 +1,4 @@
 using UnityEngine;
-using eeGames.Helpers;
-using Poly2Tri;
 
 public class AITrigger : MonoBehaviour
 {

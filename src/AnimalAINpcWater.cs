@@ -42,15 +42,17 @@ public class AnimalAINpcWater : AnimalAINpc
                 VerticalValue = 0.5f;
                 speed = 1f;
                 walk();
-                // The run clip crossfade right after overrides the swim one, so in water the run
-                // clip still ends up playing.
+                // Swims in water; on land it uses the run clip.
                 if (Inwater)
                 {
                     animation[swim.name].speed = 1.3f;
                     animation.CrossFade(swim.name, 0.2f);
                 }
-                animation[run.name].speed = 1.3f;
-                animation.CrossFade(run.name, 0.2f);
+                else
+                {
+                    animation[run.name].speed = 1.3f;
+                    animation.CrossFade(run.name, 0.2f);
+                }
             }
             else if (state == DinosaurStates.idle)
             {
@@ -67,8 +69,11 @@ public class AnimalAINpcWater : AnimalAINpc
                     animation[swim.name].speed = 1.3f;
                     animation.CrossFade(swim.name, 0.2f);
                 }
-                animation[run.name].speed = 1.3f;
-                animation.CrossFade(run.name, 0.2f);
+                else
+                {
+                    animation[run.name].speed = 1.3f;
+                    animation.CrossFade(run.name, 0.2f);
+                }
             }
         }
     }

@@ -22,9 +22,8 @@ public class BuyCarControl : MonoBehaviour, IEnhancedScrollerDelegate
     {
         if (_data != null)
         {
-            // Jumps without a tween. With 5 cars and dataNumberMuti 3, _data.Count is 15, so
-            // item_i 1 lands on data index 14.
-            scroller.JumpToDataIndex(_data.Count - 2 + item_i, 0, 0, true, EnhancedScroller.TweenType.immediate, 0);
+            // Jumps without a tween. One copy is _data.Count / dataNumberMuti long.
+            scroller.JumpToDataIndex(_data.Count / scroller.dataNumberMuti - 2 + item_i, 0, 0, true, EnhancedScroller.TweenType.immediate, 0);
         }        
     }
     private void LoadData()

@@ -1,5 +1,3 @@
-using milaTor.UnityExtensions;
-using milaTor.Utility;
 using milaTor.Widget;
 using UnityEngine;
 using DG.Tweening;

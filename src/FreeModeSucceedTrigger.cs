@@ -19,6 +19,7 @@ public class FreeModeSucceedTrigger : MonoBehaviour
             && (coll.transform.root.name != "NPC")
             && doOnce)
         {
+            doOnce = false;
             milaTor.Widget.WidgetManager.Instance.Push(milaTor.Widget.WidgetName.FreeModeEndReewardPanel, true);
             FreeModeEndRewardPanelW w = milaTor.Widget.WidgetManager.Instance.GetWidget(milaTor.Widget.WidgetName.FreeModeEndReewardPanel) as FreeModeEndRewardPanelW;
             w.PlayAnim(delegate ()

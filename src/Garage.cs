@@ -5,6 +5,7 @@ using EnhancedUI;
 using EnhancedUI.EnhancedScroller;
 using eeGames.Widget;
 using DG.Tweening;
+using GameDataEditor;
 
 public class Garage : ZallalinComponent
 {

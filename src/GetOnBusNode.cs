@@ -1,14 +1,5 @@
 using System.Collections.Generic;
 using DG.Tweening;
-using NodeCanvas.BehaviourTrees;
-using NodeCanvas.DialogueTrees;
-using NodeCanvas.Framework;
-using NodeCanvas.StateMachines;
-using NodeCanvas.Tasks.Actions;
-using NodeCanvas.Tasks.Conditions;
-using ParadoxNotion;
-using ParadoxNotion.Design;
-using NodeCanvas.MonoManagement;
 using UnityEngine;
 
 public class GetOnBusNode : MissionNode
@@ -84,33 +75,29 @@ public class GetOnBusNode : MissionNode
 	{
 		
 		BusContainer.sington.inbusPersons.Add(getInList[nowindex]);
-		nowindex ++;
+		// Index is copied so the callback boards that person, not whatever nowindex holds
+		// later.
+		var lastIndex = nowindex;
 		// People before the last get their own callback and another timed call; the last also
 		// finishes the mission once it arrives.
 		if(nowindex<getInList.Count-1)
 		{			
-			// Index is copied so the callback boards that person, not whatever nowindex holds
-			// later.
-			var lastIndex = nowindex;
 			getInList[nowindex].WalkToTarget(info.list,null,()=> {
 				GetOnCarOver(getInList[lastIndex]);
 			});
-			
+			nowindex ++;
 			Invoke("NextPeople", nextPeopleTime);
 		}
-		else if(nowindex == getInList.Count-1)
+		else
 		{			
 			getInList[nowindex].WalkToTarget(info.list,null,()=> {
 				
-				Debug.Log("nowindex:"+nowindex + "ReachTarget");
-				var lastIndex = nowindex;
+				Debug.Log("nowindex:"+lastIndex + "ReachTarget");
 				GetOnCarOver(getInList[lastIndex]);
 
 				AllWalkOver();
 			});
 		}
-		else
-			Debug.Log("Last people start walk");
 	}
 
     
@@ -142,10 +129,8 @@ public class GetOnBusNode : MissionNode
 		CarParkGameRule.single.userCar.canControl = false;
 		CarParkGameRule.single.decreaseTime = false;
 		info = obj.GetComponent<BusRoadInfo>();
-		// The first walker has no end callback, so it never runs GetOnCarOver.
-		getInList[nowindex].WalkToTarget(info.list);
 		UITween.HideTween("OpenBusDoor");
-		Invoke("NextPeople", nextPeopleTime);
+		NextPeople();
 	}
 
 	/// <summary>

@@ -4,7 +4,7 @@ public class LevelAndScenePanelControl : MonoBehaviour {
 
 	public bool isShow;
 	private static LevelAndScenePanelControl _instance = null;
-	public milaTor.Widget.UITween[] uitween;
+	public UITween[] uitween;
 	
 	public static LevelAndScenePanelControl instance {
 		get {

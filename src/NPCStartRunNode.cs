@@ -45,7 +45,7 @@ public class NPCStartRunNode : MissionNode {
         {
             return;
         }
-
+        isRun = true;
         CarParkGameRule.single.NPCCar.StartRun();
  
     }

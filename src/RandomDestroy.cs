@@ -1,4 +1,5 @@
 using UnityEngine;
+using ExtensityMethodLibrary;
 using System.Collections.Generic;
 
 public class RandomDestroy : MonoBehaviour

@@ -30,9 +30,8 @@ public class RandomStopPosition : MonoBehaviour {
         ExtensityMethod.ClearNullItem(ref stopPoints);
         if (stopPoints.Count > 0)
         {
-            // The int Random.Range leaves out its upper bound, so the last point is never chosen;
-            // with one point num is 0.
-            int num = Random.Range(0, stopPoints.Count-1);
+            // The int Random.Range leaves out its upper bound, so any point can be chosen.
+            int num = Random.Range(0, stopPoints.Count);
             GameObject good = (GameObject)stopPoints[num];
             good.name = "CarStartPoint";
             // Detached from this hierarchy so it survives deleting the other points and moves

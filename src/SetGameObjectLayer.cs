@@ -1,4 +1,5 @@
 using UnityEngine;
+using ExtensityMethodLibrary;
 
 public class SetGameObjectLayer : MonoBehaviour
 {

@@ -23,13 +23,13 @@ public class WatchADsToSkipLevel : MonoBehaviour {
 
     public void SuccessSkipLevel()
     {
-        Main.Sington().GetNowLevelData(Main.Sington().GetUserData().nowlevel + 1).isunlcok = true;
-        if (Main.Sington().GetNowLevelData(Main.Sington().GetUserData().nowlevel + 1) == null)
+        if (Main.Sington().GetUserData().nowlevel + 1 > 40)
         {
             Loading.LoadScene("Cover", "Loading");
         }
         else
         {
+            Main.Sington().GetNowLevelData(Main.Sington().GetUserData().nowlevel + 1).isunlcok = true;
             Main.Sington().GetUserData().nowlevel++;
             // Sets TimeManager.scale to 1 before reloading the current scene with the next level
             // index.
@@ -47,13 +47,8 @@ public class WatchADsToSkipLevel : MonoBehaviour {
     public void FreshState()
     {
         // Scale zero hides the button but keeps this object active, so Update still runs every
-        // frame.
-        if (Main.Sington().GetUserData().nowlevel + 1 > 40 && transform.localScale != Vector3.zero)
-        {
-            transform.localScale = Vector3.zero;
-        }
-        // The button shows only while the next level is still locked.
-        if (Main.Sington().GetNowLevelData(Main.Sington().GetUserData().nowlevel + 1).isunlcok)
+        // frame. The button shows only while the next level exists and is still locked.
+        if (Main.Sington().GetUserData().nowlevel + 1 > 40 || Main.Sington().GetNowLevelData(Main.Sington().GetUserData().nowlevel + 1).isunlcok)
         {
             if (transform.localScale != Vector3.zero)
             {

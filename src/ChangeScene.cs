@@ -1,0 +1,24 @@
+using UnityEngine;
+
+/// <summary>
+/// Scene change behind a fade: the screen darkens over the first half of fadeTime, the scene
+/// loads at full black, and the screen clears over the second half. A call made while a change
+/// is still running is ignored.
+/// </summary>
+public static class ChangeScene
+{
+    // The scene that was active when the last change started (Shop.Back returns there).
+    public static string lastSceneName = string.Empty;
+
+    private static FadeRunner runner;
+
+    public static void StartChange(string sceneName, float fadeTime)
+    {
+        if (runner != null && runner.isRunning)
+            return;
+        if (runner == null)
+            runner = FadeRunner.Create("ChangeScene");
+        lastSceneName = Application.loadedLevelName;
+        runner.Play(fadeTime * 0.5f, fadeTime * 0.5f, 0, () => Application.LoadLevel(sceneName));
+    }
+}

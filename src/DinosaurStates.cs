@@ -1,0 +1,7 @@
+public enum DinosaurStates
+{
+    walk,
+    run,
+    idle,
+    escape
+}

@@ -1,0 +1,6 @@
+public enum HeadlightState
+{
+    None,
+    LowBeam,
+    HighBeam
+}

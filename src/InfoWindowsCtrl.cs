@@ -1,0 +1,163 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// The message box. AddInfo shows the message with OK and Cancel buttons; each button closes the
+/// box and then sends its method name to the target (nothing is sent for an empty name).
+/// okOnly hides Cancel. With showPriceAndAd the price and an ad button appear: the ad button plays
+/// a rewarded ad and sends watchAdMethod once the reward is earned.
+/// One box is kept per scene: the prefab "InfoWindows" from Resources when it carries this
+/// component, else a small box built here. A new message replaces the shown one.
+/// </summary>
+public class InfoWindowsCtrl : ZallalinComponent
+{
+    private static InfoWindowsCtrl box;
+
+    public Text message;
+    public Text priceText;
+    public Button okButton;
+    public Button cancelButton;
+    public Button watchAdButton;
+
+    public GameObject target;
+    public string okMethod;
+    public string cancelMethod;
+    public string watchAdMethod;
+
+    private int shown;
+    private int adShown;
+    private GameObject adTarget;
+    private string adMethod;
+    private bool wired;
+
+    public static void AddInfo(GameObject target, string message, string okMethod = "", bool okOnly = false, string cancelMethod = "", bool showPriceAndAd = false, int price = 0, string watchAdMethod = "", bool flag9 = false)
+    {
+        if (box == null)
+            box = MakeBox();
+        box.Open(target, message, okMethod, okOnly, cancelMethod, showPriceAndAd, price, watchAdMethod);
+    }
+
+    static InfoWindowsCtrl MakeBox()
+    {
+        GameObject prefab = Resources.Load<GameObject>("InfoWindows");
+        if (prefab != null && prefab.GetComponent<InfoWindowsCtrl>() != null)
+        {
+            GameObject copy = (GameObject)Instantiate(prefab);
+            copy.name = "InfoWindows";
+            return copy.GetComponent<InfoWindowsCtrl>();
+        }
+
+        GameObject root = new GameObject();
+        root.name = "InfoWindows";
+        root.AddComponent<Image>().color = new Color(0, 0, 0, 0.6f);
+        InfoWindowsCtrl ctrl = root.AddComponent<InfoWindowsCtrl>();
+        ctrl.message = MakeText(root.transform, "Message", string.Empty, new Vector3(0, 60, 0));
+        ctrl.priceText = MakeText(root.transform, "Price", string.Empty, new Vector3(0, 0, 0));
+        ctrl.okButton = MakeButton(root.transform, "OK", "OK", new Vector3(-120, -80, 0));
+        ctrl.cancelButton = MakeButton(root.transform, "Cancel", "Cancel", new Vector3(120, -80, 0));
+        ctrl.watchAdButton = MakeButton(root.transform, "WatchAd", "Watch Ad", new Vector3(0, -160, 0));
+        return ctrl;
+    }
+
+    static Text MakeText(Transform parent, string name, string text, Vector3 position)
+    {
+        GameObject go = new GameObject();
+        go.name = name;
+        go.transform.SetParent(parent, false);
+        go.transform.localPosition = position;
+        Text label = go.AddComponent<Text>();
+        label.text = text;
+        return label;
+    }
+
+    static Button MakeButton(Transform parent, string name, string label, Vector3 position)
+    {
+        GameObject go = new GameObject();
+        go.name = name;
+        go.transform.SetParent(parent, false);
+        go.transform.localPosition = position;
+        go.AddComponent<Image>();
+        Button button = go.AddComponent<Button>();
+        MakeText(go.transform, "Text", label, Vector3.zero);
+        return button;
+    }
+
+    void Awake()
+    {
+        Wire();
+    }
+
+    // Hooks the buttons up once; a box built in code gets its buttons after Awake.
+    void Wire()
+    {
+        if (wired || okButton == null)
+            return;
+        wired = true;
+        okButton.onClick.AddListener(OnOk);
+        if (cancelButton != null)
+            cancelButton.onClick.AddListener(OnCancel);
+        if (watchAdButton != null)
+            watchAdButton.onClick.AddListener(OnWatchAd);
+    }
+
+    void Open(GameObject target, string message, string okMethod, bool okOnly, string cancelMethod, bool showPriceAndAd, int price, string watchAdMethod)
+    {
+        Wire();
+        shown++;
+        this.target = target;
+        this.okMethod = okMethod;
+        this.cancelMethod = cancelMethod;
+        this.watchAdMethod = watchAdMethod;
+        this.message.text = message;
+        if (cancelButton != null)
+            cancelButton.gameObject.SetActive(!okOnly);
+        if (priceText != null)
+        {
+            priceText.gameObject.SetActive(showPriceAndAd);
+            priceText.text = price.ToString();
+        }
+        if (watchAdButton != null)
+            watchAdButton.gameObject.SetActive(showPriceAndAd);
+        transform.localScale = Vector3.one;
+        gameObject.SetActive(true);
+    }
+
+    public void OnOk()
+    {
+        Close();
+        Send(target, okMethod);
+    }
+
+    public void OnCancel()
+    {
+        Close();
+        Send(target, cancelMethod);
+    }
+
+    public void OnWatchAd()
+    {
+        adTarget = target;
+        adMethod = watchAdMethod;
+        adShown = shown;
+        ZallalinSDK.Instance().WatchRewardAd(this);
+    }
+
+    public override void OnRewardAdCompleted()
+    {
+        // The box closes only if it still shows the message the ad was asked from.
+        if (adShown == shown)
+            Close();
+        Send(adTarget, adMethod);
+    }
+
+    public void Close()
+    {
+        gameObject.SetActive(false);
+    }
+
+    static void Send(GameObject receiver, string method)
+    {
+        if (receiver != null && !string.IsNullOrEmpty(method))
+            receiver.SendMessage(method);
+    }
+}

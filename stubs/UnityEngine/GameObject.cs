@@ -1,0 +1,200 @@
+// Stand-in for the Unity engine: GameObject (components, active state, tags, Find, SendMessage).
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace UnityEngine
+{
+    public enum SendMessageOptions { RequireReceiver = 0, DontRequireReceiver = 1 }
+
+    public sealed class GameObject : Object
+    {
+        internal readonly List<Component> m_components = new List<Component>();
+        internal Transform m_transform;
+        internal bool m_activeSelf = true, m_keep, m_asset, m_registered;
+        internal string m_tag = "Untagged";
+        public int layer;
+        public bool isStatic;
+
+        public GameObject() : this("New Game Object") { }
+        public GameObject(string name) : this(name, true, false) { }
+        public GameObject(string name, params Type[] components) : this(name, true, Array.IndexOf(components, typeof(RectTransform)) >= 0)
+        {
+            foreach (var t in components) if (t != typeof(Transform) && t != typeof(RectTransform)) AddComponent(t);
+        }
+        internal GameObject(string name, bool register, bool rect)
+        {
+            m_name = name ?? "";
+            m_transform = rect ? new RectTransform() : new Transform();
+            Attach(m_transform);
+            if (register) RegisterTree();
+        }
+
+        internal void Attach(Component c)
+        {
+            c.m_go = this;
+            m_components.Add(c);
+            if (m_registered && c is MonoBehaviour mb) Engine.behaviours.Add(mb);
+        }
+
+        internal void RegisterTree()
+        {
+            if (!m_registered)
+            {
+                m_registered = true;
+                Engine.objects.Add(this);
+                foreach (var c in m_components) if (c is MonoBehaviour mb) Engine.behaviours.Add(mb);
+            }
+            foreach (var ch in m_transform.m_children) ch.gameObject.RegisterTree();
+        }
+
+        public Transform transform => m_transform;
+        public GameObject gameObject => this;
+        public bool activeSelf => m_activeSelf;
+        public bool activeInHierarchy => m_activeSelf && !m_destroyed && !m_asset && (m_transform.m_parent == null || m_transform.m_parent.gameObject.activeInHierarchy);
+        internal bool IsAsset => m_asset || (m_transform.m_parent != null && m_transform.m_parent.gameObject.IsAsset);
+        // Active up the hierarchy, where a prefab asset counts by its own flags (for component searches).
+        internal bool ActiveForSearch => m_activeSelf && (m_transform.m_parent == null || m_transform.m_parent.gameObject.ActiveForSearch);
+        [Obsolete] public bool active { get => activeInHierarchy; set => SetActive(value); }
+
+        public void SetActive(bool value)
+        {
+            if (m_activeSelf == value || m_destroyed) return;
+            bool was = activeInHierarchy;
+            m_activeSelf = value;
+            Engine.HierarchyChanged(this, was);
+        }
+
+        public string tag { get => m_tag; set => m_tag = value ?? "Untagged"; }
+        public bool CompareTag(string tag) => m_tag == tag;
+
+        // ---- components ----
+        public T GetComponent<T>() { foreach (var c in m_components) if (c is T t) return t; return default; }
+        public Component GetComponent(Type type) { foreach (var c in m_components) if (type.IsInstanceOfType(c)) return c; return null; }
+        public Component GetComponent(string type)
+        {
+            foreach (var c in m_components) if (c.GetType().Name == type || c.GetType().FullName == type) return c;
+            return null;
+        }
+        public T[] GetComponents<T>() => m_components.OfType<T>().ToArray();
+        public void GetComponents<T>(List<T> results) { results.Clear(); results.AddRange(m_components.OfType<T>()); }
+        public Component[] GetComponents(Type type) => m_components.Where(type.IsInstanceOfType).ToArray();
+
+        public T GetComponentInChildren<T>() => GetComponentInChildren<T>(false);
+        public T GetComponentInChildren<T>(bool includeInactive) { var l = new List<T>(); Children(l, includeInactive, true); return l.Count > 0 ? l[0] : default; }
+        public Component GetComponentInChildren(Type type) => GetComponentInChildren(type, false);
+        public Component GetComponentInChildren(Type type, bool includeInactive) => GetComponentsInChildren(type, includeInactive).FirstOrDefault();
+        public T[] GetComponentsInChildren<T>() => GetComponentsInChildren<T>(false);
+        public T[] GetComponentsInChildren<T>(bool includeInactive) { var l = new List<T>(); Children(l, includeInactive, false); return l.ToArray(); }
+        public void GetComponentsInChildren<T>(bool includeInactive, List<T> results) { results.Clear(); Children(results, includeInactive, false); }
+        public Component[] GetComponentsInChildren(Type type, bool includeInactive = false)
+        {
+            var l = new List<Component>(); Children(l, includeInactive, false);
+            return l.Where(type.IsInstanceOfType).ToArray();
+        }
+
+        void Children<T>(List<T> into, bool includeInactive, bool first)
+        {
+            if (!includeInactive && !ActiveForSearch) return;
+            foreach (var c in m_components) if (c is T t) { into.Add(t); if (first) return; }
+            foreach (var ch in m_transform.m_children)
+            {
+                var g = ch.gameObject;
+                if (includeInactive || g.m_activeSelf) g.Children(into, includeInactive, first);
+                if (first && into.Count > 0) return;
+            }
+        }
+
+        public T GetComponentInParent<T>()
+        {
+            for (var t = m_transform; t != null; t = t.m_parent)
+                if (t.gameObject.ActiveForSearch) { var c = t.gameObject.GetComponent<T>(); if (c != null) return c; }
+            return default;
+        }
+        public Component GetComponentInParent(Type type)
+        {
+            for (var t = m_transform; t != null; t = t.m_parent)
+                if (t.gameObject.ActiveForSearch) { var c = t.gameObject.GetComponent(type); if (c != null) return c; }
+            return null;
+        }
+        public T[] GetComponentsInParent<T>(bool includeInactive = false)
+        {
+            var l = new List<T>();
+            for (var t = m_transform; t != null; t = t.m_parent)
+                if (includeInactive || t.gameObject.ActiveForSearch) l.AddRange(t.gameObject.m_components.OfType<T>());
+            return l.ToArray();
+        }
+
+        public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
+        public Component AddComponent(Type type)
+        {
+            if (type == typeof(Transform)) return m_transform;
+            if (type == typeof(RectTransform)) { if (!(m_transform is RectTransform)) m_transform.BecomeRect(); return m_transform; }
+            if (type == null || type.IsAbstract || !typeof(Component).IsAssignableFrom(type))
+            {
+                Debug.LogError("AddComponent asking for invalid type " + type);
+                return null;
+            }
+            foreach (RequireComponent rc in type.GetCustomAttributes(typeof(RequireComponent), true))
+                foreach (var req in new[] { rc.m_Type0, rc.m_Type1, rc.m_Type2 })
+                    if (req != null && GetComponent(req) == null) AddComponent(req);
+            if (type.IsDefined(typeof(DisallowMultipleComponent), true) && m_components.Any(c => c.GetType() == type))
+            {
+                Debug.LogError("Can't add component '" + type.Name + "' to " + name + " because such a component is already added to the game object!");
+                return null;
+            }
+            var comp = (Component)Activator.CreateInstance(type, true);
+            Attach(comp);
+            if (comp is MonoBehaviour mb && m_registered) Engine.Added(mb);
+            return comp;
+        }
+
+        // ---- messages ----
+        public void SendMessage(string methodName) => Message(methodName, false, null, SendMessageOptions.RequireReceiver, 0);
+        public void SendMessage(string methodName, object value) => Message(methodName, true, value, SendMessageOptions.RequireReceiver, 0);
+        public void SendMessage(string methodName, SendMessageOptions options) => Message(methodName, false, null, options, 0);
+        public void SendMessage(string methodName, object value, SendMessageOptions options) => Message(methodName, true, value, options, 0);
+        public void SendMessageUpwards(string methodName) => Message(methodName, false, null, SendMessageOptions.RequireReceiver, 1);
+        public void SendMessageUpwards(string methodName, object value) => Message(methodName, true, value, SendMessageOptions.RequireReceiver, 1);
+        public void SendMessageUpwards(string methodName, SendMessageOptions options) => Message(methodName, false, null, options, 1);
+        public void SendMessageUpwards(string methodName, object value, SendMessageOptions options) => Message(methodName, true, value, options, 1);
+        public void BroadcastMessage(string methodName) => Message(methodName, false, null, SendMessageOptions.RequireReceiver, 2);
+        public void BroadcastMessage(string methodName, object parameter) => Message(methodName, true, parameter, SendMessageOptions.RequireReceiver, 2);
+        public void BroadcastMessage(string methodName, SendMessageOptions options) => Message(methodName, false, null, options, 2);
+        public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options) => Message(methodName, true, parameter, options, 2);
+
+        // how: 0 this object, 1 this and its parents, 2 this and all its children.
+        void Message(string methodName, bool hasArg, object value, SendMessageOptions options, int how)
+        {
+            var targets = new List<GameObject>();
+            if (how == 1) for (var t = m_transform; t != null; t = t.m_parent) targets.Add(t.gameObject);
+            else if (how == 2) { var l = new List<Transform>(); Children(l, false, false); targets.AddRange(l.Select(t => t.gameObject)); }
+            else targets.Add(this);
+            bool any = false;
+            foreach (var g in targets)
+                if (g.activeInHierarchy) any |= Engine.SendToObject(g, methodName, hasArg, value);
+            if (!any && options == SendMessageOptions.RequireReceiver)
+                Debug.LogError("SendMessage " + methodName + " has no receiver!");
+        }
+
+        // ---- finding ----
+        public static GameObject Find(string name)
+        {
+            if (name == null) return null;
+            bool rootOnly = name.StartsWith("/");
+            var parts = name.Trim('/').Split('/');
+            foreach (var go in Engine.objects.ToArray())
+            {
+                if (go.m_destroyed || go.m_name != parts[0] || !go.activeInHierarchy) continue;
+                if (rootOnly && go.m_transform.m_parent != null) continue;
+                var t = parts.Length == 1 ? go.m_transform : go.m_transform.Find(string.Join("/", parts.Skip(1)));
+                if (t != null && t.gameObject.activeInHierarchy) return t.gameObject;
+            }
+            return null;
+        }
+        public static GameObject FindWithTag(string tag) => FindGameObjectWithTag(tag);
+        public static GameObject FindGameObjectWithTag(string tag) => FindGameObjectsWithTag(tag).FirstOrDefault();
+        public static GameObject[] FindGameObjectsWithTag(string tag) =>
+            Engine.objects.Where(g => !g.m_destroyed && g.m_tag == tag && g.activeInHierarchy).ToArray();
+    }
+}

@@ -1,0 +1,411 @@
+// Stand-in for the Unity engine: layers, colliders as boxes, raycasts, trigger/collision messages, Rigidbody and CharacterController.
+using System;
+using System.Collections.Generic;
+using System.IO;
+
+namespace UnityEngine
+{
+    public struct LayerMask
+    {
+        int m_Mask;
+        public int value { get => m_Mask; set => m_Mask = value; }
+        public static implicit operator int(LayerMask mask) => mask.m_Mask;
+        public static implicit operator LayerMask(int intVal) => new LayerMask { m_Mask = intVal };
+
+        static string[] s_names;
+        // Unity's built-in layers plus the project's from Resources/ProjectSettings/TagsAndLayers.txt ("index name" lines).
+        static string[] Names
+        {
+            get
+            {
+                if (s_names != null) return s_names;
+                var n = new string[32];
+                n[0] = "Default"; n[1] = "TransparentFX"; n[2] = "Ignore Raycast"; n[4] = "Water"; n[5] = "UI";
+                var file = Path.Combine(Resources.Folder, "ProjectSettings", "TagsAndLayers.txt");
+                if (File.Exists(file))
+                    foreach (var line in File.ReadAllLines(file))
+                    {
+                        var t = line.Trim();
+                        int sp = t.IndexOf(' ');
+                        if (sp > 0 && int.TryParse(t.Substring(0, sp), out int i) && i >= 0 && i < 32) n[i] = t.Substring(sp + 1).Trim();
+                    }
+                return s_names = n;
+            }
+        }
+        public static string LayerToName(int layer) => layer >= 0 && layer < 32 ? Names[layer] ?? "" : "";
+        public static int NameToLayer(string layerName) => Array.IndexOf(Names, layerName);
+        public static int GetMask(params string[] layerNames)
+        {
+            int m = 0;
+            foreach (var n in layerNames) { int l = NameToLayer(n); if (l >= 0) m |= 1 << l; }
+            return m;
+        }
+    }
+
+    public struct Bounds
+    {
+        public Vector3 center;
+        public Vector3 extents;
+        public Bounds(Vector3 center, Vector3 size) { this.center = center; extents = size * 0.5f; }
+        public Vector3 size { get => extents * 2f; set => extents = value * 0.5f; }
+        public Vector3 min { get => center - extents; set => SetMinMax(value, max); }
+        public Vector3 max { get => center + extents; set => SetMinMax(min, value); }
+        public void SetMinMax(Vector3 min, Vector3 max) { extents = (max - min) * 0.5f; center = min + extents; }
+        public void Encapsulate(Vector3 p) => SetMinMax(Vector3.Min(min, p), Vector3.Max(max, p));
+        public void Encapsulate(Bounds b) { Encapsulate(b.min); Encapsulate(b.max); }
+        public void Expand(float amount) => extents += Vector3.one * (amount * 0.5f);
+        public bool Contains(Vector3 p) => p.x >= min.x && p.x <= max.x && p.y >= min.y && p.y <= max.y && p.z >= min.z && p.z <= max.z;
+        public bool Intersects(Bounds b) =>
+            min.x <= b.max.x && max.x >= b.min.x && min.y <= b.max.y && max.y >= b.min.y && min.z <= b.max.z && max.z >= b.min.z;
+        public override string ToString() => "Center: " + center + ", Extents: " + extents;
+    }
+
+    public struct Ray
+    {
+        Vector3 m_Origin, m_Direction;
+        public Ray(Vector3 origin, Vector3 direction) { m_Origin = origin; m_Direction = direction.normalized; }
+        public Vector3 origin { get => m_Origin; set => m_Origin = value; }
+        public Vector3 direction { get => m_Direction; set => m_Direction = value.normalized; }
+        public Vector3 GetPoint(float distance) => m_Origin + m_Direction * distance;
+        public override string ToString() => "Origin: " + m_Origin + ", Dir: " + m_Direction;
+    }
+
+    public struct RaycastHit
+    {
+        public Vector3 point { get; set; }
+        public Vector3 normal { get; set; }
+        public float distance { get; set; }
+        public Collider collider { get; internal set; }
+        public Transform transform => collider != null ? collider.transform : null;
+        public Rigidbody rigidbody => collider != null ? collider.attachedRigidbody : null;
+    }
+
+    public struct ContactPoint
+    {
+        public Vector3 point { get; internal set; }
+        public Vector3 normal { get; internal set; }
+        public Collider thisCollider { get; internal set; }
+        public Collider otherCollider { get; internal set; }
+        public float separation => 0f;
+    }
+
+    public class Collision
+    {
+        public Collider collider { get; internal set; }
+        public Rigidbody rigidbody => collider != null ? collider.attachedRigidbody : null;
+        public GameObject gameObject => collider != null ? collider.gameObject : null;
+        public Transform transform => collider != null ? collider.transform : null;
+        public Vector3 relativeVelocity { get; internal set; }
+        public ContactPoint[] contacts { get; internal set; } = new ContactPoint[0];
+        public Vector3 impulse => Vector3.zero;
+    }
+
+    public enum QueryTriggerInteraction { UseGlobal = 0, Ignore = 1, Collide = 2 }
+    public enum ForceMode { Force = 0, Impulse = 1, VelocityChange = 2, Acceleration = 5 }
+    [Flags] public enum CollisionFlags { None = 0, Sides = 1, Above = 2, Below = 4 }
+    [Flags] public enum RigidbodyConstraints { None = 0, FreezePositionX = 2, FreezePositionY = 4, FreezePositionZ = 8, FreezePosition = 14, FreezeRotationX = 16, FreezeRotationY = 32, FreezeRotationZ = 64, FreezeRotation = 112, FreezeAll = 126 }
+
+    // Every collider is handled as a box in its object's local space (center, size), placed by the object's transform.
+    public class Collider : Component
+    {
+        bool m_on = true;
+        public bool enabled { get => m_on; set => m_on = value; }
+        public bool isTrigger;
+        public float contactOffset = 0.01f;
+        internal virtual Vector3 BoxCenter => Vector3.zero;
+        internal virtual Vector3 BoxSize => Vector3.one;
+
+        public Rigidbody attachedRigidbody
+        {
+            get { for (var t = transform; t != null; t = t.m_parent) { var rb = t.gameObject.GetComponent<Rigidbody>(); if (rb != null) return rb; } return null; }
+        }
+
+        public Bounds bounds
+        {
+            get
+            {
+                var t = transform; Vector3 c = BoxCenter, h = BoxSize * 0.5f;
+                var b = new Bounds(t.TransformPoint(c), Vector3.zero);
+                for (int i = 0; i < 8; i++)
+                    b.Encapsulate(t.TransformPoint(c + new Vector3((i & 1) != 0 ? h.x : -h.x, (i & 2) != 0 ? h.y : -h.y, (i & 4) != 0 ? h.z : -h.z)));
+                return b;
+            }
+        }
+
+        public Vector3 ClosestPointOnBounds(Vector3 position)
+        {
+            var b = bounds;
+            return Vector3.Max(b.min, Vector3.Min(b.max, position));
+        }
+
+        public bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance)
+        {
+            hitInfo = default;
+            var t = transform;
+            Vector3 o = t.InverseTransformPoint(ray.origin), d = t.InverseTransformPoint(ray.origin + ray.direction) - o;
+            Vector3 lo = BoxCenter - BoxSize * 0.5f, hi = BoxCenter + BoxSize * 0.5f;
+            float tmin = float.NegativeInfinity, tmax = float.PositiveInfinity; int axis = 0; float sign = 0f;
+            for (int a = 0; a < 3; a++)
+            {
+                float oa = o[a], da = d[a];
+                if (Math.Abs(da) < 1e-9f) { if (oa < lo[a] || oa > hi[a]) return false; continue; }
+                float t1 = (lo[a] - oa) / da, t2 = (hi[a] - oa) / da;
+                float s = -1f;
+                if (t1 > t2) { (t1, t2) = (t2, t1); s = 1f; }
+                if (t1 > tmin) { tmin = t1; axis = a; sign = s; }
+                if (t2 < tmax) tmax = t2;
+                if (tmin > tmax) return false;
+            }
+            if (tmin < 0f || tmin > maxDistance) return false;
+            var n = Vector3.zero; n[axis] = sign;
+            hitInfo = new RaycastHit { point = ray.GetPoint(tmin), distance = tmin, normal = (t.rotation * n).normalized, collider = this };
+            return true;
+        }
+    }
+
+    public class BoxCollider : Collider
+    {
+        public Vector3 center;
+        public Vector3 size = Vector3.one;
+        internal override Vector3 BoxCenter => center;
+        internal override Vector3 BoxSize => size;
+    }
+
+    public class SphereCollider : Collider
+    {
+        public Vector3 center;
+        public float radius = 0.5f;
+        internal override Vector3 BoxCenter => center;
+        internal override Vector3 BoxSize => Vector3.one * (2f * radius);
+    }
+
+    public class CapsuleCollider : Collider
+    {
+        public Vector3 center;
+        public float radius = 0.5f, height = 2f;
+        public int direction = 1;
+        internal override Vector3 BoxCenter => center;
+        internal override Vector3 BoxSize { get { var s = Vector3.one * (2f * radius); s[direction] = Math.Max(height, 2f * radius); return s; } }
+    }
+
+    public class MeshCollider : Collider
+    {
+        public bool convex;
+    }
+
+    public struct WheelHit { public Vector3 point, normal; public Collider collider; public float force, forwardSlip, sidewaysSlip; }
+
+    // Wheels take no part in raycasts or contacts.
+    public class WheelCollider : Collider
+    {
+        public Vector3 center;
+        public float radius = 0.5f, suspensionDistance = 0.3f, mass = 20f, motorTorque, brakeTorque, steerAngle, wheelDampingRate = 0.25f, forceAppPointDistance;
+        public float rpm => 0f;
+        public bool isGrounded => false;
+        public bool GetGroundHit(out WheelHit hit) { hit = default; return false; }
+        public void GetWorldPose(out Vector3 pos, out Quaternion quat) { pos = transform.TransformPoint(center); quat = transform.rotation; }
+        internal override Vector3 BoxCenter => center;
+        internal override Vector3 BoxSize => Vector3.one * (2f * radius);
+    }
+
+    public class Collider2D : Behaviour
+    {
+        public bool isTrigger;
+    }
+
+    public class Rigidbody : Component
+    {
+        public Vector3 velocity, angularVelocity, centerOfMass;
+        public float mass = 1f, drag, angularDrag = 0.05f, maxAngularVelocity = 7f, sleepThreshold = 0.005f;
+        public bool useGravity = true, isKinematic, detectCollisions = true, freezeRotation;
+        public RigidbodyConstraints constraints;
+        bool m_sleeping;
+
+        public Vector3 position { get => transform.position; set => transform.position = value; }
+        public Quaternion rotation { get => transform.rotation; set => transform.rotation = value; }
+        public void MovePosition(Vector3 p) { transform.position = p; }
+        public void MoveRotation(Quaternion r) { transform.rotation = r; }
+
+        public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force)
+        {
+            if (isKinematic) return;
+            m_sleeping = false;
+            switch (mode)
+            {
+                case ForceMode.Force: velocity += force * (Time.fixedDeltaTime / Math.Max(mass, 1e-6f)); break;
+                case ForceMode.Acceleration: velocity += force * Time.fixedDeltaTime; break;
+                case ForceMode.Impulse: velocity += force / Math.Max(mass, 1e-6f); break;
+                default: velocity += force; break;
+            }
+        }
+        public void AddForce(float x, float y, float z, ForceMode mode = ForceMode.Force) => AddForce(new Vector3(x, y, z), mode);
+        public void AddRelativeForce(Vector3 force, ForceMode mode = ForceMode.Force) => AddForce(transform.TransformDirection(force), mode);
+        public void AddForceAtPosition(Vector3 force, Vector3 position, ForceMode mode = ForceMode.Force) => AddForce(force, mode);
+        public void AddTorque(Vector3 torque, ForceMode mode = ForceMode.Force) { if (!isKinematic) angularVelocity += mode == ForceMode.Force ? torque * (Time.fixedDeltaTime / Math.Max(mass, 1e-6f)) : torque; }
+        public void Sleep() { velocity = Vector3.zero; angularVelocity = Vector3.zero; m_sleeping = true; }
+        public void WakeUp() { m_sleeping = false; }
+        public bool IsSleeping() => m_sleeping;
+
+        internal void Integrate(float dt)
+        {
+            if (isKinematic || m_sleeping) return;
+            if (drag > 0f) velocity *= Math.Max(0f, 1f - drag * dt);
+            if (velocity != Vector3.zero) transform.position += velocity * dt;
+            if (angularVelocity.sqrMagnitude > 1e-12f && !freezeRotation)
+                transform.rotation = Quaternion.AngleAxis(angularVelocity.magnitude * dt * Mathf.Rad2Deg, angularVelocity) * transform.rotation;
+        }
+    }
+
+    public class CharacterController : Collider
+    {
+        public Vector3 center;
+        public float radius = 0.5f, height = 2f, slopeLimit = 45f, stepOffset = 0.3f, skinWidth = 0.08f, minMoveDistance = 0.001f;
+        public bool detectCollisions = true;
+        public bool isGrounded { get; private set; }
+        public Vector3 velocity { get; private set; }
+        public CollisionFlags collisionFlags { get; private set; }
+        internal override Vector3 BoxCenter => center;
+        internal override Vector3 BoxSize => new Vector3(2f * radius, Math.Max(height, 2f * radius), 2f * radius);
+
+        // Moves the transform by the offset; nothing blocks it.
+        public CollisionFlags Move(Vector3 motion)
+        {
+            if (!enabled) return CollisionFlags.None;
+            transform.position += motion;
+            velocity = Time.deltaTime > 0f ? motion / Time.deltaTime : Vector3.zero;
+            isGrounded = motion.y <= 0f;
+            return collisionFlags = isGrounded ? CollisionFlags.Below : CollisionFlags.None;
+        }
+        // Moves by speed * deltaTime along the ground (the y part is ignored, as in Unity).
+        public bool SimpleMove(Vector3 speed)
+        {
+            Move(new Vector3(speed.x, 0f, speed.z) * Time.deltaTime);
+            return isGrounded;
+        }
+    }
+
+    public static class Physics
+    {
+        public const int IgnoreRaycastLayer = 4, DefaultRaycastLayers = -5, AllLayers = -1;
+        public static Vector3 gravity { get; set; } = new Vector3(0f, -9.81f, 0f);
+        public static bool queriesHitTriggers { get; set; } = true;
+
+        static List<Collider> Colliders(bool forQueries)
+        {
+            var r = new List<Collider>();
+            foreach (var go in Engine.objects)
+            {
+                if (go.m_destroyed || !go.activeInHierarchy) continue;
+                foreach (var c in go.m_components)
+                    if (c is Collider col && col.enabled && !(c is WheelCollider) && !c.m_destroyed) r.Add(col);
+            }
+            return r;
+        }
+
+        static List<RaycastHit> Cast(Ray ray, float maxDistance, int layerMask, QueryTriggerInteraction q)
+        {
+            var hits = new List<RaycastHit>();
+            bool triggers = q == QueryTriggerInteraction.Collide || (q == QueryTriggerInteraction.UseGlobal && queriesHitTriggers);
+            foreach (var c in Colliders(true))
+            {
+                if ((layerMask & (1 << c.gameObject.layer)) == 0 || (c.isTrigger && !triggers)) continue;
+                if (c.Raycast(ray, out var h, maxDistance)) hits.Add(h);
+            }
+            hits.Sort((a, b) => a.distance.CompareTo(b.distance));
+            return hits;
+        }
+
+        public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal) =>
+            Cast(new Ray(origin, direction), maxDistance, layerMask, queryTriggerInteraction).Count > 0;
+        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal) =>
+            Raycast(new Ray(origin, direction), out hitInfo, maxDistance, layerMask, queryTriggerInteraction);
+        public static bool Raycast(Ray ray, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal) =>
+            Cast(ray, maxDistance, layerMask, queryTriggerInteraction).Count > 0;
+        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
+        {
+            var hits = Cast(ray, maxDistance, layerMask, queryTriggerInteraction);
+            hitInfo = hits.Count > 0 ? hits[0] : default;
+            return hits.Count > 0;
+        }
+        public static RaycastHit[] RaycastAll(Ray ray, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal) =>
+            Cast(ray, maxDistance, layerMask, queryTriggerInteraction).ToArray();
+        public static RaycastHit[] RaycastAll(Vector3 origin, Vector3 direction, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal) =>
+            RaycastAll(new Ray(origin, direction), maxDistance, layerMask, queryTriggerInteraction);
+        public static bool Linecast(Vector3 start, Vector3 end, int layerMask = DefaultRaycastLayers) => Raycast(start, end - start, (end - start).magnitude, layerMask);
+        public static bool Linecast(Vector3 start, Vector3 end, out RaycastHit hitInfo, int layerMask = DefaultRaycastLayers) => Raycast(start, end - start, out hitInfo, (end - start).magnitude, layerMask);
+        public static Collider[] OverlapSphere(Vector3 position, float radius, int layerMask = AllLayers)
+        {
+            var box = new Bounds(position, Vector3.one * (2f * radius));
+            return Colliders(true).FindAll(c => (layerMask & (1 << c.gameObject.layer)) != 0 && c.bounds.Intersects(box)).ToArray();
+        }
+
+        // ---- the fixed step: rigidbodies move, then contacts are compared with the last step's ----
+        static HashSet<(Collider, Collider)> s_triggers = new HashSet<(Collider, Collider)>(), s_collisions = new HashSet<(Collider, Collider)>();
+
+        internal static void Reset()
+        {
+            s_triggers.Clear(); s_collisions.Clear();
+            gravity = new Vector3(0f, -9.81f, 0f); queriesHitTriggers = true;
+        }
+
+        internal static void FixedStep(float dt)
+        {
+            foreach (var go in Engine.objects.ToArray())
+                if (!go.m_destroyed && go.activeInHierarchy)
+                    foreach (var c in go.m_components.ToArray())
+                        if (c is Rigidbody rb && !rb.m_destroyed) rb.Integrate(dt);
+
+            var cols = Colliders(false);
+            var boxes = cols.ConvertAll(c => c.bounds);
+            var rbs = cols.ConvertAll(c => c.attachedRigidbody);
+            var triggers = new HashSet<(Collider, Collider)>();
+            var collisions = new HashSet<(Collider, Collider)>();
+            for (int i = 0; i < cols.Count; i++)
+                for (int j = i + 1; j < cols.Count; j++)
+                {
+                    Collider a = cols[i], b = cols[j];
+                    if (a.gameObject == b.gameObject || (rbs[i] != null && rbs[i] == rbs[j]) || !boxes[i].Intersects(boxes[j])) continue;
+                    var key = a.m_id < b.m_id ? (a, b) : (b, a);
+                    if (a.isTrigger || b.isTrigger) triggers.Add(key);
+                    else if ((rbs[i] != null || rbs[j] != null) && !(a is CharacterController) && !(b is CharacterController)) collisions.Add(key);
+                }
+            Notify(s_triggers, triggers, "OnTrigger", false);
+            Notify(s_collisions, collisions, "OnCollision", true);
+            s_triggers = triggers; s_collisions = collisions;
+        }
+
+        static void Notify(HashSet<(Collider, Collider)> before, HashSet<(Collider, Collider)> now, string prefix, bool collision)
+        {
+            foreach (var p in now)
+            {
+                string msg = prefix + (before.Contains(p) ? "Stay" : "Enter");
+                Send(p.Item1, p.Item2, msg, collision);
+                Send(p.Item2, p.Item1, msg, collision);
+            }
+            foreach (var p in before)
+                if (!now.Contains(p)) { Send(p.Item1, p.Item2, prefix + "Exit", collision); Send(p.Item2, p.Item1, prefix + "Exit", collision); }
+        }
+
+        // The message goes to the collider's object and to its rigidbody's object (scripts there, enabled or not).
+        static void Send(Collider self, Collider other, string msg, bool collision)
+        {
+            if (!self || !self.gameObject.activeInHierarchy) return;
+            object arg = other;
+            if (collision)
+            {
+                Rigidbody ra = self.attachedRigidbody, rb = other.attachedRigidbody;
+                var mid = other ? (self.bounds.center + other.bounds.center) * 0.5f : self.bounds.center;
+                arg = new Collision
+                {
+                    collider = other,
+                    relativeVelocity = (rb != null ? rb.velocity : Vector3.zero) - (ra != null ? ra.velocity : Vector3.zero),
+                    contacts = new[] { new ContactPoint { point = mid, normal = (self.bounds.center - mid).normalized, thisCollider = self, otherCollider = other } },
+                };
+            }
+            var go = self.gameObject;
+            Engine.SendToObject(go, msg, true, arg);
+            var body = self.attachedRigidbody;
+            if (body != null && body.gameObject != go && body.gameObject.activeInHierarchy) Engine.SendToObject(body.gameObject, msg, true, arg);
+        }
+    }
+}

@@ -1,0 +1,99 @@
+// Stand-in for the Unity engine: Application and scene loading (scenes are built by host-registered builders).
+using System;
+using System.Collections.Generic;
+using System.IO;
+
+namespace UnityEngine
+{
+    public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13, LinuxEditor = 16 }
+    public enum NetworkReachability { NotReachable = 0, ReachableViaCarrierDataNetwork = 1, ReachableViaLocalAreaNetwork = 2 }
+
+    public static class Application
+    {
+        internal static string s_level = "";
+        internal static int s_levelIndex = -1;
+
+        public static string loadedLevelName => s_level;
+        public static int loadedLevel => s_levelIndex;
+        public static int levelCount => Engine.s_build.Count;
+        public static void LoadLevel(string name) => Engine.s_pendingScene = name ?? "";
+        public static void LoadLevel(int index) => Engine.s_pendingScene = Engine.SceneName(index);
+        public static AsyncOperation LoadLevelAsync(string name) => Engine.LoadAsync(name ?? "");
+        public static AsyncOperation LoadLevelAsync(int index) => Engine.LoadAsync(Engine.SceneName(index));
+
+        /// Set by Quit() (stand-in API).
+        public static bool quitRequested { get; set; }
+        public static void Quit() { quitRequested = true; }
+        public static void OpenURL(string url) { Debug.Log("OpenURL " + url); }
+
+        public static bool isPlaying => true;
+        public static bool isEditor => false;
+        public static bool isMobilePlatform => false;
+        public static RuntimePlatform platform => RuntimePlatform.LinuxPlayer;
+        public static NetworkReachability internetReachability => NetworkReachability.NotReachable;
+        public static string dataPath => AppContext.BaseDirectory.TrimEnd('/', '\\');
+        public static string streamingAssetsPath => Path.Combine(dataPath, "StreamingAssets");
+        public static string persistentDataPath => Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), ".local", "share", "game");
+        public static string temporaryCachePath => Path.GetTempPath().TrimEnd('/', '\\');
+        public static int targetFrameRate { get; set; } = -1;
+        public static bool runInBackground { get; set; }
+        public static string version => "1.0";
+        public static string unityVersion => "5.3.4f1";
+        public static string productName => "Game";
+        public static string companyName => "";
+    }
+
+    public static partial class Engine
+    {
+        internal static readonly Dictionary<string, Action> s_scenes = new Dictionary<string, Action>();
+        internal static readonly List<string> s_build = new List<string>();
+        internal static string s_pendingScene;
+        static AsyncOperation s_pendingAsync;
+
+        /// Registers the code that builds a scene's objects (stand-in API).
+        public static void RegisterScene(string name, Action build) { s_scenes[name] = build; }
+
+        /// The build order of scenes, for loads by index (stand-in API).
+        public static void SetBuildScenes(params string[] names) { s_build.Clear(); s_build.AddRange(names); }
+
+        internal static string SceneName(int index)
+        {
+            if (index >= 0 && index < s_build.Count) return s_build[index];
+            Debug.LogError("Scene with build index " + index + " couldn't be loaded because it has not been added to the build settings.");
+            return null;
+        }
+
+        internal static AsyncOperation LoadAsync(string name)
+        {
+            var op = new AsyncOperation { m_scene = name };
+            if (name != null) asyncOps.Add(op);
+            return op;
+        }
+
+        static void LoadPendingScene()
+        {
+            var op = s_pendingAsync;
+            s_pendingAsync = null;
+            string name = s_pendingScene ?? op?.m_scene;
+            s_pendingScene = null;
+            if (name == null) return;
+            if (op != null) asyncOps.Remove(op);
+            LoadNow(name);
+            op?.Finish();
+        }
+
+        // Unity loads a scene at the end of the frame: the old roots go (unless kept), then the new scene is built.
+        static void LoadNow(string name)
+        {
+            foreach (var go in objects.ToArray())
+                if (!go.m_destroyed && go.transform.m_parent == null && !go.m_keep && !go.m_asset) DestroyNow(go, false);
+            destroyQueue.RemoveAll(d => d.obj.m_destroyed);
+            objects.RemoveAll(g => g.m_destroyed);
+            behaviours.RemoveAll(b => b.m_destroyed);
+            Application.s_level = name;
+            Application.s_levelIndex = s_build.IndexOf(name);
+            Time.s_levelStart = Time.s_time;
+            if (s_scenes.TryGetValue(name, out var build)) build();
+        }
+    }
+}
