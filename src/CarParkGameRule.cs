@@ -70,6 +70,10 @@ public class CarParkGameRule : MonoBehaviour
 
     void Start()
     {
+        // The level's thieves are the robbers of its scene when it has them.
+        if (ThiefRoadContorller._instance != null && ThiefRoadContorller._instance.Robbers.Count > 0)
+            ThiefNum = ThiefRoadContorller._instance.Robbers.Count;
+
         // Every node waits hidden until the chain reaches it; NodeStart starts the chain.
         MissionNode[] nodes = FindObjectsOfType<MissionNode>();
         for (int i = 0; i < nodes.Length; i++)

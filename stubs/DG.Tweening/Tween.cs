@@ -41,7 +41,7 @@ namespace DG.Tweening
         internal abstract void Apply(float t);
 
         internal Tween Root { get { Tween t = this; while (t.parent != null) t = t.parent; return t; } }
-        bool Dead { get { return Root.killed; } }
+        internal bool Dead { get { return Root.killed; } }
 
         /// <summary>Advances a free-running tween by dt seconds.</summary>
         internal void Advance(float dt)
@@ -161,6 +161,7 @@ namespace DG.Tweening
             return this;
         }
 
+        /// <summary>Sequences already play forward from the frame after they are made.</summary>
         public void PlayForward() { }
 
         internal override void Apply(float t)
@@ -168,12 +169,12 @@ namespace DG.Tweening
             float pos = duration > 0 ? Evaluate(ease, t / duration) * duration : 0;
             if (pos >= lastPos)
             {
-                for (int i = 0; i < items.Count && !killed; i++)
+                for (int i = 0; i < items.Count && !Dead; i++)
                     Touch(items[i], lastPos, pos, pos);
             }
             else
             {
-                for (int i = items.Count - 1; i >= 0 && !killed; i--)
+                for (int i = items.Count - 1; i >= 0 && !Dead; i--)
                     Touch(items[i], pos, lastPos, pos);
             }
             lastPos = pos;

@@ -20,6 +20,7 @@ namespace UnityEngine
         /// Advances one frame (stand-in API).
         public static void Step(float dt = 0.02f)
         {
+            ProcessDestroys();
             Time.BeginFrame(dt);
             Input.BeginFrame();
             RunStarts();

@@ -179,6 +179,8 @@ namespace UnityEngine
             if (v == null) return null;
             if (v is Object o) return map.TryGetValue(o, out var m) ? m : o;
             var t = v.GetType();
+            if (v is Delegate del && del.Target is Object dt && map.TryGetValue(dt, out var to) && del.GetInvocationList().Length == 1)
+                return Delegate.CreateDelegate(t, to, del.Method);
             if (t.IsValueType || v is string || v is Delegate || v is Type) return v;
             if (v is Array a)
             {
