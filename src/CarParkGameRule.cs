@@ -116,7 +116,7 @@ public class CarParkGameRule : MonoBehaviour
         for (int i = 0; i < robbers.Count; i++)
         {
             normalRobberMove robber = robbers[i];
-            if (robber == null || robber.RoadPoints.Count == 0 || robber.RoadPointsIndex < robber.RoadPoints.Count || escapedThieves.Contains(robber))
+            if (robber == null || robber.RoadPoints == null || robber.RoadPoints.Count == 0 || robber.RoadPointsIndex < robber.RoadPoints.Count || escapedThieves.Contains(robber))
                 continue;
             escapedThieves.Add(robber);
             ThiefMiss++;

@@ -11,8 +11,8 @@ namespace UnityEngine
 
         public GameObject gameObject => m_go;
         public Transform transform => m_go?.m_transform;
-        internal override string GetName() => m_go != null ? m_go.m_name : m_name;
-        internal override void SetName(string value) { if (m_go != null) m_go.m_name = value ?? ""; else m_name = value ?? ""; }
+        internal override string GetName() => m_go is not null ? m_go.m_name : m_name;
+        internal override void SetName(string value) { if (m_go is not null) m_go.m_name = value ?? ""; else m_name = value ?? ""; }
         public string tag { get => m_go.tag; set => m_go.tag = value; }
         public bool CompareTag(string tag) => m_go.CompareTag(tag);
 
@@ -58,14 +58,14 @@ namespace UnityEngine
             {
                 if (m_enabled == value) return;
                 m_enabled = value;
-                if (this is MonoBehaviour mb && !mb.m_destroyed && m_go != null)
+                if (this is MonoBehaviour mb && !mb.m_destroyed && m_go is not null)
                 {
                     if (value && !mb.m_live && mb.m_awoken && m_go.activeInHierarchy) { mb.m_live = true; Engine.Send(mb, "OnEnable", false, null); }
                     else if (!value && mb.m_live) { mb.m_live = false; Engine.Send(mb, "OnDisable", false, null); }
                 }
             }
         }
-        public bool isActiveAndEnabled => m_enabled && m_go != null && m_go.activeInHierarchy;
+        public bool isActiveAndEnabled => m_enabled && m_go is not null && m_go.activeInHierarchy;
     }
 
     // Scripts. Messages (Awake, Start, Update ...) are found by name on the script's own type; none is declared here.
@@ -89,9 +89,9 @@ namespace UnityEngine
         Coroutine StartCoroutine(string methodName, object value, bool hasArg)
         {
             var ms = Engine.Methods(GetType(), methodName);
-            if (ms == null) { Debug.LogError("Coroutine '" + methodName + "' couldn't be started!"); return null; }
+            if (ms is null) { Debug.LogError("Coroutine '" + methodName + "' couldn't be started!"); return null; }
             var m = Array.Find(ms, x => x.GetParameters().Length == (hasArg ? 1 : 0)) ?? Array.Find(ms, x => x.GetParameters().Length <= 1);
-            if (m == null) { Debug.LogError("Coroutine '" + methodName + "' couldn't be started!"); return null; }
+            if (m is null) { Debug.LogError("Coroutine '" + methodName + "' couldn't be started!"); return null; }
             var ps = m.GetParameters();
             object r;
             try { r = m.Invoke(this, ps.Length == 0 ? null : new[] { hasArg || !ps[0].ParameterType.IsValueType ? value : Activator.CreateInstance(ps[0].ParameterType) }); }
@@ -99,7 +99,7 @@ namespace UnityEngine
             return r is IEnumerator e ? Engine.StartCoroutine(this, e, methodName) : null;
         }
 
-        public void StopCoroutine(Coroutine routine) { if (routine != null && routine.m_owner == this) routine.m_done = true; }
+        public void StopCoroutine(Coroutine routine) { if (routine is not null && ReferenceEquals(routine.m_owner, this)) routine.m_done = true; }
         public void StopCoroutine(IEnumerator routine) => Engine.StopCoroutines(this, c => c.m_routine == routine);
         public void StopCoroutine(string methodName) => Engine.StopCoroutines(this, c => c.m_method == methodName);
         public void StopAllCoroutines() => Engine.StopCoroutines(this);

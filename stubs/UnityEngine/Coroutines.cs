@@ -81,7 +81,7 @@ namespace UnityEngine
 
         internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string method)
         {
-            if (routine == null) return null;
+            if (routine is null) return null;
             if (owner.m_destroyed || !owner.gameObject.activeInHierarchy)
             {
                 Debug.LogError("Coroutine couldn't be started because the the game object '" + owner.name + "' is inactive!");
@@ -143,7 +143,7 @@ namespace UnityEngine
         internal static void StopCoroutines(MonoBehaviour owner, Predicate<Coroutine> which = null)
         {
             foreach (var c in coroutines)
-                if (c.m_owner == (object)owner && (which == null || which(c))) c.m_done = true;
+                if (c.m_owner == (object)owner && (which is null || which(c))) c.m_done = true;
         }
 
         // ---- Invoke / InvokeRepeating (scaled time) ----
@@ -155,11 +155,11 @@ namespace UnityEngine
 
         internal static void CancelInvokes(MonoBehaviour mb, string name)
         {
-            foreach (var i in invokes) if (i.mb == (object)mb && (name == null || i.name == name)) i.dead = true;
+            foreach (var i in invokes) if (i.mb == (object)mb && (name is null || i.name == name)) i.dead = true;
         }
 
         internal static bool IsInvoking(MonoBehaviour mb, string name) =>
-            invokes.Exists(i => !i.dead && i.mb == (object)mb && (name == null || i.name == name));
+            invokes.Exists(i => !i.dead && i.mb == (object)mb && (name is null || i.name == name));
 
         static void TickInvokes()
         {
@@ -183,7 +183,7 @@ namespace UnityEngine
             if (asyncOps.Count == 0) return;
             var op = asyncOps[0];
             if (op.m_progress < 0.9f) op.m_progress = Math.Min(0.9f, op.m_progress + 0.3f);
-            else if (op.allowSceneActivation && s_pendingScene == null) s_pendingAsync = op;
+            else if (op.allowSceneActivation && s_pendingScene is null) s_pendingAsync = op;
         }
     }
 }

@@ -71,7 +71,7 @@ namespace UnityEngine
         public static GameObject MakePrefab(GameObject go)
         {
             bool was = go.activeInHierarchy;
-            if (go.transform.m_parent != null) go.transform.SetParentSilent(null);
+            if (go.transform.m_parent is not null) go.transform.SetParentSilent(null);
             go.m_asset = true;
             if (was) Deactivate(go);
             return go;
@@ -87,7 +87,7 @@ namespace UnityEngine
         internal static MethodInfo[] Methods(Type type, string name)
         {
             if (s_methods.TryGetValue((type, name), out var found)) return found;
-            for (var k = type; k != null && k != typeof(MonoBehaviour) && k != typeof(object); k = k.BaseType)
+            for (var k = type; k is not null && k != typeof(MonoBehaviour) && k != typeof(object); k = k.BaseType)
             {
                 var ms = k.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
                     .Where(m => m.Name == name && !m.IsGenericMethodDefinition).ToArray();
@@ -100,7 +100,7 @@ namespace UnityEngine
         internal static bool Send(MonoBehaviour mb, string name, bool hasArg, object arg)
         {
             var ms = Methods(mb.GetType(), name);
-            if (ms == null) return false;
+            if (ms is null) return false;
             MethodInfo pick = null; object[] args = null;
             if (hasArg)
                 foreach (var m in ms)
@@ -108,11 +108,11 @@ namespace UnityEngine
                     var ps = m.GetParameters();
                     if (ps.Length == 1 && Fits(ps[0].ParameterType, ref arg)) { pick = m; args = new[] { arg }; break; }
                 }
-            if (pick == null) pick = ms.FirstOrDefault(m => m.GetParameters().Length == 0);
-            if (pick == null)
+            if (pick is null) pick = ms.FirstOrDefault(m => m.GetParameters().Length == 0);
+            if (pick is null)
             {
                 pick = hasArg ? null : ms.FirstOrDefault(m => m.GetParameters().Length == 1);
-                if (pick == null) { Debug.LogError("Failed to call function " + name + " of class " + mb.GetType().Name); return true; }
+                if (pick is null) { Debug.LogError("Failed to call function " + name + " of class " + mb.GetType().Name); return true; }
                 var pt = pick.GetParameters()[0].ParameterType;
                 args = new[] { pt.IsValueType ? Activator.CreateInstance(pt) : null };
             }
@@ -127,7 +127,7 @@ namespace UnityEngine
 
         static bool Fits(Type t, ref object arg)
         {
-            if (arg == null) return !t.IsValueType || Nullable.GetUnderlyingType(t) != null;
+            if (arg is null) return !t.IsValueType || Nullable.GetUnderlyingType(t) is not null;
             if (t.IsInstanceOfType(arg)) return true;
             if (t.IsPrimitive && arg is IConvertible)
             {
@@ -225,7 +225,7 @@ namespace UnityEngine
                 foreach (var g in all)
                     foreach (var c in g.m_components.ToArray())
                         if (c is MonoBehaviour mb && mb.m_awoken && !mb.m_destroyed) Send(mb, "OnDestroy", false, null);
-                if (go.transform.m_parent != null) go.transform.m_parent.m_children.Remove(go.transform);
+                if (go.transform.m_parent is not null) go.transform.m_parent.m_children.Remove(go.transform);
                 go.transform.m_parent = null;
                 foreach (var g in all)
                 {

@@ -51,10 +51,10 @@ namespace UnityEngine
         public Transform transform => m_transform;
         public GameObject gameObject => this;
         public bool activeSelf => m_activeSelf;
-        public bool activeInHierarchy => m_activeSelf && !m_destroyed && !m_asset && (m_transform.m_parent == null || m_transform.m_parent.gameObject.activeInHierarchy);
-        internal bool IsAsset => m_asset || (m_transform.m_parent != null && m_transform.m_parent.gameObject.IsAsset);
+        public bool activeInHierarchy => m_activeSelf && !m_destroyed && !m_asset && (m_transform.m_parent is null || m_transform.m_parent.gameObject.activeInHierarchy);
+        internal bool IsAsset => m_asset || (m_transform.m_parent is not null && m_transform.m_parent.gameObject.IsAsset);
         // Active up the hierarchy, where a prefab asset counts by its own flags (for component searches).
-        internal bool ActiveForSearch => m_activeSelf && (m_transform.m_parent == null || m_transform.m_parent.gameObject.ActiveForSearch);
+        internal bool ActiveForSearch => m_activeSelf && (m_transform.m_parent is null || m_transform.m_parent.gameObject.ActiveForSearch);
         [Obsolete] public bool active { get => activeInHierarchy; set => SetActive(value); }
 
         public void SetActive(bool value)
@@ -107,20 +107,20 @@ namespace UnityEngine
 
         public T GetComponentInParent<T>()
         {
-            for (var t = m_transform; t != null; t = t.m_parent)
-                if (t.gameObject.ActiveForSearch) { var c = t.gameObject.GetComponent<T>(); if (c != null) return c; }
+            for (var t = m_transform; t is not null; t = t.m_parent)
+                if (t.gameObject.ActiveForSearch) { var c = t.gameObject.GetComponent<T>(); if (c is not null) return c; }
             return default;
         }
         public Component GetComponentInParent(Type type)
         {
-            for (var t = m_transform; t != null; t = t.m_parent)
-                if (t.gameObject.ActiveForSearch) { var c = t.gameObject.GetComponent(type); if (c != null) return c; }
+            for (var t = m_transform; t is not null; t = t.m_parent)
+                if (t.gameObject.ActiveForSearch) { var c = t.gameObject.GetComponent(type); if (c is not null) return c; }
             return null;
         }
         public T[] GetComponentsInParent<T>(bool includeInactive = false)
         {
             var l = new List<T>();
-            for (var t = m_transform; t != null; t = t.m_parent)
+            for (var t = m_transform; t is not null; t = t.m_parent)
                 if (includeInactive || t.gameObject.ActiveForSearch) l.AddRange(t.gameObject.m_components.OfType<T>());
             return l.ToArray();
         }
@@ -130,14 +130,14 @@ namespace UnityEngine
         {
             if (type == typeof(Transform)) return m_transform;
             if (type == typeof(RectTransform)) { if (!(m_transform is RectTransform)) m_transform.BecomeRect(); return m_transform; }
-            if (type == null || type.IsAbstract || !typeof(Component).IsAssignableFrom(type))
+            if (type is null || type.IsAbstract || !typeof(Component).IsAssignableFrom(type))
             {
                 Debug.LogError("AddComponent asking for invalid type " + type);
                 return null;
             }
             foreach (RequireComponent rc in type.GetCustomAttributes(typeof(RequireComponent), true))
                 foreach (var req in new[] { rc.m_Type0, rc.m_Type1, rc.m_Type2 })
-                    if (req != null && GetComponent(req) == null) AddComponent(req);
+                    if (req is not null && GetComponent(req) is null) AddComponent(req);
             if (type.IsDefined(typeof(DisallowMultipleComponent), true) && m_components.Any(c => c.GetType() == type))
             {
                 Debug.LogError("Can't add component '" + type.Name + "' to " + name + " because such a component is already added to the game object!");
@@ -167,7 +167,7 @@ namespace UnityEngine
         void Message(string methodName, bool hasArg, object value, SendMessageOptions options, int how)
         {
             var targets = new List<GameObject>();
-            if (how == 1) for (var t = m_transform; t != null; t = t.m_parent) targets.Add(t.gameObject);
+            if (how == 1) for (var t = m_transform; t is not null; t = t.m_parent) targets.Add(t.gameObject);
             else if (how == 2) { var l = new List<Transform>(); Children(l, false, false); targets.AddRange(l.Select(t => t.gameObject)); }
             else targets.Add(this);
             bool any = false;
@@ -180,15 +180,15 @@ namespace UnityEngine
         // ---- finding ----
         public static GameObject Find(string name)
         {
-            if (name == null) return null;
+            if (name is null) return null;
             bool rootOnly = name.StartsWith("/");
             var parts = name.Trim('/').Split('/');
             foreach (var go in Engine.objects.ToArray())
             {
                 if (go.m_destroyed || go.m_name != parts[0] || !go.activeInHierarchy) continue;
-                if (rootOnly && go.m_transform.m_parent != null) continue;
+                if (rootOnly && go.m_transform.m_parent is not null) continue;
                 var t = parts.Length == 1 ? go.m_transform : go.m_transform.Find(string.Join("/", parts.Skip(1)));
-                if (t != null && t.gameObject.activeInHierarchy) return t.gameObject;
+                if (t is not null && t.gameObject.activeInHierarchy) return t.gameObject;
             }
             return null;
         }

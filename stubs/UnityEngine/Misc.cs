@@ -12,7 +12,7 @@ namespace UnityEngine
 
         static void Write(string prefix, object message)
         {
-            string text = prefix + (message == null ? "Null" : message.ToString());
+            string text = prefix + (message is null ? "Null" : message.ToString());
             messages.Add(text);
             if (messages.Count > 1000) messages.RemoveRange(0, messages.Count - 1000);
             if (s_echo) Console.WriteLine(text);

@@ -22,7 +22,7 @@ namespace UnityEngine
 
         public int GetInstanceID() => m_id;
         public override int GetHashCode() => m_id;
-        public override bool Equals(object other) => other is Object o ? this == o : other == null && m_destroyed;
+        public override bool Equals(object other) => other is Object o ? this == o : other is null && m_destroyed;
         public override string ToString() => name + " (" + GetType().FullName + ")";
 
         public static bool operator ==(Object a, Object b)
@@ -96,7 +96,7 @@ namespace UnityEngine
             if (!original) throw new ArgumentException("The Object you want to instantiate is null.");
             var map = new Dictionary<Object, Object>(ReferenceEqualityComparer.Instance);
             GameObject srcGo = original as GameObject ?? (original as Component)?.gameObject;
-            if (srcGo == null)
+            if (srcGo is null)
             {
                 var plain = (Object)s_memberwise.Invoke(original, null);
                 plain.m_destroyed = false;
@@ -142,12 +142,12 @@ namespace UnityEngine
         static readonly MethodInfo s_memberwise = typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic);
         static readonly HashSet<Type> s_core = new HashSet<Type> { typeof(Object), typeof(Component), typeof(Behaviour), typeof(MonoBehaviour), typeof(Transform), typeof(RectTransform), typeof(GameObject) };
 
-        static bool IsEngineType(Type t) => t.Namespace != null && t.Namespace.StartsWith("UnityEngine");
+        static bool IsEngineType(Type t) => t.Namespace is not null && t.Namespace.StartsWith("UnityEngine");
 
         // Copies what Unity serializes: every field of engine types; public or [SerializeField] fields of script types.
         static void CopyFields(object src, object dst, Dictionary<Object, Object> map, int depth)
         {
-            for (var k = src.GetType(); k != null && k != typeof(object) && !s_core.Contains(k); k = k.BaseType)
+            for (var k = src.GetType(); k is not null && k != typeof(object) && !s_core.Contains(k); k = k.BaseType)
             {
                 bool engine = IsEngineType(k);
                 foreach (var f in k.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
@@ -176,7 +176,7 @@ namespace UnityEngine
 
         static object CopyValue(object v, Dictionary<Object, Object> map, int depth)
         {
-            if (v == null) return null;
+            if (v is null) return null;
             if (v is Object o) return map.TryGetValue(o, out var m) ? m : o;
             var t = v.GetType();
             if (v is Delegate del && del.Target is Object dt && map.TryGetValue(dt, out var to) && del.GetInvocationList().Length == 1)

@@ -18,7 +18,7 @@ namespace UnityEngine
         {
             get
             {
-                if (s_names != null) return s_names;
+                if (s_names is not null) return s_names;
                 var n = new string[32];
                 n[0] = "Default"; n[1] = "TransparentFX"; n[2] = "Ignore Raycast"; n[4] = "Water"; n[5] = "UI";
                 var file = Path.Combine(Resources.Folder, "ProjectSettings", "TagsAndLayers.txt");
@@ -76,8 +76,8 @@ namespace UnityEngine
         public Vector3 normal { get; set; }
         public float distance { get; set; }
         public Collider collider { get; internal set; }
-        public Transform transform => collider != null ? collider.transform : null;
-        public Rigidbody rigidbody => collider != null ? collider.attachedRigidbody : null;
+        public Transform transform => collider is not null ? collider.transform : null;
+        public Rigidbody rigidbody => collider is not null ? collider.attachedRigidbody : null;
     }
 
     public struct ContactPoint
@@ -92,9 +92,9 @@ namespace UnityEngine
     public class Collision
     {
         public Collider collider { get; internal set; }
-        public Rigidbody rigidbody => collider != null ? collider.attachedRigidbody : null;
-        public GameObject gameObject => collider != null ? collider.gameObject : null;
-        public Transform transform => collider != null ? collider.transform : null;
+        public Rigidbody rigidbody => collider is not null ? collider.attachedRigidbody : null;
+        public GameObject gameObject => collider is not null ? collider.gameObject : null;
+        public Transform transform => collider is not null ? collider.transform : null;
         public Vector3 relativeVelocity { get; internal set; }
         public ContactPoint[] contacts { get; internal set; } = new ContactPoint[0];
         public Vector3 impulse => Vector3.zero;
@@ -117,7 +117,7 @@ namespace UnityEngine
 
         public Rigidbody attachedRigidbody
         {
-            get { for (var t = transform; t != null; t = t.m_parent) { var rb = t.gameObject.GetComponent<Rigidbody>(); if (rb != null) return rb; } return null; }
+            get { for (var t = transform; t is not null; t = t.m_parent) { var rb = t.gameObject.GetComponent<Rigidbody>(); if (rb is not null) return rb; } return null; }
         }
 
         public Bounds bounds
@@ -364,10 +364,10 @@ namespace UnityEngine
                 for (int j = i + 1; j < cols.Count; j++)
                 {
                     Collider a = cols[i], b = cols[j];
-                    if (a.gameObject == b.gameObject || (rbs[i] != null && rbs[i] == rbs[j]) || !boxes[i].Intersects(boxes[j])) continue;
+                    if (a.gameObject == b.gameObject || (rbs[i] is not null && rbs[i] == rbs[j]) || !boxes[i].Intersects(boxes[j])) continue;
                     var key = a.m_id < b.m_id ? (a, b) : (b, a);
                     if (a.isTrigger || b.isTrigger) triggers.Add(key);
-                    else if ((rbs[i] != null || rbs[j] != null) && !(a is CharacterController) && !(b is CharacterController)) collisions.Add(key);
+                    else if ((rbs[i] is not null || rbs[j] is not null) && !(a is CharacterController) && !(b is CharacterController)) collisions.Add(key);
                 }
             Notify(s_triggers, triggers, "OnTrigger", false);
             Notify(s_collisions, collisions, "OnCollision", true);
@@ -398,14 +398,14 @@ namespace UnityEngine
                 arg = new Collision
                 {
                     collider = other,
-                    relativeVelocity = (rb != null ? rb.velocity : Vector3.zero) - (ra != null ? ra.velocity : Vector3.zero),
+                    relativeVelocity = (rb is not null ? rb.velocity : Vector3.zero) - (ra is not null ? ra.velocity : Vector3.zero),
                     contacts = new[] { new ContactPoint { point = mid, normal = (self.bounds.center - mid).normalized, thisCollider = self, otherCollider = other } },
                 };
             }
             var go = self.gameObject;
             Engine.SendToObject(go, msg, true, arg);
             var body = self.attachedRigidbody;
-            if (body != null && body.gameObject != go && body.gameObject.activeInHierarchy) Engine.SendToObject(body.gameObject, msg, true, arg);
+            if (body is not null && body.gameObject != go && body.gameObject.activeInHierarchy) Engine.SendToObject(body.gameObject, msg, true, arg);
         }
     }
 }

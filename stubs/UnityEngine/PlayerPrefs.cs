@@ -25,7 +25,7 @@ namespace UnityEngine
         {
             get
             {
-                if (s_values != null) return s_values;
+                if (s_values is not null) return s_values;
                 s_path ??= DefaultPath();
                 s_values = new Dictionary<string, object>();
                 try

@@ -12,7 +12,7 @@ namespace UnityEngine
         internal byte[] m_bytes;
         public TextAsset() { }
         public TextAsset(string text) { m_text = text; }
-        public string text => m_text ??= m_bytes == null ? "" : Decode(m_bytes);
+        public string text => m_text ??= m_bytes is null ? "" : Decode(m_bytes);
         public byte[] bytes => m_bytes ??= Encoding.UTF8.GetBytes(m_text ?? "");
         public override string ToString() => text;
         static string Decode(byte[] b) => b.Length >= 3 && b[0] == 0xEF && b[1] == 0xBB && b[2] == 0xBF ? Encoding.UTF8.GetString(b, 3, b.Length - 3) : Encoding.UTF8.GetString(b);
@@ -53,11 +53,11 @@ namespace UnityEngine
 
         public static Object Load(string path, Type type)
         {
-            if (path == null) return null;
+            if (path is null) return null;
             if (type.IsAssignableFrom(typeof(TextAsset)))
             {
                 var ta = LoadText(path);
-                if (ta != null) return ta;
+                if (ta is not null) return ta;
             }
             if (s_registered.TryGetValue(path, out var reg) && reg)
             {
@@ -67,7 +67,7 @@ namespace UnityEngine
             if (type == typeof(Object) || type == typeof(GameObject))
                 return Cached(path, typeof(GameObject), () => Engine.MakePrefab(new GameObject(LastPart(path))));
             if (typeof(Component).IsAssignableFrom(type) || type == typeof(TextAsset) || type.IsAbstract || type.Namespace != "UnityEngine") return null;
-            return Cached(path, type, () => { var o = Blank(type); if (o != null) o.name = LastPart(path); return o; });
+            return Cached(path, type, () => { var o = Blank(type); if (o is not null) o.name = LastPart(path); return o; });
         }
 
         public static T[] LoadAll<T>(string path) where T : Object
@@ -99,7 +99,7 @@ namespace UnityEngine
         {
             if (s_loaded.TryGetValue((path, type), out var o) && o) return o;
             o = make();
-            if (o != null) s_loaded[(path, type)] = o;
+            if (o is not null) s_loaded[(path, type)] = o;
             return o;
         }
 
@@ -108,7 +108,7 @@ namespace UnityEngine
         {
             try
             {
-                if (type.GetConstructor(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null)
+                if (type.GetConstructor(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic, null, Type.EmptyTypes, null) is not null)
                     return (Object)Activator.CreateInstance(type, true);
                 foreach (var c in type.GetConstructors())
                 {

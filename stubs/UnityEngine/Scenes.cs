@@ -66,7 +66,7 @@ namespace UnityEngine
         internal static AsyncOperation LoadAsync(string name)
         {
             var op = new AsyncOperation { m_scene = name };
-            if (name != null) asyncOps.Add(op);
+            if (name is not null) asyncOps.Add(op);
             return op;
         }
 
@@ -76,8 +76,8 @@ namespace UnityEngine
             s_pendingAsync = null;
             string name = s_pendingScene ?? op?.m_scene;
             s_pendingScene = null;
-            if (name == null) return;
-            if (op != null) asyncOps.Remove(op);
+            if (name is null) return;
+            if (op is not null) asyncOps.Remove(op);
             LoadNow(name);
             op?.Finish();
         }
@@ -86,7 +86,7 @@ namespace UnityEngine
         static void LoadNow(string name)
         {
             foreach (var go in objects.ToArray())
-                if (!go.m_destroyed && go.transform.m_parent == null && !go.m_keep && !go.m_asset) DestroyNow(go, false);
+                if (!go.m_destroyed && go.transform.m_parent is null && !go.m_keep && !go.m_asset) DestroyNow(go, false);
             destroyQueue.RemoveAll(d => d.obj.m_destroyed);
             objects.RemoveAll(g => g.m_destroyed);
             behaviours.RemoveAll(b => b.m_destroyed);

@@ -25,16 +25,16 @@ namespace UnityEngine
 
         public Vector3 position
         {
-            get => m_parent == null ? m_lp : m_parent.TransformPoint(m_lp);
-            set => m_lp = m_parent == null ? value : m_parent.InverseTransformPoint(value);
+            get => m_parent is null ? m_lp : m_parent.TransformPoint(m_lp);
+            set => m_lp = m_parent is null ? value : m_parent.InverseTransformPoint(value);
         }
         public Quaternion rotation
         {
-            get => m_parent == null ? m_lr : m_parent.rotation * m_lr;
-            set => m_lr = m_parent == null ? value : Quaternion.Inverse(m_parent.rotation) * value;
+            get => m_parent is null ? m_lr : m_parent.rotation * m_lr;
+            set => m_lr = m_parent is null ? value : Quaternion.Inverse(m_parent.rotation) * value;
         }
         public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
-        public Vector3 lossyScale => m_parent == null ? m_ls : Vector3.Scale(m_parent.lossyScale, m_ls);
+        public Vector3 lossyScale => m_parent is null ? m_ls : Vector3.Scale(m_parent.lossyScale, m_ls);
 
         public Vector3 forward { get => rotation * Vector3.forward; set => rotation = Quaternion.LookRotation(value); }
         public Vector3 up { get => rotation * Vector3.up; set => rotation = Quaternion.FromToRotation(Vector3.up, value); }
@@ -42,7 +42,7 @@ namespace UnityEngine
 
         // ---- hierarchy ----
         public Transform parent { get => m_parent; set => SetParent(value, true); }
-        public Transform root { get { var t = this; while (t.m_parent != null) t = t.m_parent; return t; } }
+        public Transform root { get { var t = this; while (t.m_parent is not null) t = t.m_parent; return t; } }
         public int childCount => m_children.Count;
         public Transform GetChild(int index)
         {
@@ -50,20 +50,20 @@ namespace UnityEngine
             return m_children[index];
         }
         public IEnumerator GetEnumerator() => m_children.ToArray().GetEnumerator();
-        public bool IsChildOf(Transform p) { for (var t = this; t != null; t = t.m_parent) if (t == p) return true; return false; }
+        public bool IsChildOf(Transform p) { for (var t = this; t is not null; t = t.m_parent) if (ReferenceEquals(t, p)) return true; return false; }
 
         public void SetParent(Transform p) => SetParent(p, true);
         public void SetParent(Transform p, bool worldPositionStays)
         {
-            if (p != null && p.IsChildOf(this)) { Debug.LogError("Can't set the parent of " + name + " to one of its children."); return; }
-            if (p == m_parent) return;
+            if (p is not null && p.IsChildOf(this)) { Debug.LogError("Can't set the parent of " + name + " to one of its children."); return; }
+            if (ReferenceEquals(p, m_parent)) return;
             bool was = gameObject.activeInHierarchy;
             Vector3 wp = position, ws = lossyScale; Quaternion wr = rotation;
             SetParentSilent(p);
             if (worldPositionStays)
             {
                 position = wp; rotation = wr;
-                Vector3 ps = p != null ? p.lossyScale : Vector3.one;
+                Vector3 ps = p is not null ? p.lossyScale : Vector3.one;
                 m_ls = new Vector3(Div(ws.x, ps.x), Div(ws.y, ps.y), Div(ws.z, ps.z));
             }
             Engine.HierarchyChanged(gameObject, was);
@@ -81,13 +81,13 @@ namespace UnityEngine
 
         public Transform Find(string n)
         {
-            if (n == null) return null;
+            if (n is null) return null;
             var t = this;
             foreach (var part in n.Split('/'))
             {
                 if (part.Length == 0) continue;
                 t = t.m_children.Find(c => c.gameObject.m_name == part);
-                if (t == null) return null;
+                if (t is null) return null;
             }
             return t;
         }
@@ -95,13 +95,13 @@ namespace UnityEngine
 
         IList<Transform> Siblings()
         {
-            if (m_parent != null) return m_parent.m_children;
-            return Engine.objects.FindAll(g => !g.m_destroyed && g.transform.m_parent == null && g.IsAsset == gameObject.IsAsset).ConvertAll(g => g.transform);
+            if (m_parent is not null) return m_parent.m_children;
+            return Engine.objects.FindAll(g => !g.m_destroyed && g.transform.m_parent is null && g.IsAsset == gameObject.IsAsset).ConvertAll(g => g.transform);
         }
         public int GetSiblingIndex() => Siblings().IndexOf(this);
         public void SetSiblingIndex(int index)
         {
-            if (m_parent == null) return;
+            if (m_parent is null) return;
             var l = m_parent.m_children;
             l.Remove(this);
             l.Insert(Math.Max(0, Math.Min(index, l.Count)), this);
@@ -113,12 +113,12 @@ namespace UnityEngine
         public Vector3 TransformPoint(Vector3 p)
         {
             var local = m_lp + m_lr * Vector3.Scale(m_ls, p);
-            return m_parent == null ? local : m_parent.TransformPoint(local);
+            return m_parent is null ? local : m_parent.TransformPoint(local);
         }
         public Vector3 TransformPoint(float x, float y, float z) => TransformPoint(new Vector3(x, y, z));
         public Vector3 InverseTransformPoint(Vector3 p)
         {
-            var q = m_parent == null ? p : m_parent.InverseTransformPoint(p);
+            var q = m_parent is null ? p : m_parent.InverseTransformPoint(p);
             var v = Quaternion.Inverse(m_lr) * (q - m_lp);
             return new Vector3(Div(v.x, m_ls.x), Div(v.y, m_ls.y), Div(v.z, m_ls.z));
         }
@@ -135,7 +135,7 @@ namespace UnityEngine
         public void Translate(Vector3 translation, Space relativeTo) => position += relativeTo == Space.World ? translation : TransformDirection(translation);
         public void Translate(float x, float y, float z) => Translate(new Vector3(x, y, z), Space.Self);
         public void Translate(float x, float y, float z, Space relativeTo) => Translate(new Vector3(x, y, z), relativeTo);
-        public void Translate(Vector3 translation, Transform relativeTo) => position += relativeTo != null ? relativeTo.TransformDirection(translation) : translation;
+        public void Translate(Vector3 translation, Transform relativeTo) => position += relativeTo is not null ? relativeTo.TransformDirection(translation) : translation;
         public void Translate(float x, float y, float z, Transform relativeTo) => Translate(new Vector3(x, y, z), relativeTo);
 
         public void Rotate(Vector3 eulers) => Rotate(eulers, Space.Self);
@@ -178,7 +178,7 @@ namespace UnityEngine
             var rt = new RectTransform();
             rt.CopyPose(this);
             rt.m_go = go;
-            if (m_parent != null) { int i = m_parent.m_children.IndexOf(this); m_parent.m_children[i] = rt; rt.m_parent = m_parent; }
+            if (m_parent is not null) { int i = m_parent.m_children.IndexOf(this); m_parent.m_children[i] = rt; rt.m_parent = m_parent; }
             foreach (var c in m_children) c.m_parent = rt;
             rt.m_children.AddRange(m_children);
             m_children.Clear(); m_parent = null;

@@ -1,0 +1,454 @@
+using System;
+using System.IO;
+using GameDataEditor;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class StartupAndMenuTests : GameTest
+{
+    static readonly ModeInfo Mi = ModeInfo.GetSington();
+    static GDEUserDataData User => Main.Sington().GetUserData();
+    static string Scene => Application.loadedLevelName;
+
+    static void Go(string scene) { Application.LoadLevel(scene); Engine.Step(); }
+    static void Esc() { Input.PressKey(KeyCode.Escape); Engine.Step(); }
+
+    // A component added to an inactive object, so fields can be wired before Awake.
+    static T Off<T>(string n) where T : Component { var g = Make(n); g.SetActive(false); return g.AddComponent<T>(); }
+
+    static UITween Tw(string n, bool hidden = false)
+    {
+        var t = Off<UITween>(n); t.tweenName = n; t.startHidden = hidden; t.gameObject.SetActive(true); return t;
+    }
+    static float Sc(string n) => Array.Find(UnityEngine.Object.FindObjectsOfType<UITween>(), t => t.tweenName == n).transform.localScale.x;
+
+    static Cover MakeCover()
+    {
+        var c = Off<Cover>("Cover");
+        c.LockFreemodeImage = Make("Lock"); c.nomalFreemodeImage = Make("Normal");
+        c.roadPrefabs = new[] { Engine.MakePrefab("Road") };
+        c.music = Add<Toggle>("Music"); c.sound = Add<Toggle>("Sound"); c.music.isOn = c.sound.isOn = true;
+        Tw("Cover", true); Tw("Setting", true); Tw("FreeModePanel", true);
+        c.gameObject.SetActive(true); return c;
+    }
+
+    static Loading Ld(bool async = true, float keep = 0)
+    {
+        var l = Add<Loading>("Loading"); l.isAsync = async; l.keepTime = keep;
+        l.loading = Add<Image>("Bar"); l.NormalTips = Make("Tips"); l.freeTips = Add<Text>("Free");
+        l.freeTipsList = new[] { "a", "b", "c", "last" }; return l;
+    }
+
+    static ImageSlot Slot(Loading l, float delay)
+    {
+        var s = Add<LoadingSlot>("Slot"); s.targetLoading = l; s.delayTime = delay; return s.targetLot = Add<ImageSlot>("Gauge");
+    }
+
+    static GDECarData Car(string k) { GDECarData c; Main.Sington().GetGameDate().TryGetCustom(k, out c); return c; }
+
+    [Fact]
+    public void S1_SplashFadesLogosThenOpensFirstScene()
+    {
+        Engine.SetBuildScenes("Splash", "Cover");
+        var p = Make("Canvas").transform;
+        var tpl = Add<Image>("Logo", p); tpl.gameObject.SetActive(false);
+        var s = Add<SplashScreen>("Splash"); s.splashImage = tpl;
+        s.splashAnims = new[] { new SplashScreen.SplashImage { useScale = true }, new SplashScreen.SplashImage() };
+        Engine.Run(0.26f);
+        Assert.Equal(3, p.childCount);
+        Image a = p.GetChild(1).GetComponent<Image>(), b = p.GetChild(2).GetComponent<Image>();
+        Assert.InRange(a.color.a, 0.3f, 0.7f); Assert.Equal(0f, b.color.a);
+        Engine.Run(1.6f);
+        Assert.Equal(1f, b.color.a, 2); Assert.Equal(1.1f, a.transform.localScale.x, 2); Assert.Equal(1f, b.transform.localScale.x);
+        Assert.Equal("", Scene);
+        Engine.Run(0.3f);
+        Assert.Equal("Cover", Scene);
+    }
+
+    [Fact]
+    public void S2_MainIsOnePersistentObjectWithData()
+    {
+        var m = Main.Sington();
+        Assert.Same(m, GameObject.Find("Main").GetComponent<Main>());
+        Go("Cover");
+        Assert.Same(m, Main.Sington());
+        Assert.Equal(8, m.GetKeysBySchema("Car").Count);
+    }
+
+    [Fact]
+    public void S3_ReadsRecordsWithSavedValues()
+    {
+        PlayerPrefs.SetInt("UserData_money", 55); PlayerPrefs.SetInt("level3_nowStars", 2);
+        var m = Main.Sington();
+        Assert.Equal(55, m.GetUserData().money); Assert.Equal("car1", m.GetUserData().nowcar);
+        var l = m.GetNowLevelData(3);
+        Assert.Equal("level3", l.Key); Assert.Equal(2, l.nowStars); Assert.Equal(200, m.GetNowLevelData(2).unlockMoney);
+        var keys = m.GetKeysBySchema("LevelData");
+        Assert.Equal(40, keys.Count); Assert.Equal("level1", keys[0]); Assert.Equal("level40", keys[39]);
+        Assert.True(m.GetGameDate().ContainsKey("scene4"));
+    }
+
+    [Fact]
+    public void S3_MissingRecordOrSchema()
+    {
+        var m = Main.Sington();
+        var l = m.GetNowLevelData(41);
+        Assert.Equal("level41", l.Key); Assert.False(l.isunlcok);
+        Assert.Null(m.GetKeysBySchema("Nope"));
+    }
+
+    [Fact]
+    public void S4_SavedFieldsComeBackAfterRestart()
+    {
+        var f = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".json");
+        PlayerPrefs.UseFile(f);
+        User.money = 777; Main.Sington().GetNowLevelData(2).isunlcok = true;
+        var c = Car("car2"); c.isunlcok = true; c.paint_list.Reverse(); c.Set_paint_list(); c.paint_list[0].isunlcok = true;
+        Assert.Equal(777, PlayerPrefs.GetInt("UserData_money"));
+        PlayerPrefs.UseFile(f); Engine.Reset();
+        Assert.Equal(777, User.money); Assert.True(Main.Sington().GetNowLevelData(2).isunlcok);
+        c = Car("car2");
+        Assert.True(c.isunlcok); Assert.Equal("car2_Paint5", c.paint_list[0].Key); Assert.True(c.paint_list[0].isunlcok);
+        File.Delete(f);
+    }
+
+    [Fact]
+    public void S5_ResetRestoresDefaults()
+    {
+        var u = User; u.money = 5; u.Reset_money();
+        Assert.Equal(2000, u.money); Assert.Equal(2000, User.money);
+        var c = Car("car2"); c.isunlcok = true; c.nowLevel = 3; c.paint_list.Reverse(); c.Set_paint_list();
+        c.ResetAll();
+        Assert.False(c.isunlcok); Assert.Equal(0, c.nowLevel);
+        c = Car("car2");
+        Assert.False(c.isunlcok); Assert.Equal("car2_Paint1", c.paint_list[0].Key);
+    }
+
+    [Fact]
+    public void S6_LoadSceneGoesThroughLoadingScreen()
+    {
+        Go("Cover");
+        Loading.LoadScene("Garage", "Loading");
+        Assert.Equal("Garage", Loading.loadName);
+        Engine.Run(0.9f); Assert.Equal("Cover", Scene);
+        Engine.Run(0.2f); Assert.Equal("Loading", Scene); Assert.Equal("Cover", ChangeScene.lastSceneName);
+    }
+
+    [Fact]
+    public void S7_LoadsTargetWithProgressBar()
+    {
+        Go("Loading"); Time.timeScale = 0; Loading.loadName = "Garage";
+        var l = Ld(); Engine.Step();
+        Assert.Equal(1f, Time.timeScale); Assert.True(l.NormalTips.activeSelf); Assert.False(l.freeTips.gameObject.activeSelf);
+        Engine.Run(0.99f); Assert.Equal("Loading", Scene); Assert.Equal(0f, l.loading.fillAmount);
+        Engine.Run(0.04f); Assert.InRange(l.loading.fillAmount, 0.2f, 0.8f);
+        Engine.Run(0.2f); Assert.Equal("Garage", Scene); Assert.Equal(1f, l.loading.fillAmount);
+    }
+
+    [Fact]
+    public void S7_FreeModeTipsAndTimedBar()
+    {
+        PlayerPrefs.SetInt(Mi.IsFreeMode, 1); Loading.loadName = "ingameDay";
+        var l = Ld(); Engine.Step();
+        Assert.Equal("last", l.freeTips.text); Assert.False(l.NormalTips.activeSelf); Assert.True(l.freeTips.gameObject.activeSelf);
+        Engine.Run(1.5f); Assert.Equal("ingameDay", Scene);
+        Loading.loadName = "Garage";
+        l = Ld(false, 2); Engine.Run(1f);
+        Assert.Equal(0.5f, l.loading.fillAmount, 1); Assert.Equal("ingameDay", Scene);
+        Engine.Run(1.4f); Assert.Equal("Garage", Scene);
+    }
+
+    [Fact]
+    public void S8_GaugeFollowsLoadingAfterStart()
+    {
+        Loading.loadName = "Garage";
+        var s = Slot(Ld(), 0.5f);
+        Engine.Run(0.9f); Assert.Equal(0f, s.targetPercent); Assert.Equal(1f, s.maxSlot);
+        Engine.Run(0.3f); Assert.Equal("Garage", Scene); Assert.Equal(1f, s.targetPercent);
+    }
+
+    [Fact]
+    public void S8_DelayHoldsOnlyAsyncGauge()
+    {
+        Loading.loadName = "Garage";
+        var s = Slot(Ld(), 5);
+        Engine.Run(1.3f); Assert.Equal("Garage", Scene); Assert.Equal(0f, s.targetPercent);
+        s = Slot(Ld(false, 2), 5);
+        Engine.Run(1f); Assert.Equal(0.5f, s.targetPercent, 1);
+    }
+
+    [Fact]
+    public void S9_PlaysSceneMusicAfterDelay()
+    {
+        var pc = MasterAudio.OnlyPlaylistController;
+        Add<BGMStayCtrl>("BGM"); Engine.Run(0.06f);
+        Assert.Equal(PlaylistController.PlaylistStates.Stopped, pc.PlaylistState);
+        Engine.Run(0.1f);
+        Assert.Equal(PlaylistController.PlaylistStates.Playing, pc.PlaylistState); Assert.Equal("Cover", pc.PlaylistName);
+    }
+
+    [Fact]
+    public void S9_OtherPlaylistIsReplaced()
+    {
+        MasterAudio.StartPlaylist("Garage");
+        Add<BGMStayCtrl>("BGM").MusicName = "Night"; Engine.Run(0.2f);
+        Assert.Equal("Night", MasterAudio.OnlyPlaylistController.PlaylistName);
+    }
+
+    static void ExitPrefab() { Resources.Register("ExitGame", Add<ExitGame>("ExitGame").gameObject); Main.Sington(); }
+
+    [Fact]
+    public void S10_EscapeOpensExitPrompt()
+    {
+        ExitPrefab(); Go("Cover"); Esc();
+        Assert.NotNull(GameObject.Find("ExitGame").GetComponent<ExitGame>());
+    }
+
+    [Fact]
+    public void S10_NoPromptInGameOrLoadingOrTwice()
+    {
+        ExitPrefab();
+        Go("ingameDay"); Esc(); Assert.Null(GameObject.Find("ExitGame"));
+        Go("Loading"); Esc(); Assert.Null(GameObject.Find("ExitGame"));
+        Go("Cover"); Esc(); Esc();
+        Assert.Single(UnityEngine.Object.FindObjectsOfType<ExitGame>());
+    }
+
+    [Fact]
+    public void S11_YesQuitsNoCloses()
+    {
+        var e = Add<ExitGame>("ExitGame");
+        e.Yes(); Assert.True(Application.quitRequested);
+        e.No(); Engine.Step(); Assert.True(e == null);
+    }
+
+    [Fact]
+    public void S12_MoreGamesClosesPrompt()
+    {
+        var e = Add<ExitGame>("ExitGame");
+        e.ShowMoreGame(); Engine.Step();
+        Assert.Equal(1, ZenmerexGames.Common.Singleton<MoreGamesManager>.GetInstance().shown); Assert.True(e == null);
+    }
+
+    [Fact]
+    public void S13_ScreenAwakeOnlyWithFocus()
+    {
+        var a = Add<ScreenSleepManager>("A").gameObject; var b = Add<ScreenSleepManager>("B"); Engine.Step();
+        Assert.True(b == null);
+        a.SendMessage("OnApplicationFocus", true); Assert.Equal(SleepTimeout.NeverSleep, Screen.sleepTimeout);
+        a.SendMessage("OnApplicationPause", true); Assert.Equal(SleepTimeout.SystemSetting, Screen.sleepTimeout);
+        a.SendMessage("OnApplicationPause", false); Assert.Equal(SleepTimeout.NeverSleep, Screen.sleepTimeout);
+        a.SendMessage("OnApplicationFocus", false); Assert.Equal(SleepTimeout.SystemSetting, Screen.sleepTimeout);
+        a.SendMessage("OnApplicationFocus", true); a.SendMessage("OnApplicationQuit");
+        Assert.Equal(SleepTimeout.SystemSetting, Screen.sleepTimeout);
+        Go("Cover"); Assert.True(a != null);
+    }
+
+    [Fact]
+    public void S14_LowersResolutionToDesignSize()
+    {
+        Screen.currentResolution = new Resolution { width = 1920, height = 1080 };
+        Add<SetScreen>("Screen");
+        Assert.Equal(1364, Screen.width); Assert.Equal(768, Screen.height);
+    }
+
+    [Fact]
+    public void S14_ParityTogglesAndOtherModes()
+    {
+        Screen.currentResolution = new Resolution { width = 1920, height = 1080 };
+        Add<SetScreen>("A").Set(); Assert.Equal(1365, Screen.width);
+        Screen.width = 1000; Screen.currentResolution = new Resolution { width = 1024, height = 600 };
+        Add<SetScreen>("B"); Assert.Equal(1000, Screen.width);
+        var s = Off<SetScreen>("C"); s.setType = SetScreen.SetScreenType.SetDesignResolutionScale; Screen.height = 900;
+        s.gameObject.SetActive(true); Assert.Equal(1280, Screen.width); Assert.Equal(768, Screen.height);
+        s.setType = SetScreen.SetScreenType.DontSet; Screen.width = 5; s.Set(); Assert.Equal(5, Screen.width);
+    }
+
+    [Fact]
+    public void S15_KeptAcrossSceneLoad()
+    {
+        var d = Add<Dontde>("Keep"); var o = Make("Other"); Engine.Step();
+        Go("Garage");
+        Assert.True(d != null); Assert.True(o == null);
+    }
+
+    [Fact]
+    public void S16_HundredBackPressesUnlockAllOnce()
+    {
+        Add<UnlockAll>("Unlock");
+        for (int i = 0; i < 99; i++) Esc();
+        Assert.Equal(2000, User.money);
+        Esc();
+        Assert.Equal(999999999, User.money); Assert.True(Main.Sington().GetNowLevelData(40).isunlcok);
+        User.money = 5; Esc();
+        Assert.Equal(5, User.money);
+    }
+
+    [Fact]
+    public void M1_CoverShowsMenu()
+    {
+        PersistentAudioSettings.MixerVolume = 0;
+        var c = MakeCover(); Engine.Run(0.5f);
+        Assert.True(c.LockFreemodeImage.activeSelf); Assert.False(c.nomalFreemodeImage.activeSelf);
+        Assert.NotNull(GameObject.Find("Road(Clone)")); Assert.Equal(1f, Sc("Cover"));
+        Assert.False(c.sound.isOn); Assert.True(c.music.isOn);
+    }
+
+    [Fact]
+    public void M1_FreeModeUnlockByPurchaseOrStars()
+    {
+        Main.Sington().isfirstgame = false; PlayerPrefs.SetInt(Mi.FreeModeIsUnLock, 1);
+        var c = MakeCover();
+        Assert.True(c.nomalFreemodeImage.activeSelf); Assert.False(c.LockFreemodeImage.activeSelf);
+        Assert.Null(GameObject.Find("Road(Clone)"));
+        PlayerPrefs.SetInt(Mi.FreeModeIsUnLock, 0);
+        for (int i = 1; i <= 10; i++) PlayerPrefs.SetInt("level" + i + "_nowStars", 3);
+        c.CheckFreeModeIsUnlock(); Assert.True(c.nomalFreemodeImage.activeSelf);
+        PlayerPrefs.SetInt("level1_nowStars", 2);
+        c.CheckFreeModeIsUnlock(); Assert.True(c.LockFreemodeImage.activeSelf); Assert.False(c.nomalFreemodeImage.activeSelf);
+    }
+
+    [Fact]
+    public void M2_TogglesSwitchSoundAndMusic()
+    {
+        var c = MakeCover();
+        c.sound.onValueChanged.AddListener(c.OnSound); c.music.onValueChanged.AddListener(c.OnMusic);
+        c.sound.isOn = false; c.music.isOn = false;
+        Assert.Equal(0f, PersistentAudioSettings.MixerVolume); Assert.Equal(0f, PersistentAudioSettings.MusicVolume);
+        c.sound.isOn = true;
+        Assert.Equal(1f, PersistentAudioSettings.MixerVolume); Assert.Equal(0f, PersistentAudioSettings.MusicVolume);
+    }
+
+    [Fact]
+    public void M3_SettingPanelOpensAndCloses()
+    {
+        var c = MakeCover();
+        c.OnSetting(); Engine.Run(0.5f); Assert.Equal(1f, Sc("Setting"));
+        c.OnSetting(); Engine.Run(0.5f); Assert.Equal(0f, Sc("Setting"));
+        c.OnSetting(); c.OnCloseSetting(); Engine.Run(0.5f); Assert.Equal(0f, Sc("Setting"));
+    }
+
+    [Fact]
+    public void M4_HelpOpensHelpScene()
+    {
+        Go("Cover"); MakeCover().OnHelp(); Engine.Run(1.1f);
+        Assert.Equal("Help", Scene);
+    }
+
+    [Fact]
+    public void M5_FirstStoryRunGoesToLevelOne()
+    {
+        PlayerPrefs.SetInt(Mi.IsFreeMode, 1); User.nowlevel = 7;
+        MakeCover().OnPlayer(); Engine.Run(1.1f);
+        Assert.Equal("Loading", Scene); Assert.Equal("ingameDay", Loading.loadName); Assert.Equal(1, User.nowlevel);
+        Assert.False(Mi.IsInFreeMode()); Assert.Equal(1, PlayerPrefs.GetInt("FristTime")); Assert.False(Main.Sington().isfirstgame);
+    }
+
+    [Fact]
+    public void M5_LaterStoryRunGoesToGarage()
+    {
+        PlayerPrefs.SetInt("FristTime", 1); User.nowlevel = 7;
+        MakeCover().OnPlayer();
+        Assert.Equal("Garage", Loading.loadName); Assert.Equal(7, User.nowlevel); Assert.False(Main.Sington().isfirstgame);
+    }
+
+    [Fact]
+    public void M6_FreeModeEntersGarage()
+    {
+        PlayerPrefs.SetInt(Mi.FreeModeIsUnLock, 1);
+        MakeCover().OnFreeMode(); Engine.Run(1.1f);
+        Assert.Equal("Loading", Scene); Assert.Equal("Garage", Loading.loadName);
+        Assert.True(Mi.IsInFreeMode()); Assert.Equal(1, PlayerPrefs.GetInt(Mi.HaveEnteredFreeMode));
+        Assert.Equal(1, PlayerPrefs.GetInt("FirstFree")); Assert.True(Main.Sington().isFirstFree);
+    }
+
+    [Fact]
+    public void M6_LaterEntryAndLockedPanel()
+    {
+        PlayerPrefs.SetInt(Mi.FreeModeIsUnLock, 1); PlayerPrefs.SetInt("FirstFree", 1);
+        var c = MakeCover(); c.OnFreeMode();
+        Assert.False(Main.Sington().isFirstFree); Assert.True(Mi.IsInFreeMode());
+        PlayerPrefs.SetInt(Mi.FreeModeIsUnLock, 0); PlayerPrefs.SetInt(Mi.IsFreeMode, 0); Loading.loadName = "x";
+        c.OnFreeMode(); Engine.Run(0.5f);
+        Assert.Equal(1f, Sc("FreeModePanel")); Assert.Equal("x", Loading.loadName); Assert.False(Mi.IsInFreeMode());
+        c.HideFreePanel(); Engine.Run(0.5f); Assert.Equal(0f, Sc("FreeModePanel"));
+    }
+
+    [Fact]
+    public void M7_HelpShowsAndNavigates()
+    {
+        Tw("Help", true); var h = Add<HelpCtrl>("Ctrl");
+        Engine.Run(0.5f); Assert.Equal(1f, Sc("Help"));
+        h.OnBack(); h.OnNext(); Engine.Run(2.1f);
+        Assert.Equal("Cover", Scene);
+        Add<HelpCtrl>("Ctrl").OnNext(); Engine.Run(1.1f);
+        Assert.Equal("SceneSelect", Scene);
+    }
+
+    [Fact]
+    public void M8_DayNightStartsSavedAndToggles()
+    {
+        User.isDayTime = false; Tw("DayTime");
+        var d = Add<DayAndNightSelect>("DN"); Engine.Step();
+        Assert.Equal(0f, Sc("DayTime"));
+        d.ToggleDayAndNight(); Engine.Run(0.5f);
+        Assert.True(User.isDayTime); Assert.Equal(1f, Sc("DayTime"));
+    }
+
+    [Fact]
+    public void M8_ToggleIgnoredWhileTweening()
+    {
+        var t = Tw("DayTime"); var d = Add<DayAndNightSelect>("DN"); Engine.Step();
+        d.ToggleDayAndNight(); d.ToggleDayAndNight();
+        Assert.False(User.isDayTime); Assert.False(t.isShow);
+    }
+
+    [Fact]
+    public void M9_ControlSchemeChoiceSaved()
+    {
+        var c = Off<CtrlChoose>("Ctrl"); c.yess = new[] { Make("0"), Make("1"), Make("2") }; c.gameObject.SetActive(true);
+        Engine.Step(); Assert.True(c.yess[0].activeSelf); Assert.False(c.yess[1].activeSelf);
+        c.Choose3(); Assert.Equal(2, PlayerPrefs.GetInt("CtrlType"));
+        Assert.True(c.yess[2].activeSelf); Assert.False(c.yess[0].activeSelf);
+        var d = Add<CtrlChoose>("Ctrl2"); d.yess = c.yess; c.yess[2].SetActive(false); Engine.Step();
+        Assert.True(c.yess[2].activeSelf);
+    }
+
+    [Fact]
+    public void M10_HeadlightSettingFlips()
+    {
+        var b = Add<LightButton>("Light"); b.freash = Make("Mark").transform;
+        b.Init(); Assert.Equal(0f, b.freash.localScale.x);
+        b.Click(); Assert.Equal(1, PlayerPrefs.GetInt("OpenLight")); Assert.Equal(1f, b.freash.localScale.x);
+        b.Click(); Assert.Equal(0, PlayerPrefs.GetInt("OpenLight")); Assert.Equal(0f, b.freash.localScale.x);
+        PlayerPrefs.SetInt("OpenLight", 1); b.Init(); Assert.Equal(1f, b.freash.localScale.x);
+    }
+
+    [Fact]
+    public void M11_ShowsStarTotal()
+    {
+        PlayerPrefs.SetInt("level1_nowStars", 3); PlayerPrefs.SetInt("level7_nowStars", 2);
+        var s = Add<StarsShow>("Stars"); s.showStars = Add<Text>("T"); Engine.Step();
+        Assert.Equal("5/36", s.showStars.text);
+    }
+
+    static AudioSource Src() { var a = Add<AudioSource>("Src"); a.loop = true; a.Play(); return a; }
+
+    [Fact]
+    public void M12_SilencesSourceWhenSoundOff()
+    {
+        PersistentAudioSettings.MixerVolume = 0;
+        var a = Src(); a.gameObject.AddComponent<SoundVolumeCheck>().targetAudioSource = a; Engine.Step();
+        Assert.False(a.isPlaying); Assert.True(a.mute); Assert.False(a.loop); Assert.Equal(0f, a.maxDistance);
+    }
+
+    [Fact]
+    public void M12_SourceKeptWhileSoundOnOrUnset()
+    {
+        var a = Src(); var s = a.gameObject.AddComponent<SoundVolumeCheck>(); Engine.Step();
+        PersistentAudioSettings.MixerVolume = 1; s.CheckAudioSoundVolume();
+        Assert.True(a.isPlaying); Assert.False(a.mute); Assert.True(a.loop);
+        PersistentAudioSettings.MixerVolume = 0; s.CheckAudioSoundVolume(); Assert.True(a.mute);
+    }
+}
