@@ -1,5 +1,4 @@
-// The start of the game: a console host in Unity's place. It loads the scenes, runs the frame loop,
-// passes typed commands to the scene and prints what changed.
+// The start of the game: a console host in Unity's place (scenes, frame loop, typed input, what changed).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -15,7 +14,8 @@ static class Program
 {
     const string Usage = @"Commands (one per line):
   press <object> [<handler> [args]]  press a button: call that handler of a script on the object
-                                     (without a handler: click the object's Button or Toggle)
+                                     (without a handler: click the object's Button or Toggle);
+                                     <object> may be Parent/Child, e.g. CarScroller/Cell_3_3
   key <KeyCode>                      press a key for one frame (e.g. key Escape)
   wait [seconds]                     let the game run (default 1 s)
   drive <dx> <dz>                    drive the player's car by dx, dz metres (in a level)
@@ -41,7 +41,7 @@ Lines starting with # are ignored. Start with --new for a fresh save.";
         Application.LoadLevel(Scenes.Build[0]);
         Engine.Step();
         bool piped = Console.IsInputRedirected;
-        Console.WriteLine("Bus parking, console edition. Type 'help' for commands. Save file: " + prefs);
+        Console.WriteLine("Bus parking game. Type 'help' for commands. Save file: " + prefs);
         Dictionary<string, string> before = Snapshot();
         Show(new Dictionary<string, string>(), before);
         while (!Application.quitRequested)
@@ -63,10 +63,12 @@ Lines starting with # are ignored. Start with --new for a fresh save.";
             {
                 Run(words);
             }
-            catch (Exception e) when (e is FormatException || e is ArgumentException || e is IndexOutOfRangeException)
+            catch (Exception e) when (e is FormatException || e is ArgumentException || e is IndexOutOfRangeException || e is InvalidCastException)
             {
                 Console.WriteLine("  ? " + e.Message + " (type help)");
             }
+            if (words[0] == "look" || words[0] == "help")
+                continue;
             Dictionary<string, string> now = Snapshot();
             Show(before, now);
             before = now;
@@ -87,15 +89,23 @@ Lines starting with # are ignored. Start with --new for a fresh save.";
             case "key": Input.PressKey(Enum.Parse<KeyCode>(w[1], true)); Engine.Step(); break;
             case "press": Press(w); Engine.Step(); break;
             case "drive": Drive(Num(w[1]), Num(w[2])); break;
-            case "load": Application.LoadLevel(w[1]); Engine.Step(); break;
+            case "load": Application.LoadLevel(w[1]); Engine.Run(0.1f); break;
             default: Console.WriteLine("  ? unknown command " + w[0] + " (type help)"); break;
         }
     }
 
     static float Num(string s) { return float.Parse(s, Inv); }
 
+    // An active object by name ("(Clone)" may be left out); "Parent/Child" picks a child of a named object.
     static GameObject Find(string name)
     {
+        int slash = name.IndexOf('/');
+        if (slash > 0)
+        {
+            GameObject parent = Find(name.Substring(0, slash));
+            Transform child = parent == null ? null : parent.transform.Find(name.Substring(slash + 1));
+            return child != null && child.gameObject.activeInHierarchy ? child.gameObject : null;
+        }
         GameObject[] all = UnityEngine.Object.FindObjectsOfType<GameObject>();
         return all.FirstOrDefault(g => g.name == name || g.name == name + "(Clone)")
             ?? all.FirstOrDefault(g => string.Equals(g.name.Replace("(Clone)", ""), name, StringComparison.OrdinalIgnoreCase));
@@ -115,9 +125,9 @@ Lines starting with # are ignored. Start with --new for a fresh save.";
             Button button = go.GetComponent<Button>();
             Toggle toggle = go.GetComponent<Toggle>();
             if (button != null)
-                button.onClick.Invoke();
+                Guard(() => button.onClick.Invoke());
             else if (toggle != null)
-                toggle.isOn = !toggle.isOn;
+                Guard(() => toggle.isOn = !toggle.isOn);
             else
                 Console.WriteLine("  ? " + go.name + " has no button; name a handler (type look)");
             return;
@@ -135,18 +145,29 @@ Lines starting with # are ignored. Start with --new for a fresh save.";
                 Type t = ps[i].ParameterType;
                 values[i] = t.IsEnum ? Enum.Parse(t, w[3 + i], true) : Convert.ChangeType(w[3 + i], t, Inv);
             }
-            try
+            Guard(() =>
             {
                 if (m.Invoke(mb, values) is IEnumerator routine)
                     mb.StartCoroutine(routine);
-            }
-            catch (TargetInvocationException e)
-            {
-                Console.WriteLine("  ! " + mb.GetType().Name + "." + m.Name + " failed: " + e.InnerException.GetType().Name + ": " + e.InnerException.Message);
-            }
+            });
             return;
         }
         Console.WriteLine("  ? no handler " + w[2] + " with " + argc + " argument(s) on " + go.name + " (type look)");
+    }
+
+    // A handler that throws is logged and the game goes on, as in Unity.
+    static void Guard(Action press)
+    {
+        try
+        {
+            press();
+        }
+        catch (Exception e)
+        {
+            if (e is TargetInvocationException && e.InnerException != null)
+                e = e.InnerException;
+            Console.WriteLine("  ! " + e.GetType().Name + ": " + e.Message + " " + Regex.Replace(e.StackTrace ?? "", @"(?s) in .*", "").Trim());
+        }
     }
 
     static MethodInfo Handler(Type type, string name, int argc)
@@ -165,8 +186,10 @@ Lines starting with # are ignored. Start with --new for a fresh save.";
     static void Look()
     {
         Dictionary<string, List<string>> groups = new Dictionary<string, List<string>>();
-        foreach (GameObject go in UnityEngine.Object.FindObjectsOfType<GameObject>())
+        GameObject[] all = UnityEngine.Object.FindObjectsOfType<GameObject>();
+        foreach (GameObject go in all)
         {
+            string name = go.transform.parent != null && all.Count(g => g.name == go.name) > 1 ? go.transform.parent.name + "/" + go.name : go.name;
             List<string> hs = new List<string>();
             if (go.GetComponent<Button>() != null || go.GetComponent<Toggle>() != null)
                 hs.Add("(click)");
@@ -178,14 +201,14 @@ Lines starting with # are ignored. Start with --new for a fresh save.";
                             hs.Add(m.Name + (m.GetParameters().Length > 0 ? " <" + string.Join("> <", m.GetParameters().Select(p => p.Name)) + ">" : ""));
             if (hs.Count == 0)
                 continue;
-            string key = Regex.Replace(go.name, "[0-9]+", "#") + ": " + string.Join(", ", hs.Distinct());
+            string key = Regex.Replace(name, "[0-9]+", "#") + ": " + string.Join(", ", hs.Distinct());
             if (!groups.ContainsKey(key))
                 groups[key] = new List<string>();
-            groups[key].Add(go.name);
+            groups[key].Add(name);
         }
         foreach (KeyValuePair<string, List<string>> g in groups)
         {
-            string names = g.Value[0] + (g.Value.Count > 1 ? " (and " + (g.Value.Count - 1) + " more like it)" : "");
+            string names = g.Value.Count <= 5 ? string.Join(", ", g.Value) : g.Value[0] + " (and " + (g.Value.Count - 1) + " more like it)";
             Console.WriteLine("  " + names + ": " + g.Key.Substring(g.Key.IndexOf(": ") + 2));
         }
     }
@@ -224,16 +247,23 @@ Lines starting with # are ignored. Start with --new for a fresh save.";
             s["money"] = user.money.ToString(Inv);
             s["nowlevel"] = user.nowlevel.ToString(Inv);
             s["nowcar"] = user.nowcar;
+            s["map"] = user.nowScene;
         }
+        s["sound"] = PersistentAudioSettings.MixerVolume == 0 ? "off" : "on";
+        s["music"] = PersistentAudioSettings.MusicVolume == 0 ? "off" : "on";
         foreach (InfoWindowsCtrl box in UnityEngine.Object.FindObjectsOfType<InfoWindowsCtrl>())
             s["message"] = "\"" + box.message.text.Replace("\n", " ") + "\"";
         if (UnityEngine.Object.FindObjectOfType<ExitGame>() != null)
             s["exit prompt"] = "open";
         foreach (UITween t in UnityEngine.Object.FindObjectsOfType<UITween>())
-            if (!string.IsNullOrEmpty(t.tweenName) && (t.isShow || !s.ContainsKey("panel " + t.tweenName)))
-                s["panel " + t.tweenName] = t.isShow ? "shown" : "hidden";
+        {
+            // Seen: tweening toward shown, or at rest and not scaled to nothing.
+            bool seen = t.isTweening ? t.isShow : t.transform.localScale.x > 0.01f;
+            if (!string.IsNullOrEmpty(t.tweenName) && (seen || !s.ContainsKey("panel " + t.tweenName)))
+                s["panel " + t.tweenName] = seen ? "shown" : "hidden";
+        }
         WatchAdToUnlockItem unlock = UnityEngine.Object.FindObjectOfType<WatchAdToUnlockItem>();
-        if (unlock != null && unlock.GetComponent<UITween>().isShow)
+        if (unlock != null && s["panel WatchAdToUnlockItem"] == "shown")
             s["panel WatchAdToUnlockItem"] = "shown, price " + unlock.itembuyText.text;
         foreach (MonoBehaviour w in UnityEngine.Object.FindObjectsOfType<MonoBehaviour>())
             if ((w is eeGames.Widget.Widget || w is milaTor.Widget.Widget) && !(w is TopBarW))
@@ -256,6 +286,9 @@ Lines starting with # are ignored. Start with --new for a fresh save.";
 
     static string Pos(Vector3 p) { return "(" + p.x.ToString("0", Inv) + ", " + p.z.ToString("0", Inv) + ")"; }
 
+    // Shown in the status line or known from the start: printed only when they change.
+    static readonly string[] Quiet = { "money", "nowlevel", "nowcar", "map", "sound", "music" };
+
     static void Show(Dictionary<string, string> before, Dictionary<string, string> now)
     {
         string line = "[" + now["scene"] + "]";
@@ -270,7 +303,7 @@ Lines starting with # are ignored. Start with --new for a fresh save.";
         {
             string old;
             bool had = before.TryGetValue(kv.Key, out old);
-            if (kv.Key == "scene" || (had && old == kv.Value) || (!had && kv.Key.StartsWith("panel ") && kv.Value == "hidden"))
+            if (kv.Key == "scene" || (had && old == kv.Value) || (!had && (kv.Value == "hidden" || Quiet.Contains(kv.Key))))
                 continue;
             Console.WriteLine("  " + kv.Key + ": " + (had ? old + " -> " : "") + kv.Value);
         }

@@ -320,7 +320,9 @@ static class Scenes
         Shop shop = root.AddComponent<Shop>();
         for (int i = 1; i <= 3; i++)
         {
-            BuyCashButton b = Add<BuyCashButton>("Cash" + i, root);
+            Button button = Press("Cash" + i, root, null);
+            BuyCashButton b = button.gameObject.AddComponent<BuyCashButton>();
+            button.onClick.AddListener(b.ClickBuy);
             b.addText = Label("Coins", b.gameObject);
             b.priceText = Label("Price", b.gameObject);
             b.icon = Add<Image>("Icon", b.gameObject);

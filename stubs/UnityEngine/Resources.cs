@@ -64,6 +64,8 @@ namespace UnityEngine
                 if (type.IsInstanceOfType(reg)) return reg;
                 if (reg is GameObject g && typeof(Component).IsAssignableFrom(type)) return g.GetComponent(type);
             }
+            // A missing text file named with its extension (e.g. "unibillInventory.json") is null, not a placeholder.
+            if (type == typeof(Object) && Array.Exists(s_textExts, e => path.EndsWith(e, StringComparison.OrdinalIgnoreCase))) return null;
             if (type == typeof(Object) || type == typeof(GameObject))
                 return Cached(path, typeof(GameObject), () => Engine.MakePrefab(new GameObject(LastPart(path))));
             if (typeof(Component).IsAssignableFrom(type) || type == typeof(TextAsset) || type.IsAbstract || type.Namespace != "UnityEngine") return null;

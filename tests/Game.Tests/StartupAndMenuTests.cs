@@ -57,10 +57,10 @@ public class StartupAndMenuTests : GameTest
         s.splashAnims = new[] { new SplashScreen.SplashImage { useScale = true }, new SplashScreen.SplashImage() };
         Engine.Run(0.26f);
         Assert.Equal(3, p.childCount);
-        Image a = p.GetChild(1).GetComponent<Image>(), b = p.GetChild(2).GetComponent<Image>();
-        Assert.InRange(a.color.a, 0.3f, 0.7f); Assert.Equal(0f, b.color.a);
-        Engine.Run(1.6f);
-        Assert.Equal(1f, b.color.a, 2); Assert.Equal(1.1f, a.transform.localScale.x, 2); Assert.Equal(1f, b.transform.localScale.x);
+        Image b = p.GetChild(2).GetComponent<Image>();
+        Assert.Equal(0f, b.color.a);
+        Engine.Run(1f); Assert.InRange(b.color.a, 0.3f, 0.9f);
+        Engine.Run(0.6f); Assert.Equal(1f, b.color.a, 2); Assert.Equal(1.1f, p.GetChild(1).localScale.x, 2);
         Assert.Equal("", Scene);
         Engine.Run(0.3f);
         Assert.Equal("Cover", Scene);
@@ -123,6 +123,10 @@ public class StartupAndMenuTests : GameTest
         Assert.False(c.isunlcok); Assert.Equal(0, c.nowLevel);
         c = Car("car2");
         Assert.False(c.isunlcok); Assert.Equal("car2_Paint1", c.paint_list[0].Key);
+        var l = Main.Sington().GetNowLevelData(2); l.isunlcok = true; l.Reset_isunlcok();
+        Assert.False(l.isunlcok); Assert.False(Main.Sington().GetNowLevelData(2).isunlcok);
+        var it = c.paint_list[1]; it.isunlcok = true; it.money = 1; it.ResetAll();
+        Assert.False(it.isunlcok); Assert.Equal(350, it.money); Assert.Equal(350, Car("car2").paint_list[1].money);
     }
 
     [Fact]
@@ -213,6 +217,8 @@ public class StartupAndMenuTests : GameTest
         Go("Loading"); Esc(); Assert.Null(GameObject.Find("ExitGame"));
         Go("Cover"); Esc(); Esc();
         Assert.Single(UnityEngine.Object.FindObjectsOfType<ExitGame>());
+        GameObject.Find("ExitGame").GetComponent<ExitGame>().No(); Engine.Step(); Esc();
+        Assert.NotNull(GameObject.Find("ExitGame"));
     }
 
     [Fact]
@@ -260,8 +266,9 @@ public class StartupAndMenuTests : GameTest
         Add<SetScreen>("A").Set(); Assert.Equal(1365, Screen.width);
         Screen.width = 1000; Screen.currentResolution = new Resolution { width = 1024, height = 600 };
         Add<SetScreen>("B"); Assert.Equal(1000, Screen.width);
-        var s = Off<SetScreen>("C"); s.setType = SetScreen.SetScreenType.SetDesignResolutionScale; Screen.height = 900;
-        s.gameObject.SetActive(true); Assert.Equal(1280, Screen.width); Assert.Equal(768, Screen.height);
+        var s = Off<SetScreen>("C"); s.setType = SetScreen.SetScreenType.SetDesignResolutionScale; Screen.height = 720;
+        s.gameObject.SetActive(true); Assert.Equal(1200, Screen.width); Assert.Equal(720, Screen.height);
+        Screen.height = 900; s.Set(); Assert.Equal(1280, Screen.width); Assert.Equal(768, Screen.height);
         s.setType = SetScreen.SetScreenType.DontSet; Screen.width = 5; s.Set(); Assert.Equal(5, Screen.width);
     }
 

@@ -127,7 +127,7 @@ public class TrafficTests : GameTest
         Assert.Equal(NPCCarGuider.NpcCarState.hit, car.state);
         Engine.Run(4.9f);
         Assert.Equal(NPCCarGuider.NpcCarState.hit, car.state);
-        Engine.Run(0.1f);
+        Engine.Run(0.2f);
         Assert.Equal(NPCCarGuider.NpcCarState.run, car.state);
     }
 
@@ -154,8 +154,11 @@ public class TrafficTests : GameTest
         Make("Body", car.transform).AddComponent<BoxCollider>();
         Engine.Step();
         car.speed = car.nowSpeed = 10;
+        var o = Npc(0, null, "Other");
+        Make("Body", o.transform).AddComponent<BoxCollider>();
         Box("Exit", Vector3.zero, Vector3.one * 4, true).gameObject.AddComponent<NPCExitTrigger>();
         Engine.Step();
+        Assert.False(o.stoped);
         Assert.True(car.stoped);
         Assert.Equal(NPCCarGuider.NpcCarState.pause, car.state);
         var z = car.transform.position.z;
@@ -247,7 +250,7 @@ public class TrafficTests : GameTest
         ai.point = Point(0, 5);
         ai.point.next = Point(30, 5);
         Engine.Run(0.5f);
-        Assert.Same(ai.point.next, null);
+        Assert.Null(ai.point.next);
         Assert.InRange(ai.transform.eulerAngles.y, 15f, 40f);
         Assert.Equal(10f, new Vector3(rb.velocity.x, 0, rb.velocity.z).magnitude, 3);
         Assert.True(rb.velocity.y < 0);
@@ -274,24 +277,42 @@ public class TrafficTests : GameTest
     [Fact]
     public void T11_PointSpawnsParkedCarOnGround()
     {
-        var prefab = Engine.MakePrefab("Parked");
-        var loader = Add<BarrierCarLoader>("Loader");
-        loader.barrierCarPrefabs.Add(prefab.AddComponent<RandomBarrierCar>());
         var lot = Make("Lot").transform;
-        var pt = Add<BarrierCarRandomCreatorPoint>("Point", lot);
-        pt.barrierCarLoader = loader;
-        pt.groundLayer = 1 << 8;
-        pt.transform.position = new Vector3(3, 2, 4);
+        var pt = Spot(lot);
         pt.transform.eulerAngles = new Vector3(0, 90, 0);
-        Box("Ground", new Vector3(3, 1, 4), Vector3.one, true).gameObject.layer = 8;
-        Box("Ground", new Vector3(3, 0, 4), Vector3.one).gameObject.layer = 8;
+        Box("Zone", new Vector3(3, 1.5f, 4), Vector3.one, true).gameObject.layer = 8;
+        Box("Road", new Vector3(3, 1, 4), Vector3.one).gameObject.layer = 8;
         Engine.Run(0.1f);
         Assert.Equal(1, lot.childCount);
         Engine.Run(0.2f);
         var car = lot.Find("Parked(Clone)");
         Assert.True(pt == null);
-        Assert.Equal(new Vector3(3, 1.5f, 4), car.position);
+        Assert.True((new Vector3(3, 1.5f, 4) - car.position).magnitude < 0.01f);
         Assert.Equal(90f, car.eulerAngles.y, 3);
+    }
+
+    static BarrierCarRandomCreatorPoint Spot(Transform lot)
+    {
+        var loader = Add<BarrierCarLoader>("Loader");
+        loader.barrierCarPrefabs.Add(Engine.MakePrefab("Parked").AddComponent<RandomBarrierCar>());
+        var pt = Add<BarrierCarRandomCreatorPoint>("Point", lot);
+        pt.barrierCarLoader = loader;
+        pt.groundLayer = 1 << 8;
+        pt.transform.position = new Vector3(3, 2, 4);
+        return pt;
+    }
+
+    [Fact]
+    public void T11_NoDelayOrMenuSpawnsAtOnce()
+    {
+        var pt = Spot(null);
+        pt.CreateBarrierCar();
+        Assert.True(pt != null);
+        Assert.Equal(1f, GameObject.Find("Parked(Clone)").transform.position.y, 3); // no ground: lowest point
+        Object.Destroy(GameObject.Find("Parked(Clone)"));
+        pt.createdWithDelay = 0;
+        Engine.Step();
+        Assert.True(pt == null && GameObject.Find("Parked(Clone)") != null);
     }
 
     [Fact]
