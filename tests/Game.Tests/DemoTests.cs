@@ -37,6 +37,16 @@ public class DemoTests : GameTest
     }
 
     [Fact]
+    public void X1_TurnedCameraMapsStickThroughItsInverse()
+    {
+        Cam(Vector3.zero, 90f);
+        var t = Add<FourWayController>("Hero").transform;
+        CnInputManager.SetAxis("Vertical", 1f);
+        Engine.Run(1f);
+        Near(new Vector3(-1, 0, 0), t.position);
+    }
+
+    [Fact]
     public void X2_TouchpadRotatesOrigin()
     {
         var o = Make("Origin").transform;

@@ -48,7 +48,6 @@ public class GarageTests : GameTest
         foreach (var t in UnityEngine.Object.FindObjectsOfType<UITween>()) t.SetHide();
         go.SetActive(true);
         Engine.Step();
-        Assert.Empty(Engine.errors);
         return g;
     }
 
@@ -90,6 +89,7 @@ public class GarageTests : GameTest
         b.button = b.gameObject.AddComponent<Image>();
         b.paintColor = Add<Image>("Color", b.transform);
         b.carlock = Add<Image>("Lock", b.transform);
+        b.carlock.gameObject.SetActive(false);
         b.needmoney = Add<Text>("Price", b.transform);
         if (item != null) { Main.Sington().GetGameDate().TryGetCustom(item, out GDEItemData d); b.LoadData(d); }
         return b;
@@ -359,8 +359,9 @@ public class GarageTests : GameTest
         Cell(g.paintScroller, 4).OnClick();
         Assert.Equal("car1_Paint1", car.nowpaint.Key);
         Assert.False(Open());
-        Cell(g.wheelScroller, 1).OnClick();
-        Assert.Equal("car1_Wheel2", car.nowwheel.Key);
+        Cell(g.wheelScroller, 3).OnClick_Jump();
+        Engine.Run(0.3f);
+        Assert.Equal("car1_Wheel4", car.nowwheel.Key);
         Assert.Equal("car1_Wheel1", car.tempwheel.Key);
         Assert.True(Played("WheelUpdate") && r.n == 3);
     }

@@ -238,7 +238,7 @@ public class PurchaseTests : GameTest
         var t = Clock(7200); Engine.Step();
         Assert.Equal(0f, Sc(t)); Assert.Matches("^(01:59:59|02:00:00)$", t.remainShowTime.text);
         var u = Clock(60); Engine.Step();
-        Assert.Equal(0f, Sc(u)); Assert.StartsWith("01:59:", u.remainShowTime.text);
+        Assert.Equal(0f, Sc(u)); Assert.Matches("^(01:59:59|02:00:00)$", u.remainShowTime.text);
     }
 
     [Fact]

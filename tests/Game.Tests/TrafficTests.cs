@@ -232,6 +232,10 @@ public class TrafficTests : GameTest
         Engine.Step();
         Assert.Equal(new[] { c[0] }, info.nextSegments);
         Assert.Same(c[0], info.GetNextTarget());
+        info.nextSegments.Add(a[0]);
+        var seen = new System.Collections.Generic.HashSet<CurvySplineSegment>();
+        for (int i = 0; i < 50; i++) seen.Add(info.GetNextTarget());
+        Assert.Equal(2, seen.Count);
     }
 
     [Fact]
