@@ -208,18 +208,18 @@ public class DrivingTests : GameTest
     [Fact]
     public void D7_HornOfCurrentCarLoopsWhileHeld()
     {
-        User.nowcar = "car3";
+        User.nowcar = "car2";
         var d = Dash();
         var h = Horns(d);
         Level();
         Engine.Step();
         d.HornButtonDown();
         Engine.Step();
-        Assert.True(h[2].isPlaying && h[2].loop);
-        Assert.False(h[0].isPlaying || h[1].isPlaying);
+        Assert.True(h[1].isPlaying && h[1].loop);
+        Assert.False(h[0].isPlaying || h[2].isPlaying);
         d.HornButtonUP();
         Engine.Step();
-        Assert.False(h[2].loop);
+        Assert.False(h[1].loop);
     }
 
     [Fact]

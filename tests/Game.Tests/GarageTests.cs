@@ -10,7 +10,14 @@ using MW = milaTor.Widget;
 
 public class GarageTests : GameTest
 {
-    public override void Dispose() { var e = string.Join("|", Engine.errors); base.Dispose(); Assert.Equal("", e); }
+    // No script message may have thrown during the test.
+    public override void Dispose()
+    {
+        var e = string.Join("|", Engine.errors);
+        base.Dispose();
+        Assert.Equal("", e);
+    }
+
     // Counts the messages it receives.
     class Rec : MonoBehaviour
     {
@@ -430,6 +437,7 @@ public class GarageTests : GameTest
         panel.uitween = new UITween[0];
         var r = Observe("FreashPartyBusSurface");
         Engine.Step();
+        g.cars[1].isunlcok = true;
         g.BuyCarDragEnd(1);
         Cell(g.paintScroller, 1).OnClick();
         r.n = 0;

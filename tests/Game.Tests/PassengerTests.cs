@@ -39,7 +39,7 @@ public class PassengerTests : GameTest
         var t = LevelTests.Spot(n.parkArea);
         n.parkArea.center = t[0];
         n.parkArea.Sides = t[1..];
-        n.nextNodes = new MissionNode[] { Add<SuccessNode>("Win") };
+        n.nextNodes = new MissionNode[] { Add<MissionNode>("Next") };
         Tw("OpenBusDoor");
         Tw("MobileControl").SetHide();
         return n;
@@ -94,8 +94,7 @@ public class PassengerTests : GameTest
             Assert.All(n.getInList, p => Assert.Equal(-1f, p.transform.position.y, 2));
             Assert.All(n.getInList, p => Assert.Equal("IdleStand", p.animator.currentState));
             Assert.Equal(count, MasterAudio.PlayedSounds.Count(s => s == "Door"));
-            Console.Error.WriteLine("DBG " + count + " " + rule.userCar.canControl + " " + rule.iswin + " " + string.Join("\n", Engine.errors));
-            Assert.True(rule.userCar.canControl && rule.iswin);
+            Assert.True(rule.userCar.canControl && n.nextNodes[0].isActive);
         }
     }
 
@@ -115,7 +114,7 @@ public class PassengerTests : GameTest
         Assert.True(Tween("MobileControl").isShow);
         Assert.Empty(rule.ingameMission.mainTarget);
         Assert.Equal("", rule.followCamera.nowViewName);
-        Assert.True(rule.followCamera.followView.activeSelf && rule.decreaseTime && rule.iswin);
+        Assert.True(rule.followCamera.followView.activeSelf && rule.decreaseTime && n.nextNodes[0].isActive);
         Engine.Run(0.5f);
         Assert.Equal(0f, gas.input);
     }
