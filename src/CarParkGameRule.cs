@@ -158,13 +158,14 @@ public class CarParkGameRule : MonoBehaviour
     }
 
     /// <summary>
-    /// Wins the level when its goal is met: every thief caught (a level without thieves at once).
+    /// Ends the level once no thief is left free (a level without thieves at once): won when
+    /// every thief was caught, lost when one escaped.
     /// </summary>
     public void CheckMission()
     {
-        if (isOver || ThiefNum > 0 || ThiefMiss > 0)
+        if (isOver || ThiefNum > 0)
             return;
-        iswin = true;
+        iswin = ThiefMiss == 0;
         OnResult();
     }
 

@@ -121,8 +121,9 @@ public class RoadTests : GameTest
     {
         var c = Level(false);
         Assert.Empty(c.loadmap);
-        c.CreatLevel(); c.CreatLevel(); Engine.Step();
-        Assert.Equal(4, c.transform.childCount); Assert.Equal(4, c.loadmap.Count);
+        c.CreatLevel(); var first = c.loadmap[1];
+        c.CreatLevel(); Engine.Step();
+        Assert.True(first != null); Assert.Same(first, c.loadmap[1]); Assert.Equal(4, c.transform.childCount);
     }
 
     [Fact]

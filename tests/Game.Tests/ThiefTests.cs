@@ -133,7 +133,7 @@ public class ThiefTests : GameTest
     }
 
     [Fact]
-    public void C3_CatchAfterAnEscapeDoesNotWin()
+    public void C3_CatchAfterAnEscapeEndsLost()
     {
         var other = Thief(30, 0, At("Q", 30, 9));
         other.RoadPointsIndex = 1;
@@ -143,6 +143,7 @@ public class ThiefTests : GameTest
         Assert.Equal(1, rule.ThiefCatch);
         Assert.Equal(0, rule.ThiefNum);
         Assert.False(rule.iswin);
+        Assert.False(rule.decreaseTime);
     }
 
     [Fact]
