@@ -96,7 +96,7 @@ namespace EnhancedUI.EnhancedScroller
             return view;
         }
 
-        /// <summary>Scrolls so that the cell of dataIndex is first shown, at once or as a linear move over tweenTime.</summary>
+        /// <summary>Scrolls so that the cell of dataIndex (kept within the cells) is first shown, at once or as a linear move over tweenTime.</summary>
         public void JumpToDataIndex(int dataIndex, float scrollerOffset = 0f, float cellOffset = 0f, bool useSpacing = true,
             TweenType tweenType = TweenType.immediate, float tweenTime = 0f, Action jumpComplete = null)
         {
@@ -107,7 +107,7 @@ namespace EnhancedUI.EnhancedScroller
                 if (jumpComplete != null) jumpComplete();
                 return;
             }
-            int d = ((dataIndex % n) + n) % n;
+            int d = Mathf.Clamp(dataIndex, 0, n - 1);
             float target = Wrap(starts[d] + cellOffset * SizeOf(d) - scrollerOffset * length / n * WindowCount());
             if (tweenType == TweenType.immediate || tweenTime <= 0f)
             {

@@ -40,7 +40,7 @@ public class PurchaseTests : GameTest
     }
 
     [Fact]
-    public void Purchase_CompletesOnceAndKeepsAdsUnlessAsked()
+    public void P1_PurchaseCompletesOnceAndKeepsAdsUnlessAsked()
     {
         int m = User.money;
         Coins(100).ClickBuy();
@@ -103,7 +103,7 @@ public class PurchaseTests : GameTest
     }
 
     [Fact]
-    public void OfferPages_StopAtLimitsAndHookOncePerEnable()
+    public void P5_OfferPagesStopAtLimitsAndHookOncePerEnable()
     {
         var f = Control();
         f.leftButton.onClick.Invoke();
@@ -123,7 +123,7 @@ public class PurchaseTests : GameTest
     }
 
     [Fact]
-    public void Offer_HiddenBeforeThreeLevelsOrAfterAnyPurchase_SingleInstance()
+    public void P6_OfferHiddenBeforeThreeLevelsOrAfterAnyPurchase_SingleInstance()
     {
         var s = Add<FirstPurchaseSingleton>("FP"); Engine.Step();
         Levels(2); Assert.False(s.CheckButtonState());
@@ -185,7 +185,7 @@ public class PurchaseTests : GameTest
     }
 
     [Fact]
-    public void OfferEntries_OwnedMapHidesSpecial_NotOwnedUnchanged()
+    public void P9_OwnedMapHidesSpecial_NotOwnedUnchanged()
     {
         var car = Entry(Kind.Car, 1); var map = Entry(Kind.Map, 0); var map2 = Entry(Kind.Map, 1); Engine.Run(2.1f);
         Assert.True(Shown(car, "BuyButton")); Assert.True(Live(car)); Assert.True(Shown(map2, "Special")); Assert.True(Live(map2));
@@ -233,7 +233,7 @@ public class PurchaseTests : GameTest
     }
 
     [Fact]
-    public void SpecialOffer_HiddenWhileWaiting_TimersSetOnFirstStartOnly()
+    public void P12_HiddenWhileWaiting_TimersSetOnFirstStartOnly()
     {
         var t = Clock(7200); Engine.Step();
         Assert.Equal(0f, Sc(t)); Assert.Matches("^(01:59:59|02:00:00)$", t.remainShowTime.text);
@@ -266,7 +266,7 @@ public class PurchaseTests : GameTest
     }
 
     [Fact]
-    public void RemoveAdsButton_SlidesShopInGame_DoesNothingOnceAdsRemoved()
+    public void P14_SlidesShopInGame_DoesNothingOnceAdsRemoved()
     {
         Application.LoadLevel("ingameDay"); Engine.Step();
         var move = Tw("Shopmove"); move.SetHide();
@@ -290,7 +290,7 @@ public class PurchaseTests : GameTest
     }
 
     [Fact]
-    public void UnibillDemo_WithoutInventoryDeactivates()
+    public void P15_WithoutInventoryDeactivates()
     {
         string f = Path.Combine(Path.GetDirectoryName(typeof(Resources).Assembly.Location), "Resources", "unibillInventory.json.txt");
         File.Move(f, f + ".off");
@@ -327,7 +327,7 @@ public class PurchaseTests : GameTest
     }
 
     [Fact]
-    public void SkipLevel_HiddenWhenNextOpenOrLast_LastGoesToCover()
+    public void P16_HiddenWhenNextOpenOrLast_LastGoesToCover()
     {
         var w = Skipper(); Main.Sington().GetNowLevelData(2).isunlcok = true; Engine.Step();
         Assert.Equal(0f, Sc(w));

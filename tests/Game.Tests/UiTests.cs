@@ -67,7 +67,7 @@ public class UiTests : GameTest
     }
 
     [Fact]
-    public void Gauge_WarnsAfterTwoSecondsOnLevelTwo_HidesWarningOutsideRange()
+    public void U3_WarnsAfterTwoSecondsOnLevelTwo_HidesWarningOutsideRange()
     {
         Main.Sington().GetUserData().nowlevel = 2;
         var s = Gauge(); Engine.Step();
@@ -115,7 +115,7 @@ public class UiTests : GameTest
     }
 
     [Fact]
-    public void NumberFont_LeftAlignTrimsLeadingZeros_PlainTextHidesSprites()
+    public void U5_LeftAlignTrimsLeadingZeros_PlainTextHidesSprites()
     {
         var f = Font(false);
         f.SetText("007"); Assert.Equal("7", Drawn(f)); Assert.True(f.elements[2].activeSelf);
@@ -139,7 +139,7 @@ public class UiTests : GameTest
     }
 
     [Fact]
-    public void CoinCounter_KeepsCountingWhilePaused()
+    public void U6_CoinCounterKeepsCountingWhilePaused()
     {
         TimeManager.scale = 0; var m = Counter(); int a = Money;
         Money = a + 50; Engine.Run(2f);
@@ -174,7 +174,7 @@ public class UiTests : GameTest
     }
 
     [Fact]
-    public void Frames_NoFramesDisables_RealTimeRunsWhilePaused_BadIndexHidesAll()
+    public void U8_NoFramesDisables_RealTimeRunsWhilePaused_BadIndexHidesAll()
     {
         var none = Frames(0); var game = Frames(2); var real = Frames(2); real.ignoreTimeScale = true;
         Engine.Step(); Time.timeScale = 0; Engine.Run(0.1f);
@@ -216,7 +216,7 @@ public class UiTests : GameTest
     }
 
     [Fact]
-    public void Carousel_ClampsAtFirstPage_SlowDragKeepsPage_LoopPassesEnd()
+    public void U10_ClampsAtFirstPage_SlowDragKeepsPage_LoopPassesEnd()
     {
         var s = Carousel(); Engine.Step();
         Flick(s, 100); Assert.Equal(0, s.nowPage);
@@ -267,7 +267,7 @@ public class UiTests : GameTest
     }
 
     [Fact]
-    public void Tracker_LocalSpaceEasesAtSlowSpeed()
+    public void U13_LocalSpaceEasesAtSlowSpeed()
     {
         var g = Make("Target", Make("A").transform).transform; g.parent.position = new Vector3(50, 0, 0); g.localPosition = new Vector3(10, 0, 0);
         var t = Add<TransformTrack>("Follower", Make("B").transform); t.Reset();
@@ -306,7 +306,7 @@ public class UiTests : GameTest
     }
 
     [Fact]
-    public void UiGuards_MissingPartsDoNothing()
+    public void U15_MissingMapOrPartsDoNothing()
     {
         var frames = Frames(0);
         var pin = Add<MiniMapPointTrack>("Pin"); pin.transform.position = new Vector3(1, 2, 3);
