@@ -1,57 +1,19 @@
 // Small working replacement of CnControls: the virtual axes and buttons its on-screen joysticks and buttons feed.
-using System.Collections.Generic;
-using UnityEngine;
-
 namespace CnControls
 {
     public static class CnInputManager
     {
-        static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
-        static readonly Dictionary<string, int> held = new Dictionary<string, int>();
-        static GameObject world;
+        static readonly VirtualInput input = new VirtualInput("CnInput");
 
-        public static float GetAxis(string name)
-        {
-            float v;
-            return Live() && axes.TryGetValue(name, out v) ? v : 0f;
-        }
+        public static float GetAxis(string name) { return input.GetAxis(name); }
 
         /// <summary>True in the frame after the button went down.</summary>
-        public static bool GetButtonDown(string name)
-        {
-            int frame;
-            return Live() && held.TryGetValue(name, out frame) && Time.frameCount == frame + 1;
-        }
+        public static bool GetButtonDown(string name) { return input.GetButtonDown(name); }
 
         /// <summary>stand-in API: the axis value until set again.</summary>
-        public static void SetAxis(string name, float value)
-        {
-            Hold();
-            axes[name] = value;
-        }
+        public static void SetAxis(string name, float value) { input.SetAxis(name, value); }
 
         /// <summary>stand-in API: press (true) or release (false) a button.</summary>
-        public static void SetButton(string name, bool pressed)
-        {
-            Hold();
-            if (!pressed) held.Remove(name);
-            else if (!held.ContainsKey(name)) held[name] = Time.frameCount;
-        }
-
-        // The values belong to the running world: a fresh world starts with none.
-        static bool Live()
-        {
-            if (world != null) return true;
-            axes.Clear();
-            held.Clear();
-            return false;
-        }
-
-        static void Hold()
-        {
-            if (Live()) return;
-            world = new GameObject("CnInput");
-            Object.DontDestroyOnLoad(world);
-        }
+        public static void SetButton(string name, bool pressed) { input.SetButton(name, pressed); }
     }
 }

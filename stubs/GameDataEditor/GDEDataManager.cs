@@ -15,8 +15,6 @@ namespace GameDataEditor
 
         public static Dictionary<string, object> DataDictionary { get { return data; } }
 
-        public static bool IsInitialized() { return initialized; }
-
         // Loads the JSON text asset once; item keys are indexed by their "_gdeSchema" in file order.
         public static bool Init(string resourceName)
         {

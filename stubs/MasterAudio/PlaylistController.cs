@@ -3,11 +3,8 @@ using UnityEngine;
 
 public class PlaylistController : MonoBehaviour
 {
-    public enum PlaylistStates { Stopped, Playing, Paused }
+    public enum PlaylistStates { Stopped, Playing }
 
     public PlaylistStates PlaylistState = PlaylistStates.Stopped;
     public string PlaylistName = "";
-
-    /// <summary>stand-in API: the music is silent while the music volume is 0.</summary>
-    public bool IsMuted { get { return PersistentAudioSettings.MusicVolume == 0; } }
 }

@@ -10,7 +10,6 @@ namespace UnityEngine
     public sealed class Coroutine : YieldInstruction
     {
         internal MonoBehaviour m_owner;
-        internal IEnumerator m_routine;
         internal string m_method;
         internal readonly Stack<IEnumerator> m_stack = new Stack<IEnumerator>();
         internal object m_wait;
@@ -25,14 +24,6 @@ namespace UnityEngine
         public WaitForSeconds(float seconds) { m_Seconds = seconds; }
     }
 
-    public class WaitForSecondsRealtime : CustomYieldInstruction
-    {
-        readonly double m_until;
-        public float waitTime { get; set; }
-        public WaitForSecondsRealtime(float time) { waitTime = time; m_until = Time.s_unscaled + time; }
-        public override bool keepWaiting => Time.s_unscaled < m_until;
-    }
-
     public sealed class WaitForEndOfFrame : YieldInstruction { }
     public sealed class WaitForFixedUpdate : YieldInstruction { }
 
@@ -44,32 +35,15 @@ namespace UnityEngine
         public void Reset() { }
     }
 
-    public sealed class WaitUntil : CustomYieldInstruction
-    {
-        readonly Func<bool> m_predicate;
-        public WaitUntil(Func<bool> predicate) { m_predicate = predicate; }
-        public override bool keepWaiting => !m_predicate();
-    }
-
-    public sealed class WaitWhile : CustomYieldInstruction
-    {
-        readonly Func<bool> m_predicate;
-        public WaitWhile(Func<bool> predicate) { m_predicate = predicate; }
-        public override bool keepWaiting => m_predicate();
-    }
-
     // A scene load in progress: progress rises to 0.9 and waits there while allowSceneActivation is false.
     public class AsyncOperation : YieldInstruction
     {
         internal string m_scene;
         internal float m_progress;
         internal bool m_done;
-        public bool isDone => m_done;
         public float progress => m_progress;
         public bool allowSceneActivation { get; set; } = true;
-        public int priority { get; set; }
-        public event Action<AsyncOperation> completed;
-        internal void Finish() { m_progress = 1f; m_done = true; completed?.Invoke(this); }
+        internal void Finish() { m_progress = 1f; m_done = true; }
     }
 
     public static partial class Engine
@@ -87,7 +61,7 @@ namespace UnityEngine
                 Debug.LogError("Coroutine couldn't be started because the the game object '" + owner.name + "' is inactive!");
                 return null;
             }
-            var c = new Coroutine { m_owner = owner, m_routine = routine, m_method = method };
+            var c = new Coroutine { m_owner = owner, m_method = method };
             c.m_stack.Push(routine);
             coroutines.Add(c);
             Resume(c);
@@ -157,9 +131,6 @@ namespace UnityEngine
         {
             foreach (var i in invokes) if (i.mb == (object)mb && (name is null || i.name == name)) i.dead = true;
         }
-
-        internal static bool IsInvoking(MonoBehaviour mb, string name) =>
-            invokes.Exists(i => !i.dead && i.mb == (object)mb && (name is null || i.name == name));
 
         static void TickInvokes()
         {

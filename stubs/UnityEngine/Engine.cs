@@ -39,7 +39,6 @@ namespace UnityEngine
             TickCoroutines(When.EndOfFrame);
             ProcessDestroys();
             LoadPendingScene();
-            Input.EndFrame();
             objects.RemoveAll(g => g.m_destroyed);
             behaviours.RemoveAll(b => b.m_destroyed);
         }
@@ -62,7 +61,7 @@ namespace UnityEngine
             objects.Clear(); behaviours.Clear(); destroyQueue.Clear();
             coroutines.Clear(); invokes.Clear(); asyncOps.Clear();
             s_scenes.Clear(); s_build.Clear(); s_pendingScene = null;
-            Application.s_level = ""; Application.s_levelIndex = -1; Application.quitRequested = false;
+            Application.s_level = ""; Application.quitRequested = false;
             Resources.Clear(); Input.Reset(); Time.Reset(); Physics.Reset(); Screen.Reset();
             errors.Clear(); Debug.messages.Clear();
         }
@@ -268,7 +267,7 @@ namespace UnityEngine
 
     public static class Time
     {
-        internal static double s_time, s_unscaled, s_levelStart;
+        internal static double s_time, s_unscaled;
         internal static float s_dt, s_udt, s_scale = 1f;
         internal static int s_frame;
 
@@ -277,14 +276,9 @@ namespace UnityEngine
         public static float unscaledTime => (float)s_unscaled;
         public static float unscaledDeltaTime => s_udt;
         public static float realtimeSinceStartup => (float)s_unscaled;
-        public static float timeSinceLevelLoad => (float)(s_time - s_levelStart);
-        public static float fixedTime => (float)s_time;
-        public static float fixedUnscaledTime => (float)s_unscaled;
-        public static float smoothDeltaTime => s_dt;
         public static int frameCount => s_frame;
         public static float timeScale { get => s_scale; set => s_scale = Math.Max(0f, value); }
         public static float fixedDeltaTime { get; set; } = 0.02f;
-        public static float maximumDeltaTime { get; set; } = 0.3333333f;
 
         internal static void BeginFrame(float dt)
         {
@@ -295,7 +289,7 @@ namespace UnityEngine
 
         internal static void Reset()
         {
-            s_time = s_unscaled = s_levelStart = 0; s_dt = s_udt = 0f; s_scale = 1f; s_frame = 0;
+            s_time = s_unscaled = 0; s_dt = s_udt = 0f; s_scale = 1f; s_frame = 0;
             fixedDeltaTime = 0.02f;
         }
     }

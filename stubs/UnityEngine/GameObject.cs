@@ -66,32 +66,16 @@ namespace UnityEngine
         }
 
         public string tag { get => m_tag; set => m_tag = value ?? "Untagged"; }
-        public bool CompareTag(string tag) => m_tag == tag;
 
         // ---- components ----
         public T GetComponent<T>() { foreach (var c in m_components) if (c is T t) return t; return default; }
         public Component GetComponent(Type type) { foreach (var c in m_components) if (type.IsInstanceOfType(c)) return c; return null; }
-        public Component GetComponent(string type)
-        {
-            foreach (var c in m_components) if (c.GetType().Name == type || c.GetType().FullName == type) return c;
-            return null;
-        }
         public T[] GetComponents<T>() => m_components.OfType<T>().ToArray();
-        public void GetComponents<T>(List<T> results) { results.Clear(); results.AddRange(m_components.OfType<T>()); }
-        public Component[] GetComponents(Type type) => m_components.Where(type.IsInstanceOfType).ToArray();
 
         public T GetComponentInChildren<T>() => GetComponentInChildren<T>(false);
         public T GetComponentInChildren<T>(bool includeInactive) { var l = new List<T>(); Children(l, includeInactive, true); return l.Count > 0 ? l[0] : default; }
-        public Component GetComponentInChildren(Type type) => GetComponentInChildren(type, false);
-        public Component GetComponentInChildren(Type type, bool includeInactive) => GetComponentsInChildren(type, includeInactive).FirstOrDefault();
         public T[] GetComponentsInChildren<T>() => GetComponentsInChildren<T>(false);
         public T[] GetComponentsInChildren<T>(bool includeInactive) { var l = new List<T>(); Children(l, includeInactive, false); return l.ToArray(); }
-        public void GetComponentsInChildren<T>(bool includeInactive, List<T> results) { results.Clear(); Children(results, includeInactive, false); }
-        public Component[] GetComponentsInChildren(Type type, bool includeInactive = false)
-        {
-            var l = new List<Component>(); Children(l, includeInactive, false);
-            return l.Where(type.IsInstanceOfType).ToArray();
-        }
 
         void Children<T>(List<T> into, bool includeInactive, bool first)
         {
@@ -110,19 +94,6 @@ namespace UnityEngine
             for (var t = m_transform; t is not null; t = t.m_parent)
                 if (t.gameObject.ActiveForSearch) { var c = t.gameObject.GetComponent<T>(); if (c is not null) return c; }
             return default;
-        }
-        public Component GetComponentInParent(Type type)
-        {
-            for (var t = m_transform; t is not null; t = t.m_parent)
-                if (t.gameObject.ActiveForSearch) { var c = t.gameObject.GetComponent(type); if (c is not null) return c; }
-            return null;
-        }
-        public T[] GetComponentsInParent<T>(bool includeInactive = false)
-        {
-            var l = new List<T>();
-            for (var t = m_transform; t is not null; t = t.m_parent)
-                if (includeInactive || t.gameObject.ActiveForSearch) l.AddRange(t.gameObject.m_components.OfType<T>());
-            return l.ToArray();
         }
 
         public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
@@ -158,10 +129,6 @@ namespace UnityEngine
         public void SendMessageUpwards(string methodName, object value) => Message(methodName, true, value, SendMessageOptions.RequireReceiver, 1);
         public void SendMessageUpwards(string methodName, SendMessageOptions options) => Message(methodName, false, null, options, 1);
         public void SendMessageUpwards(string methodName, object value, SendMessageOptions options) => Message(methodName, true, value, options, 1);
-        public void BroadcastMessage(string methodName) => Message(methodName, false, null, SendMessageOptions.RequireReceiver, 2);
-        public void BroadcastMessage(string methodName, object parameter) => Message(methodName, true, parameter, SendMessageOptions.RequireReceiver, 2);
-        public void BroadcastMessage(string methodName, SendMessageOptions options) => Message(methodName, false, null, options, 2);
-        public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options) => Message(methodName, true, parameter, options, 2);
 
         // how: 0 this object, 1 this and its parents, 2 this and all its children.
         void Message(string methodName, bool hasArg, object value, SendMessageOptions options, int how)
@@ -192,9 +159,5 @@ namespace UnityEngine
             }
             return null;
         }
-        public static GameObject FindWithTag(string tag) => FindGameObjectWithTag(tag);
-        public static GameObject FindGameObjectWithTag(string tag) => FindGameObjectsWithTag(tag).FirstOrDefault();
-        public static GameObject[] FindGameObjectsWithTag(string tag) =>
-            Engine.objects.Where(g => !g.m_destroyed && g.m_tag == tag && g.activeInHierarchy).ToArray();
     }
 }

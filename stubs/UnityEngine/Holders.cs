@@ -9,11 +9,8 @@ namespace UnityEngine
     public struct AnimatorStateInfo
     {
         internal string stateName;
-        public float normalizedTime;
         public float length;
         public float speed;
-        public int shortNameHash => Animator.StringToHash(stateName ?? "");
-        public int fullPathHash => Animator.StringToHash("Base Layer." + (stateName ?? ""));
 
         // True for the state's short name or its "Layer.State" path.
         public bool IsName(string name)
@@ -23,7 +20,6 @@ namespace UnityEngine
             int dot = name.LastIndexOf('.');
             return dot >= 0 && name.Substring(dot + 1) == stateName;
         }
-        public bool IsTag(string tag) => false;
     }
 
     public class Animator : Behaviour
@@ -34,7 +30,6 @@ namespace UnityEngine
         readonly Dictionary<int, string> states = new Dictionary<int, string>();
 
         public float speed = 1f;
-        public bool applyRootMotion;
 
         /// stand-in API: the state last played or crossfaded on layer 0 (null before any).
         public string currentState => GetState(0);
@@ -42,68 +37,42 @@ namespace UnityEngine
         public string GetState(int layer) => states.TryGetValue(layer, out var s) ? s : null;
 
         public void Play(string stateName) => Play(stateName, -1, float.NegativeInfinity);
-        public void Play(string stateName, int layer) => Play(stateName, layer, float.NegativeInfinity);
         public void Play(string stateName, int layer, float normalizedTime) { states[layer < 0 ? 0 : layer] = stateName; }
         public void CrossFade(string stateName, float transitionDuration) => CrossFade(stateName, transitionDuration, -1, float.NegativeInfinity);
-        public void CrossFade(string stateName, float transitionDuration, int layer) => CrossFade(stateName, transitionDuration, layer, float.NegativeInfinity);
         public void CrossFade(string stateName, float transitionDuration, int layer, float normalizedTime) { states[layer < 0 ? 0 : layer] = stateName; }
 
-        public void SetFloat(string name, float value) { floats[name] = value; }
         public void SetFloat(string name, float value, float dampTime, float deltaTime) { floats[name] = value; }
         public float GetFloat(string name) => floats.TryGetValue(name, out var v) ? v : 0f;
         public void SetBool(string name, bool value) { bools[name] = value; }
         public bool GetBool(string name) => bools.TryGetValue(name, out var v) && v;
         public void SetInteger(string name, int value) { ints[name] = value; }
         public int GetInteger(string name) => ints.TryGetValue(name, out var v) ? v : 0;
-        public void SetTrigger(string name) { bools[name] = true; }
-        public void ResetTrigger(string name) { bools[name] = false; }
 
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) =>
             new AnimatorStateInfo { stateName = GetState(layerIndex), speed = speed, length = 1f };
-
-        public static int StringToHash(string name)
-        {
-            uint crc = 0xFFFFFFFFu;
-            foreach (char ch in name)
-            {
-                crc ^= (byte)ch;
-                for (int k = 0; k < 8; k++) crc = (crc & 1) != 0 ? (crc >> 1) ^ 0xEDB88320u : crc >> 1;
-            }
-            return (int)~crc;
-        }
     }
 
     // ---------- Animation (legacy) ----------
 
     public class AnimationClip : Object
     {
-        public float length;
-        public float frameRate = 60f;
-        public bool legacy;
     }
 
     public class AnimationState
     {
         public string name;
-        public AnimationClip clip;
         public float speed = 1f;
         public float time;
-        public float normalizedTime;
         public float weight;
         public bool enabled;
-        public float length => clip != null ? clip.length : 0f;
     }
 
     public class Animation : Behaviour
     {
         readonly Dictionary<string, AnimationState> clipStates = new Dictionary<string, AnimationState>();
 
-        public AnimationClip clip;
-        public bool playAutomatically = true;
-
         /// stand-in API: the name of the clip now playing (null when stopped).
         public string playing { get; private set; }
-        public bool isPlaying => playing != null;
 
         public AnimationState this[string name]
         {
@@ -115,14 +84,6 @@ namespace UnityEngine
             }
         }
 
-        public void AddClip(AnimationClip clip, string newName)
-        {
-            this[newName].clip = clip;
-        }
-        public AnimationClip GetClip(string name) => clipStates.TryGetValue(name, out var s) ? s.clip : null;
-        public int GetClipCount() => clipStates.Count;
-
-        public bool Play() => clip != null && Play(clip.name);
         public bool Play(string animation)
         {
             if (animation == null) return false;
@@ -132,61 +93,34 @@ namespace UnityEngine
             playing = animation;
             return true;
         }
-        public void CrossFade(string animation) => CrossFade(animation, 0.3f);
         public void CrossFade(string animation, float fadeLength) => Play(animation);
-        public bool IsPlaying(string name) => playing != null && playing == name;
-        public void Stop() { foreach (var s in clipStates.Values) { s.enabled = false; s.time = 0f; } playing = null; }
-        public void Stop(string name)
-        {
-            if (clipStates.TryGetValue(name, out var s)) { s.enabled = false; s.time = 0f; }
-            if (playing == name) playing = null;
-        }
     }
 
     // ---------- Audio ----------
 
     public class AudioClip : Object
     {
-        public float length;
-        public int frequency = 44100;
-        public int channels = 1;
-        public int samples;
     }
 
     public class AudioSource : Behaviour
     {
-        public AudioClip clip;
-        public float volume = 1f;
-        public float pitch = 1f;
         public bool loop;
         public bool mute;
-        public bool playOnAwake = true;
         public float maxDistance = 500f;
-        public float minDistance = 1f;
-        public float spatialBlend;
         public float time;
 
         public bool isPlaying { get; private set; }
-        /// stand-in API: clips played with PlayOneShot, in order.
-        public readonly List<AudioClip> oneShots = new List<AudioClip>();
         /// stand-in API: how many times Play was called.
         public int playCount { get; private set; }
 
         public void Play() { isPlaying = true; playCount++; time = 0f; }
-        public void Play(ulong delay) => Play();
-        public void PlayDelayed(float delay) => Play();
         public void Stop() { isPlaying = false; time = 0f; }
-        public void Pause() { isPlaying = false; }
-        public void UnPause() { isPlaying = true; }
-        public void PlayOneShot(AudioClip clip) => PlayOneShot(clip, 1f);
-        public void PlayOneShot(AudioClip clip, float volumeScale) { oneShots.Add(clip); }
     }
 
     // ---------- Rendering ----------
 
     public class Shader : Object
     {
-        public static Shader Find(string name) => new Shader { name = name };
     }
 
     public class Texture : Object
@@ -208,11 +142,8 @@ namespace UnityEngine
         public int applyCount { get; private set; }
 
         public void SetPixel(int x, int y, Color color) { if (x >= 0 && y >= 0 && x < w && y < h) pixels[y * w + x] = color; }
-        public Color GetPixel(int x, int y) => w == 0 || h == 0 ? Color.clear : pixels[Mathf.Clamp(y, 0, h - 1) * w + Mathf.Clamp(x, 0, w - 1)];
         public Color[] GetPixels() => (Color[])pixels.Clone();
-        public void SetPixels(Color[] colors) { Array.Copy(colors, pixels, Math.Min(colors.Length, pixels.Length)); }
         public void Apply() { applyCount++; }
-        public void Apply(bool updateMipmaps) => Apply();
     }
 
     public class Sprite : Object
@@ -249,20 +180,13 @@ namespace UnityEngine
         }
 
         public Color color { get => GetColor("_Color"); set => SetColor("_Color", value); }
-        public Texture mainTexture { get => GetTexture("_MainTex"); set => SetTexture("_MainTex", value); }
-        public Vector2 mainTextureOffset { get => GetTextureOffset("_MainTex"); set => SetTextureOffset("_MainTex", value); }
 
-        public bool HasProperty(string name) => floats.ContainsKey(name) || colors.ContainsKey(name) || textures.ContainsKey(name);
         public float GetFloat(string name) => floats.TryGetValue(name, out var v) ? v : 0f;
         public void SetFloat(string name, float value) { floats[name] = value; }
-        public int GetInt(string name) => (int)GetFloat(name);
-        public void SetInt(string name, int value) => SetFloat(name, value);
         public Color GetColor(string name) => colors.TryGetValue(name, out var v) ? v : Color.black;
         public void SetColor(string name, Color value) { colors[name] = value; }
         public Texture GetTexture(string name) => textures.TryGetValue(name, out var v) ? v : null;
         public void SetTexture(string name, Texture value) { textures[name] = value; }
-        public Vector2 GetTextureOffset(string name) => offsets.TryGetValue(name, out var v) ? v : Vector2.zero;
-        public void SetTextureOffset(string name, Vector2 value) { offsets[name] = value; }
     }
 
     public class Renderer : Component
@@ -271,7 +195,6 @@ namespace UnityEngine
         bool[] instanced = new bool[0];
 
         public bool enabled = true;
-        public bool isVisible => enabled;
 
         public Material sharedMaterial
         {
@@ -293,11 +216,6 @@ namespace UnityEngine
             }
             set => sharedMaterial = value;
         }
-        public Material[] materials
-        {
-            get { var r = new Material[mats.Length]; for (int i = 0; i < mats.Length; i++) r[i] = Instance(i); return r; }
-            set => sharedMaterials = value;
-        }
 
         Material Instance(int i)
         {
@@ -318,45 +236,31 @@ namespace UnityEngine
 
     public class SpriteRenderer : Renderer
     {
-        public Sprite sprite;
         public Color color = Color.white;
-        public bool flipX, flipY;
     }
 
-    public enum LightType { Spot = 0, Directional = 1, Point = 2, Area = 3 }
+    public enum LightType { Directional = 1, Point = 2 }
 
     public class Light : Behaviour
     {
         public LightType type = LightType.Point;
         public float intensity = 1f;
         public Color color = Color.white;
-        public float range = 10f;
-        public float spotAngle = 30f;
     }
 
     public class Projector : Behaviour
     {
-        public Material material;
-        public float farClipPlane = 100f;
-        public float orthographicSize = 10f;
     }
 
     public class ParticleSystem : Component
     {
         public bool isPlaying { get; private set; }
         public bool isPaused { get; private set; }
-        public bool isStopped => !isPlaying && !isPaused;
         /// stand-in API: how many times Play was called.
         public int playCount { get; private set; }
 
         public void Play() => Play(true);
         public void Play(bool withChildren) { isPlaying = true; isPaused = false; playCount++; }
-        public void Stop() => Stop(true);
-        public void Stop(bool withChildren) { isPlaying = false; isPaused = false; }
-        public void Pause() => Pause(true);
-        public void Pause(bool withChildren) { if (isPlaying) { isPlaying = false; isPaused = true; } }
-        public void Clear() { }
-        public void Emit(int count) { }
     }
 
     // ---------- Terrain ----------
@@ -364,9 +268,6 @@ namespace UnityEngine
     public struct TreeInstance
     {
         public Vector3 position;
-        public float widthScale;
-        public float heightScale;
-        public float rotation;
         public Color32 color;
         public Color32 lightmapColor;
         public int prototypeIndex;
@@ -384,17 +285,12 @@ namespace UnityEngine
             get => heights.GetLength(0);
             set { int r = Math.Max(1, value); heights = new float[r, r]; }
         }
-        public int heightmapWidth => heightmapResolution;
-        public int heightmapHeight => heightmapResolution;
 
         public TreeInstance[] treeInstances
         {
             get => (TreeInstance[])trees.Clone();
             set => trees = value != null ? (TreeInstance[])value.Clone() : new TreeInstance[0];
         }
-        public int treeInstanceCount => trees.Length;
-        public TreeInstance GetTreeInstance(int index) => trees[index];
-        public void SetTreeInstance(int index, TreeInstance instance) { trees[index] = instance; }
 
         public float[,] GetHeights(int xBase, int yBase, int width, int height)
         {
@@ -409,11 +305,6 @@ namespace UnityEngine
             for (int y = 0; y < hh; y++)
                 for (int x = 0; x < ww; x++)
                     if (yBase + y < res && xBase + x < res) heights[yBase + y, xBase + x] = Mathf.Clamp01(values[y, x]);
-        }
-        public float GetHeight(int x, int y)
-        {
-            int res = heightmapResolution;
-            return heights[Mathf.Clamp(y, 0, res - 1), Mathf.Clamp(x, 0, res - 1)] * size.y;
         }
         // Bilinear height at normalized (0..1) coordinates, in world units.
         public float GetInterpolatedHeight(float x, float y)
@@ -457,7 +348,6 @@ namespace UnityEngine
             Vector3 s = terrainData.size;
             return terrainData.GetInterpolatedHeight(s.x != 0f ? local.x / s.x : 0f, s.z != 0f ? local.z / s.z : 0f);
         }
-        public void Flush() { }
     }
 
     // ---------- Misc ----------
@@ -467,19 +357,14 @@ namespace UnityEngine
         /// stand-in API: the roots passed to Combine, in order.
         public static readonly List<GameObject> combined = new List<GameObject>();
         public static void Combine(GameObject staticBatchRoot) { combined.Add(staticBatchRoot); }
-        public static void Combine(GameObject[] gos, GameObject staticBatchRoot) { combined.Add(staticBatchRoot); }
     }
 
     public static class Gizmos
     {
         public static Color color = Color.white;
         public static void DrawLine(Vector3 from, Vector3 to) { }
-        public static void DrawRay(Vector3 from, Vector3 direction) { }
         public static void DrawCube(Vector3 center, Vector3 size) { }
-        public static void DrawWireCube(Vector3 center, Vector3 size) { }
         public static void DrawSphere(Vector3 center, float radius) { }
-        public static void DrawWireSphere(Vector3 center, float radius) { }
-        public static void DrawIcon(Vector3 center, string name) { }
     }
 
     public struct UIVertex

@@ -47,14 +47,10 @@ namespace UnityEngine
         public Vector3 center;
         public Vector3 extents;
         public Bounds(Vector3 center, Vector3 size) { this.center = center; extents = size * 0.5f; }
-        public Vector3 size { get => extents * 2f; set => extents = value * 0.5f; }
         public Vector3 min { get => center - extents; set => SetMinMax(value, max); }
         public Vector3 max { get => center + extents; set => SetMinMax(min, value); }
         public void SetMinMax(Vector3 min, Vector3 max) { extents = (max - min) * 0.5f; center = min + extents; }
         public void Encapsulate(Vector3 p) => SetMinMax(Vector3.Min(min, p), Vector3.Max(max, p));
-        public void Encapsulate(Bounds b) { Encapsulate(b.min); Encapsulate(b.max); }
-        public void Expand(float amount) => extents += Vector3.one * (amount * 0.5f);
-        public bool Contains(Vector3 p) => p.x >= min.x && p.x <= max.x && p.y >= min.y && p.y <= max.y && p.z >= min.z && p.z <= max.z;
         public bool Intersects(Bounds b) =>
             min.x <= b.max.x && max.x >= b.min.x && min.y <= b.max.y && max.y >= b.min.y && min.z <= b.max.z && max.z >= b.min.z;
         public override string ToString() => "Center: " + center + ", Extents: " + extents;
@@ -77,7 +73,6 @@ namespace UnityEngine
         public float distance { get; set; }
         public Collider collider { get; internal set; }
         public Transform transform => collider is not null ? collider.transform : null;
-        public Rigidbody rigidbody => collider is not null ? collider.attachedRigidbody : null;
     }
 
     public struct ContactPoint
@@ -86,7 +81,6 @@ namespace UnityEngine
         public Vector3 normal { get; internal set; }
         public Collider thisCollider { get; internal set; }
         public Collider otherCollider { get; internal set; }
-        public float separation => 0f;
     }
 
     public class Collision
@@ -94,16 +88,13 @@ namespace UnityEngine
         public Collider collider { get; internal set; }
         public Rigidbody rigidbody => collider is not null ? collider.attachedRigidbody : null;
         public GameObject gameObject => collider is not null ? collider.gameObject : null;
-        public Transform transform => collider is not null ? collider.transform : null;
         public Vector3 relativeVelocity { get; internal set; }
         public ContactPoint[] contacts { get; internal set; } = new ContactPoint[0];
-        public Vector3 impulse => Vector3.zero;
     }
 
-    public enum QueryTriggerInteraction { UseGlobal = 0, Ignore = 1, Collide = 2 }
-    public enum ForceMode { Force = 0, Impulse = 1, VelocityChange = 2, Acceleration = 5 }
-    [Flags] public enum CollisionFlags { None = 0, Sides = 1, Above = 2, Below = 4 }
-    [Flags] public enum RigidbodyConstraints { None = 0, FreezePositionX = 2, FreezePositionY = 4, FreezePositionZ = 8, FreezePosition = 14, FreezeRotationX = 16, FreezeRotationY = 32, FreezeRotationZ = 64, FreezeRotation = 112, FreezeAll = 126 }
+    public enum QueryTriggerInteraction { UseGlobal = 0, Collide = 2 }
+    public enum ForceMode { Force = 0, Impulse = 1, Acceleration = 5 }
+    [Flags] public enum CollisionFlags { None = 0, Below = 4 }
 
     // Every collider is handled as a box in its object's local space (center, size), placed by the object's transform.
     public class Collider : Component
@@ -111,7 +102,6 @@ namespace UnityEngine
         bool m_on = true;
         public bool enabled { get => m_on; set => m_on = value; }
         public bool isTrigger;
-        public float contactOffset = 0.01f;
         internal virtual Vector3 BoxCenter => Vector3.zero;
         internal virtual Vector3 BoxSize => Vector3.one;
 
@@ -130,12 +120,6 @@ namespace UnityEngine
                     b.Encapsulate(t.TransformPoint(c + new Vector3((i & 1) != 0 ? h.x : -h.x, (i & 2) != 0 ? h.y : -h.y, (i & 4) != 0 ? h.z : -h.z)));
                 return b;
             }
-        }
-
-        public Vector3 ClosestPointOnBounds(Vector3 position)
-        {
-            var b = bounds;
-            return Vector3.Max(b.min, Vector3.Min(b.max, position));
         }
 
         public bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance)
@@ -171,7 +155,8 @@ namespace UnityEngine
         internal override Vector3 BoxSize => size;
     }
 
-    public class SphereCollider : Collider
+    // Wheels take no part in raycasts or contacts.
+    public class WheelCollider : Collider
     {
         public Vector3 center;
         public float radius = 0.5f;
@@ -179,52 +164,16 @@ namespace UnityEngine
         internal override Vector3 BoxSize => Vector3.one * (2f * radius);
     }
 
-    public class CapsuleCollider : Collider
-    {
-        public Vector3 center;
-        public float radius = 0.5f, height = 2f;
-        public int direction = 1;
-        internal override Vector3 BoxCenter => center;
-        internal override Vector3 BoxSize { get { var s = Vector3.one * (2f * radius); s[direction] = Math.Max(height, 2f * radius); return s; } }
-    }
-
-    public class MeshCollider : Collider
-    {
-        public bool convex;
-    }
-
-    public struct WheelHit { public Vector3 point, normal; public Collider collider; public float force, forwardSlip, sidewaysSlip; }
-
-    // Wheels take no part in raycasts or contacts.
-    public class WheelCollider : Collider
-    {
-        public Vector3 center;
-        public float radius = 0.5f, suspensionDistance = 0.3f, mass = 20f, motorTorque, brakeTorque, steerAngle, wheelDampingRate = 0.25f, forceAppPointDistance;
-        public float rpm => 0f;
-        public bool isGrounded => false;
-        public bool GetGroundHit(out WheelHit hit) { hit = default; return false; }
-        public void GetWorldPose(out Vector3 pos, out Quaternion quat) { pos = transform.TransformPoint(center); quat = transform.rotation; }
-        internal override Vector3 BoxCenter => center;
-        internal override Vector3 BoxSize => Vector3.one * (2f * radius);
-    }
-
     public class Collider2D : Behaviour
     {
-        public bool isTrigger;
     }
 
     public class Rigidbody : Component
     {
-        public Vector3 velocity, angularVelocity, centerOfMass;
-        public float mass = 1f, drag, angularDrag = 0.05f, maxAngularVelocity = 7f, sleepThreshold = 0.005f;
-        public bool useGravity = true, isKinematic, detectCollisions = true, freezeRotation;
-        public RigidbodyConstraints constraints;
+        public Vector3 velocity, angularVelocity;
+        public float mass = 1f, drag;
+        public bool useGravity = true, isKinematic, freezeRotation;
         bool m_sleeping;
-
-        public Vector3 position { get => transform.position; set => transform.position = value; }
-        public Quaternion rotation { get => transform.rotation; set => transform.rotation = value; }
-        public void MovePosition(Vector3 p) { transform.position = p; }
-        public void MoveRotation(Quaternion r) { transform.rotation = r; }
 
         public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force)
         {
@@ -238,13 +187,7 @@ namespace UnityEngine
                 default: velocity += force; break;
             }
         }
-        public void AddForce(float x, float y, float z, ForceMode mode = ForceMode.Force) => AddForce(new Vector3(x, y, z), mode);
-        public void AddRelativeForce(Vector3 force, ForceMode mode = ForceMode.Force) => AddForce(transform.TransformDirection(force), mode);
-        public void AddForceAtPosition(Vector3 force, Vector3 position, ForceMode mode = ForceMode.Force) => AddForce(force, mode);
-        public void AddTorque(Vector3 torque, ForceMode mode = ForceMode.Force) { if (!isKinematic) angularVelocity += mode == ForceMode.Force ? torque * (Time.fixedDeltaTime / Math.Max(mass, 1e-6f)) : torque; }
         public void Sleep() { velocity = Vector3.zero; angularVelocity = Vector3.zero; m_sleeping = true; }
-        public void WakeUp() { m_sleeping = false; }
-        public bool IsSleeping() => m_sleeping;
 
         internal void Integrate(float dt)
         {
@@ -259,11 +202,9 @@ namespace UnityEngine
     public class CharacterController : Collider
     {
         public Vector3 center;
-        public float radius = 0.5f, height = 2f, slopeLimit = 45f, stepOffset = 0.3f, skinWidth = 0.08f, minMoveDistance = 0.001f;
-        public bool detectCollisions = true;
+        public float radius = 0.5f, height = 2f;
         public bool isGrounded { get; private set; }
         public Vector3 velocity { get; private set; }
-        public CollisionFlags collisionFlags { get; private set; }
         internal override Vector3 BoxCenter => center;
         internal override Vector3 BoxSize => new Vector3(2f * radius, Math.Max(height, 2f * radius), 2f * radius);
 
@@ -274,7 +215,7 @@ namespace UnityEngine
             transform.position += motion;
             velocity = Time.deltaTime > 0f ? motion / Time.deltaTime : Vector3.zero;
             isGrounded = motion.y <= 0f;
-            return collisionFlags = isGrounded ? CollisionFlags.Below : CollisionFlags.None;
+            return isGrounded ? CollisionFlags.Below : CollisionFlags.None;
         }
         // Moves by speed * deltaTime along the ground (the y part is ignored, as in Unity).
         public bool SimpleMove(Vector3 speed)
@@ -286,7 +227,7 @@ namespace UnityEngine
 
     public static class Physics
     {
-        public const int IgnoreRaycastLayer = 4, DefaultRaycastLayers = -5, AllLayers = -1;
+        public const int DefaultRaycastLayers = -5;
         public static Vector3 gravity { get; set; } = new Vector3(0f, -9.81f, 0f);
         public static bool queriesHitTriggers { get; set; } = true;
 
@@ -319,8 +260,6 @@ namespace UnityEngine
             Cast(new Ray(origin, direction), maxDistance, layerMask, queryTriggerInteraction).Count > 0;
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal) =>
             Raycast(new Ray(origin, direction), out hitInfo, maxDistance, layerMask, queryTriggerInteraction);
-        public static bool Raycast(Ray ray, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal) =>
-            Cast(ray, maxDistance, layerMask, queryTriggerInteraction).Count > 0;
         public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
         {
             var hits = Cast(ray, maxDistance, layerMask, queryTriggerInteraction);
@@ -331,13 +270,6 @@ namespace UnityEngine
             Cast(ray, maxDistance, layerMask, queryTriggerInteraction).ToArray();
         public static RaycastHit[] RaycastAll(Vector3 origin, Vector3 direction, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal) =>
             RaycastAll(new Ray(origin, direction), maxDistance, layerMask, queryTriggerInteraction);
-        public static bool Linecast(Vector3 start, Vector3 end, int layerMask = DefaultRaycastLayers) => Raycast(start, end - start, (end - start).magnitude, layerMask);
-        public static bool Linecast(Vector3 start, Vector3 end, out RaycastHit hitInfo, int layerMask = DefaultRaycastLayers) => Raycast(start, end - start, out hitInfo, (end - start).magnitude, layerMask);
-        public static Collider[] OverlapSphere(Vector3 position, float radius, int layerMask = AllLayers)
-        {
-            var box = new Bounds(position, Vector3.one * (2f * radius));
-            return Colliders(true).FindAll(c => (layerMask & (1 << c.gameObject.layer)) != 0 && c.bounds.Intersects(box)).ToArray();
-        }
 
         // ---- the fixed step: rigidbodies move, then contacts are compared with the last step's ----
         static HashSet<(Collider, Collider)> s_triggers = new HashSet<(Collider, Collider)>(), s_collisions = new HashSet<(Collider, Collider)>();

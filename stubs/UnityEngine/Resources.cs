@@ -13,7 +13,6 @@ namespace UnityEngine
         public TextAsset() { }
         public TextAsset(string text) { m_text = text; }
         public string text => m_text ??= m_bytes is null ? "" : Decode(m_bytes);
-        public byte[] bytes => m_bytes ??= Encoding.UTF8.GetBytes(m_text ?? "");
         public override string ToString() => text;
         static string Decode(byte[] b) => b.Length >= 3 && b[0] == 0xEF && b[1] == 0xBB && b[2] == 0xBF ? Encoding.UTF8.GetString(b, 3, b.Length - 3) : Encoding.UTF8.GetString(b);
     }
@@ -71,17 +70,6 @@ namespace UnityEngine
             if (typeof(Component).IsAssignableFrom(type) || type == typeof(TextAsset) || type.IsAbstract || type.Namespace != "UnityEngine") return null;
             return Cached(path, type, () => { var o = Blank(type); if (o is not null) o.name = LastPart(path); return o; });
         }
-
-        public static T[] LoadAll<T>(string path) where T : Object
-        {
-            var r = new List<T>();
-            foreach (var kv in s_registered)
-                if ((kv.Key == path || kv.Key.StartsWith(path.TrimEnd('/') + "/")) && kv.Value is T t && t) r.Add(t);
-            return r.ToArray();
-        }
-
-        public static void UnloadAsset(Object assetToUnload) { }
-        public static AsyncOperation UnloadUnusedAssets() { var op = new AsyncOperation(); op.Finish(); return op; }
 
         static TextAsset LoadText(string path)
         {

@@ -5,17 +5,11 @@ using System.IO;
 
 namespace UnityEngine
 {
-    public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13, LinuxEditor = 16 }
-    public enum NetworkReachability { NotReachable = 0, ReachableViaCarrierDataNetwork = 1, ReachableViaLocalAreaNetwork = 2 }
-
     public static class Application
     {
         internal static string s_level = "";
-        internal static int s_levelIndex = -1;
 
         public static string loadedLevelName => s_level;
-        public static int loadedLevel => s_levelIndex;
-        public static int levelCount => Engine.s_build.Count;
         public static void LoadLevel(string name) => Engine.s_pendingScene = name ?? "";
         public static void LoadLevel(int index) => Engine.s_pendingScene = Engine.SceneName(index);
         public static AsyncOperation LoadLevelAsync(string name) => Engine.LoadAsync(name ?? "");
@@ -24,23 +18,10 @@ namespace UnityEngine
         /// Set by Quit() (stand-in API).
         public static bool quitRequested { get; set; }
         public static void Quit() { quitRequested = true; }
-        public static void OpenURL(string url) { Debug.Log("OpenURL " + url); }
 
         public static bool isPlaying => true;
-        public static bool isEditor => false;
-        public static bool isMobilePlatform => false;
-        public static RuntimePlatform platform => RuntimePlatform.LinuxPlayer;
-        public static NetworkReachability internetReachability => NetworkReachability.NotReachable;
         public static string dataPath => AppContext.BaseDirectory.TrimEnd('/', '\\');
-        public static string streamingAssetsPath => Path.Combine(dataPath, "StreamingAssets");
         public static string persistentDataPath => Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), ".local", "share", "game");
-        public static string temporaryCachePath => Path.GetTempPath().TrimEnd('/', '\\');
-        public static int targetFrameRate { get; set; } = -1;
-        public static bool runInBackground { get; set; }
-        public static string version => "1.0";
-        public static string unityVersion => "5.3.4f1";
-        public static string productName => "Game";
-        public static string companyName => "";
     }
 
     public static partial class Engine
@@ -91,8 +72,6 @@ namespace UnityEngine
             objects.RemoveAll(g => g.m_destroyed);
             behaviours.RemoveAll(b => b.m_destroyed);
             Application.s_level = name;
-            Application.s_levelIndex = s_build.IndexOf(name);
-            Time.s_levelStart = Time.s_time;
             if (s_scenes.TryGetValue(name, out var build)) build();
         }
     }

@@ -1,6 +1,5 @@
 // Stand-in for the Zallalin SDK's rewarded-ad button: a click asks the owner to show an ad when one is ready; the earned reward runs finishWatchAdAction.
 using System;
-using UnityEngine;
 using UnityEngine.UI;
 
 public class RewardWatchAdButton : ZallalinComponent

@@ -5,14 +5,12 @@ namespace UnityEngine.Events
 {
     public delegate void UnityAction();
     public delegate void UnityAction<T0>(T0 arg0);
-    public delegate void UnityAction<T0, T1>(T0 arg0, T1 arg1);
 
     public abstract class UnityEventBase
     {
         public abstract void RemoveAllListeners();
         /// stand-in API: how many runtime listeners are attached.
         public abstract int listenerCount { get; }
-        public int GetPersistentEventCount() => 0;
     }
 
     public class UnityEvent : UnityEventBase
@@ -29,7 +27,6 @@ namespace UnityEngine.Events
     {
         readonly List<UnityAction<T0>> calls = new List<UnityAction<T0>>();
         public void AddListener(UnityAction<T0> call) { if (call != null) calls.Add(call); }
-        public void RemoveListener(UnityAction<T0> call) { calls.RemoveAll(c => c == call); }
         public override void RemoveAllListeners() { calls.Clear(); }
         public override int listenerCount => calls.Count;
         public void Invoke(T0 arg0) { foreach (var c in calls.ToArray()) c(arg0); }

@@ -9,9 +9,7 @@ namespace UnityEngine.UI
         [SerializeField] bool m_Interactable = true;
         [SerializeField] Graphic m_TargetGraphic;
 
-        public bool interactable { get => m_Interactable; set => m_Interactable = value; }
         public Graphic targetGraphic { get => m_TargetGraphic; set => m_TargetGraphic = value; }
-        public Image image { get => m_TargetGraphic as Image; set => m_TargetGraphic = value; }
         public virtual bool IsInteractable() => m_Interactable;
     }
 
@@ -35,7 +33,6 @@ namespace UnityEngine.UI
         public class ToggleEvent : UnityEvent<bool> { }
 
         [SerializeField] bool m_IsOn;
-        public Graphic graphic;
         public ToggleEvent onValueChanged = new ToggleEvent();
 
         public bool isOn
@@ -103,37 +100,13 @@ namespace UnityEngine.UI
 
     public class ScrollRect : UIBehaviour
     {
-        public class ScrollRectEvent : UnityEvent<Vector2> { }
-
-        public RectTransform content;
-        public RectTransform viewport;
-        public bool horizontal = true;
-        public bool vertical = true;
-        public bool inertia = true;
-        public Scrollbar horizontalScrollbar;
-        public Scrollbar verticalScrollbar;
-        public Vector2 velocity;
-        public ScrollRectEvent onValueChanged = new ScrollRectEvent();
-
-        Vector2 m_Normalized;
-        public Vector2 normalizedPosition
-        {
-            get => m_Normalized;
-            set { if (m_Normalized == value) return; m_Normalized = value; onValueChanged.Invoke(value); }
-        }
-        public float horizontalNormalizedPosition { get => m_Normalized.x; set => normalizedPosition = new Vector2(value, m_Normalized.y); }
-        public float verticalNormalizedPosition { get => m_Normalized.y; set => normalizedPosition = new Vector2(m_Normalized.x, value); }
-        public void StopMovement() { velocity = Vector2.zero; }
     }
 
     public class LayoutElement : UIBehaviour
     {
-        [field: SerializeField] public virtual bool ignoreLayout { get; set; }
         [field: SerializeField] public virtual float minWidth { get; set; } = -1f;
         [field: SerializeField] public virtual float minHeight { get; set; } = -1f;
         [field: SerializeField] public virtual float preferredWidth { get; set; } = -1f;
         [field: SerializeField] public virtual float preferredHeight { get; set; } = -1f;
-        [field: SerializeField] public virtual float flexibleWidth { get; set; } = -1f;
-        [field: SerializeField] public virtual float flexibleHeight { get; set; } = -1f;
     }
 }

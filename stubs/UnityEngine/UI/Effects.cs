@@ -47,11 +47,6 @@ namespace UnityEngine.UI
                 if (graphic != null) graphic.SetVerticesDirty();
             }
         }
-        public bool useGraphicAlpha
-        {
-            get => m_UseGraphicAlpha;
-            set { m_UseGraphicAlpha = value; if (graphic != null) graphic.SetVerticesDirty(); }
-        }
 
         // For each vertex in [start, end): an unchanged copy is appended at the end, and the vertex
         // in place becomes the shadow, moved by (x, y) and given the effect colour (its alpha scaled

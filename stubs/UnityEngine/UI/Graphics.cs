@@ -8,7 +8,6 @@ namespace UnityEngine.UI
     public abstract class Graphic : UIBehaviour
     {
         [SerializeField] protected Color m_Color = Color.white;
-        [SerializeField] bool m_RaycastTarget = true;
         bool verticesDirty = true;
         List<UIVertex> builtVertices = new List<UIVertex>();
 
@@ -17,7 +16,6 @@ namespace UnityEngine.UI
             get => m_Color;
             set { if (m_Color.Equals(value)) return; m_Color = value; SetVerticesDirty(); }
         }
-        public virtual bool raycastTarget { get => m_RaycastTarget; set => m_RaycastTarget = value; }
         public RectTransform rectTransform => GetComponent<RectTransform>() ?? transform as RectTransform;
         public virtual Texture mainTexture => null;
 
@@ -25,8 +23,6 @@ namespace UnityEngine.UI
         public int verticesDirtyCount { get; private set; }
 
         public virtual void SetAllDirty() { SetVerticesDirty(); }
-        public virtual void SetLayoutDirty() { }
-        public virtual void SetMaterialDirty() { }
         public virtual void SetVerticesDirty() { verticesDirty = true; verticesDirtyCount++; }
 
         /// stand-in API: the vertices this graphic draws, rebuilt when dirty: its own quads
@@ -70,23 +66,13 @@ namespace UnityEngine.UI
 
     public abstract class MaskableGraphic : Graphic
     {
-        public bool maskable = true;
     }
 
     public class Image : MaskableGraphic
     {
-        public enum Type { Simple, Sliced, Tiled, Filled }
-        public enum FillMethod { Horizontal, Vertical, Radial90, Radial180, Radial360 }
-
         [SerializeField] Sprite m_Sprite;
-        [SerializeField] Type m_Type = Type.Simple;
-        [SerializeField] FillMethod m_FillMethod = FillMethod.Radial360;
         [SerializeField] float m_FillAmount = 1f;
         Sprite m_OverrideSprite;
-
-        public bool preserveAspect;
-        public bool fillClockwise = true;
-        public int fillOrigin;
 
         public Sprite sprite
         {
@@ -98,8 +84,6 @@ namespace UnityEngine.UI
             get => m_OverrideSprite == null ? sprite : m_OverrideSprite;
             set { if (ReferenceEquals(m_OverrideSprite, value)) return; m_OverrideSprite = value; SetAllDirty(); }
         }
-        public Type type { get => m_Type; set { if (m_Type == value) return; m_Type = value; SetVerticesDirty(); } }
-        public FillMethod fillMethod { get => m_FillMethod; set { if (m_FillMethod == value) return; m_FillMethod = value; SetVerticesDirty(); } }
         public float fillAmount
         {
             get => m_FillAmount;
@@ -126,7 +110,6 @@ namespace UnityEngine.UI
         [SerializeField] protected string m_Text = "";
         [SerializeField] int m_FontSize = 14;
         [SerializeField] bool m_BestFit;
-        [SerializeField] int m_MinSize = 10;
         [SerializeField] int m_MaxSize = 40;
         TextGenerator generator;
 
@@ -137,9 +120,7 @@ namespace UnityEngine.UI
         }
         public int fontSize { get => m_FontSize; set { if (m_FontSize == value) return; m_FontSize = value; SetVerticesDirty(); } }
         public bool resizeTextForBestFit { get => m_BestFit; set { if (m_BestFit == value) return; m_BestFit = value; SetVerticesDirty(); } }
-        public int resizeTextMinSize { get => m_MinSize; set { if (m_MinSize == value) return; m_MinSize = value; SetVerticesDirty(); } }
         public int resizeTextMaxSize { get => m_MaxSize; set { if (m_MaxSize == value) return; m_MaxSize = value; SetVerticesDirty(); } }
-        public bool supportRichText = true;
 
         // The size text was drawn at: the max size under best fit (the host may pin another), else fontSize.
         public TextGenerator cachedTextGenerator
