@@ -121,13 +121,10 @@ public class CarParkGameRule : MonoBehaviour
             escapedThieves.Add(robber);
             ThiefMiss++;
             ThiefNum--;
-            // With no thief left to catch the level can no longer be won.
-            if (ThiefNum <= 0)
-            {
-                iswin = false;
-                OnResult();
+            // With no thief left to catch the level ends, lost.
+            CheckMission();
+            if (isOver)
                 return;
-            }
         }
     }
 

@@ -14,11 +14,8 @@ public static class ChangeScene
 
     public static void StartChange(string sceneName, float fadeTime)
     {
-        if (runner != null && runner.isRunning)
-            return;
-        if (runner == null)
-            runner = FadeRunner.Create("ChangeScene");
-        lastSceneName = Application.loadedLevelName;
-        runner.Play(fadeTime * 0.5f, fadeTime * 0.5f, 0, () => Application.LoadLevel(sceneName));
+        string from = Application.loadedLevelName;
+        if (FadeRunner.TryPlay(ref runner, "ChangeScene", fadeTime, 0, () => Application.LoadLevel(sceneName)))
+            lastSceneName = from;
     }
 }

@@ -9,19 +9,10 @@ public static class FadeEffect
 {
     private static FadeRunner runner;
 
-    static bool Busy()
-    {
-        if (runner == null)
-            runner = FadeRunner.Create("FadeEffect");
-        return runner.isRunning;
-    }
-
     /// <summary>Sends method to target at full black, after delay seconds.</summary>
     public static void DoFade(float time, GameObject target, string method, float delay)
     {
-        if (Busy())
-            return;
-        runner.Play(time * 0.5f, time * 0.5f, delay, () =>
+        FadeRunner.TryPlay(ref runner, "FadeEffect", time, delay, () =>
         {
             if (target != null)
                 target.SendMessage(method);
@@ -30,8 +21,6 @@ public static class FadeEffect
 
     public static void DoChangeScene(string scene, float time)
     {
-        if (Busy())
-            return;
-        runner.Play(time * 0.5f, time * 0.5f, 0, () => Application.LoadLevel(scene));
+        FadeRunner.TryPlay(ref runner, "FadeEffect", time, 0, () => Application.LoadLevel(scene));
     }
 }

@@ -4,40 +4,45 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// A full-screen black image kept across scene loads. Play darkens it, runs an action at full
+/// A full-screen black image kept across scene loads. TryPlay darkens it, runs an action at full
 /// black, then clears it again, all on unscaled time so a paused game still fades.
 /// ChangeScene and FadeEffect each keep one.
 /// </summary>
 public class FadeRunner : MonoBehaviour
 {
-    public Image screen;
-    public bool isRunning;
+    private Image screen;
+    private bool isRunning;
 
-    public static FadeRunner Create(string name)
+    /// <summary>
+    /// Plays a fade of time seconds (half to black, half back) on the runner kept in that field,
+    /// made on first use. Returns false, starting nothing, while that runner is still fading.
+    /// </summary>
+    public static bool TryPlay(ref FadeRunner runner, string name, float time, float delay, Action atBlack)
     {
-        GameObject go = new GameObject();
-        go.name = name;
-        DontDestroyOnLoad(go);
-        FadeRunner runner = go.AddComponent<FadeRunner>();
-        runner.screen = go.AddComponent<Image>();
-        runner.SetAlpha(0);
-        return runner;
+        if (runner == null)
+        {
+            GameObject go = new GameObject();
+            go.name = name;
+            DontDestroyOnLoad(go);
+            runner = go.AddComponent<FadeRunner>();
+            runner.screen = go.AddComponent<Image>();
+            runner.SetAlpha(0);
+        }
+        if (runner.isRunning)
+            return false;
+        runner.isRunning = true;
+        runner.StartCoroutine(runner.Run(time * 0.5f, delay, atBlack));
+        return true;
     }
 
-    public void Play(float outTime, float inTime, float delay, Action atBlack)
-    {
-        isRunning = true;
-        StartCoroutine(Run(outTime, inTime, delay, atBlack));
-    }
-
-    IEnumerator Run(float outTime, float inTime, float delay, Action atBlack)
+    IEnumerator Run(float half, float delay, Action atBlack)
     {
         for (float t = 0; t < delay; t += Time.unscaledDeltaTime)
             yield return null;
 
-        for (float t = 0; t < outTime; t += Time.unscaledDeltaTime)
+        for (float t = 0; t < half; t += Time.unscaledDeltaTime)
         {
-            SetAlpha(t / outTime);
+            SetAlpha(t / half);
             yield return null;
         }
         SetAlpha(1);
@@ -52,9 +57,9 @@ public class FadeRunner : MonoBehaviour
             Debug.LogError(e);
         }
 
-        for (float t = 0; t < inTime; t += Time.unscaledDeltaTime)
+        for (float t = 0; t < half; t += Time.unscaledDeltaTime)
         {
-            SetAlpha(1 - t / inTime);
+            SetAlpha(1 - t / half);
             yield return null;
         }
         SetAlpha(0);

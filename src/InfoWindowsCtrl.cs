@@ -5,9 +5,8 @@ using UnityEngine.UI;
 /// The message box. AddInfo shows the message with OK and Cancel buttons; each button closes the
 /// box and then sends its method name to the target (nothing is sent for an empty name).
 /// okOnly hides Cancel. With showPriceAndAd the price and an ad button appear: the ad button plays
-/// a rewarded ad and sends watchAdMethod once the reward is earned.
-/// One box is kept per scene: the prefab "InfoWindows" from Resources when it carries this
-/// component, else a small box built here. A new message replaces the shown one.
+/// a rewarded ad (closing the box) and sends watchAdMethod once the reward is earned.
+/// One box, built here, is kept per scene. A new message replaces the shown one.
 /// </summary>
 public class InfoWindowsCtrl : ZallalinComponent
 {
@@ -19,16 +18,14 @@ public class InfoWindowsCtrl : ZallalinComponent
     public Button cancelButton;
     public Button watchAdButton;
 
-    public GameObject target;
-    public string okMethod;
-    public string cancelMethod;
-    public string watchAdMethod;
+    private GameObject target;
+    private string okMethod;
+    private string cancelMethod;
+    private string watchAdMethod;
 
-    private int shown;
-    private int adShown;
+    // The receiver of the ad asked for, kept apart in case a new message comes before its reward.
     private GameObject adTarget;
     private string adMethod;
-    private bool wired;
 
     public static void AddInfo(GameObject target, string message, string okMethod = "", bool okOnly = false, string cancelMethod = "", bool showPriceAndAd = false, int price = 0, string watchAdMethod = "", bool flag9 = false)
     {
@@ -39,14 +36,6 @@ public class InfoWindowsCtrl : ZallalinComponent
 
     static InfoWindowsCtrl MakeBox()
     {
-        GameObject prefab = Resources.Load<GameObject>("InfoWindows");
-        if (prefab != null && prefab.GetComponent<InfoWindowsCtrl>() != null)
-        {
-            GameObject copy = (GameObject)Instantiate(prefab);
-            copy.name = "InfoWindows";
-            return copy.GetComponent<InfoWindowsCtrl>();
-        }
-
         GameObject root = new GameObject();
         root.name = "InfoWindows";
         root.AddComponent<Image>().color = new Color(0, 0, 0, 0.6f);
@@ -56,6 +45,9 @@ public class InfoWindowsCtrl : ZallalinComponent
         ctrl.okButton = MakeButton(root.transform, "OK", "OK", new Vector3(-120, -80, 0));
         ctrl.cancelButton = MakeButton(root.transform, "Cancel", "Cancel", new Vector3(120, -80, 0));
         ctrl.watchAdButton = MakeButton(root.transform, "WatchAd", "Watch Ad", new Vector3(0, -160, 0));
+        ctrl.okButton.onClick.AddListener(ctrl.OnOk);
+        ctrl.cancelButton.onClick.AddListener(ctrl.OnCancel);
+        ctrl.watchAdButton.onClick.AddListener(ctrl.OnWatchAd);
         return ctrl;
     }
 
@@ -82,43 +74,17 @@ public class InfoWindowsCtrl : ZallalinComponent
         return button;
     }
 
-    void Awake()
-    {
-        Wire();
-    }
-
-    // Hooks the buttons up once; a box built in code gets its buttons after Awake.
-    void Wire()
-    {
-        if (wired || okButton == null)
-            return;
-        wired = true;
-        okButton.onClick.AddListener(OnOk);
-        if (cancelButton != null)
-            cancelButton.onClick.AddListener(OnCancel);
-        if (watchAdButton != null)
-            watchAdButton.onClick.AddListener(OnWatchAd);
-    }
-
     void Open(GameObject target, string message, string okMethod, bool okOnly, string cancelMethod, bool showPriceAndAd, int price, string watchAdMethod)
     {
-        Wire();
-        shown++;
         this.target = target;
         this.okMethod = okMethod;
         this.cancelMethod = cancelMethod;
         this.watchAdMethod = watchAdMethod;
         this.message.text = message;
-        if (cancelButton != null)
-            cancelButton.gameObject.SetActive(!okOnly);
-        if (priceText != null)
-        {
-            priceText.gameObject.SetActive(showPriceAndAd);
-            priceText.text = price.ToString();
-        }
-        if (watchAdButton != null)
-            watchAdButton.gameObject.SetActive(showPriceAndAd);
-        transform.localScale = Vector3.one;
+        cancelButton.gameObject.SetActive(!okOnly);
+        priceText.gameObject.SetActive(showPriceAndAd);
+        priceText.text = price.ToString();
+        watchAdButton.gameObject.SetActive(showPriceAndAd);
         gameObject.SetActive(true);
     }
 
@@ -136,17 +102,14 @@ public class InfoWindowsCtrl : ZallalinComponent
 
     public void OnWatchAd()
     {
+        Close();
         adTarget = target;
         adMethod = watchAdMethod;
-        adShown = shown;
         ZallalinSDK.Instance().WatchRewardAd(this);
     }
 
     public override void OnRewardAdCompleted()
     {
-        // The box closes only if it still shows the message the ad was asked from.
-        if (adShown == shown)
-            Close();
         Send(adTarget, adMethod);
     }
 

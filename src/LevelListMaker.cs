@@ -2,13 +2,12 @@ using UnityEngine;
 using System.Collections.Generic;
 
 /// <summary>
-/// Builds the level icons: copies of levelIconPrefab under parent, laid out in pages of
+/// Builds the level icons: copies of levelIconPrefab under this object, laid out in pages of
 /// columns x rows, one page every pageWidth along x. The page count goes to pageSelect.
 /// </summary>
 public class LevelListMaker : MonoBehaviour
 {
     public GameObject levelIconPrefab;
-    public Transform parent;
     public PageSelect pageSelect;
 
     public int columns = 5;
@@ -19,18 +18,14 @@ public class LevelListMaker : MonoBehaviour
 
     public List<GameObject> MakeList(int count)
     {
-        if (parent == null)
-            parent = transform;
-        int perPage = Mathf.Max(columns * rows, 1);
+        int perPage = columns * rows;
         List<GameObject> list = new List<GameObject>();
         for (int i = 0; i < count; i++)
         {
             GameObject icon = (GameObject)Instantiate(levelIconPrefab);
             icon.name = levelIconPrefab.name + (i + 1);
-            icon.transform.SetParent(parent, false);
-            int page = i / perPage;
-            int column = (i % perPage) % Mathf.Max(columns, 1);
-            int row = (i % perPage) / Mathf.Max(columns, 1);
+            icon.transform.SetParent(transform, false);
+            int page = i / perPage, column = i % perPage % columns, row = i % perPage / columns;
             icon.transform.localPosition = new Vector3(startPosition.x + page * pageWidth + column * spacing.x, startPosition.y - row * spacing.y, 0);
             icon.transform.localScale = Vector3.one;
             list.Add(icon);

@@ -43,8 +43,6 @@ public class ModeInfo
     public int NowStarNumber()
     {
         List<string> keys = Main.Sington().GetKeysBySchema("LevelData");
-        if (keys == null)
-            return 0;
         int stars = 0;
         for (int i = 0; i < keys.Count; i++)
         {

@@ -11,7 +11,6 @@ public class SceneSelect : MonoBehaviour
     public static SceneSelect _instance;
 
     public GameObject[] sceneLocks = new GameObject[0];
-    public bool[] unlocked = new bool[0];
 
     void Awake()
     {
@@ -26,25 +25,25 @@ public class SceneSelect : MonoBehaviour
     public void FreshScene()
     {
         List<string> keys = Main.Sington().GetKeysBySchema("SceneData");
-        if (keys == null)
-            keys = new List<string>();
-        unlocked = new bool[keys.Count];
-        for (int i = 0; i < keys.Count; i++)
+        for (int i = 0; i < keys.Count && i < sceneLocks.Length; i++)
         {
-            GDESceneDataData scene;
-            Main.Sington().GetGameDate().TryGetCustom(keys[i], out scene);
-            unlocked[i] = scene.isunlcok;
-            if (i < sceneLocks.Length && sceneLocks[i] != null)
-                sceneLocks[i].SetActive(!scene.isunlcok);
+            if (sceneLocks[i] != null)
+                sceneLocks[i].SetActive(!IsUnlocked(keys[i]));
         }
     }
 
     /// <summary>Map button: an unlocked map becomes the chosen one; a locked one does nothing.</summary>
     public void ChooseScene(int number)
     {
-        FreshScene();
-        if (number < 0 || number >= unlocked.Length || !unlocked[number])
-            return;
-        SceneChanger.index = number;
+        List<string> keys = Main.Sington().GetKeysBySchema("SceneData");
+        if (number >= 0 && number < keys.Count && IsUnlocked(keys[number]))
+            SceneChanger.index = number;
+    }
+
+    static bool IsUnlocked(string key)
+    {
+        GDESceneDataData scene;
+        Main.Sington().GetGameDate().TryGetCustom(key, out scene);
+        return scene.isunlcok;
     }
 }

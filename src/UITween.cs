@@ -4,26 +4,17 @@ using DG.Tweening;
 
 /// <summary>
 /// A named show/hide animation of a UI element. Every UITween with the same tweenName forms one
-/// group that the static calls show or hide together. The element moves between a hidden pose
-/// (scale hideScale, local position hidePosition) and a shown pose, on unscaled time, so it also
-/// plays while the game is paused. Hidden elements stay active (only scaled or moved away), so
-/// FindObjectOfType and the group calls keep finding them; a group only knows the tweens whose
-/// object has been active once (Awake), so panels that start hidden use startHidden.
+/// group that the static calls show or hide together. The element scales between zero (hidden)
+/// and one (shown) on unscaled time, so it also plays while the game is paused. Hidden elements
+/// stay active (only scaled to nothing), so FindObjectOfType and the group calls keep finding
+/// them; a group only knows the tweens whose object has been active once (Awake), so panels that
+/// start hidden use startHidden.
 /// </summary>
 public class UITween : MonoBehaviour
 {
+    const float Duration = 0.3f;
+
     public string tweenName;
-    public float duration = 0.3f;
-    public Ease showEase = Ease.OutExpo;
-    public Ease hideEase = Ease.OutExpo;
-
-    public bool useScale = true;
-    public Vector3 showScale = Vector3.one;
-    public Vector3 hideScale = Vector3.zero;
-
-    public bool useMove;
-    public Vector3 showPosition;
-    public Vector3 hidePosition;
 
     // Jumps to the hidden pose in Awake, for panels that appear on demand.
     public bool startHidden;
@@ -37,15 +28,9 @@ public class UITween : MonoBehaviour
 
     void Awake()
     {
-        if (!tweens.Contains(this))
-            tweens.Add(this);
+        tweens.Add(this);
         if (startHidden)
             SetHide();
-    }
-
-    void OnDestroy()
-    {
-        tweens.Remove(this);
     }
 
     static List<UITween> Group(string name)
@@ -68,10 +53,7 @@ public class UITween : MonoBehaviour
 
     public static bool GetIsTweening(string name)
     {
-        foreach (UITween t in Group(name))
-            if (t.isTweening)
-                return true;
-        return false;
+        return Group(name).Exists(t => t.isTweening);
     }
 
     /// <summary>Puts the group in the shown pose at once, without animation.</summary>
@@ -100,8 +82,6 @@ public class UITween : MonoBehaviour
 
     public void Show()
     {
-        if (!gameObject.activeSelf)
-            gameObject.SetActive(true);
         Play(true);
     }
 
@@ -117,21 +97,10 @@ public class UITween : MonoBehaviour
 
     void Play(bool show)
     {
-        isShow = show;
+        Begin(show);
         isTweening = true;
-        int id = ++playId;
-        Ease ease = show ? showEase : hideEase;
-        Tween last = null;
-        if (useScale)
-            last = transform.DOScale(show ? showScale : hideScale, duration).SetEase(ease).SetUpdate(true);
-        if (useMove)
-            last = transform.DOMove(WorldPosition(show ? showPosition : hidePosition), duration).SetEase(ease).SetUpdate(true);
-        if (last == null)
-        {
-            isTweening = false;
-            return;
-        }
-        last.OnComplete(() =>
+        int id = playId;
+        transform.DOScale(show ? Vector3.one : Vector3.zero, Duration).SetEase(Ease.OutExpo).SetUpdate(true).OnComplete(() =>
         {
             if (id == playId)
                 isTweening = false;
@@ -140,19 +109,17 @@ public class UITween : MonoBehaviour
 
     void JumpTo(bool show)
     {
+        Begin(show);
+        transform.localScale = show ? Vector3.one : Vector3.zero;
+    }
+
+    // A new show or hide: a shown element is active, and an earlier tween's end no longer counts.
+    void Begin(bool show)
+    {
+        if (show && !gameObject.activeSelf)
+            gameObject.SetActive(true);
         ++playId;
         isShow = show;
         isTweening = false;
-        if (show && !gameObject.activeSelf)
-            gameObject.SetActive(true);
-        if (useScale)
-            transform.localScale = show ? showScale : hideScale;
-        if (useMove)
-            transform.localPosition = show ? showPosition : hidePosition;
-    }
-
-    Vector3 WorldPosition(Vector3 localPosition)
-    {
-        return transform.parent != null ? transform.parent.TransformPoint(localPosition) : localPosition;
     }
 }

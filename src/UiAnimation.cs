@@ -1,16 +1,12 @@
 using UnityEngine;
-using UnityEngine.UI;
 
 /// <summary>
-/// A timed progress animation: process runs 0 -> 1 over duration seconds of unscaled time (it
-/// keeps going while the game is paused) and fills the optional image.
+/// A timed progress animation: process runs 0 -> 1 over duration seconds of unscaled time, so it
+/// keeps going while the game is paused.
 /// </summary>
 public class UiAnimation : MonoBehaviour
 {
     public float duration = 5f;
-    public Image fillImage;
-    // fill shrinks from 1 to 0 instead of growing
-    public bool countDown = true;
 
     public bool doPlay;
     public float process;
@@ -19,7 +15,6 @@ public class UiAnimation : MonoBehaviour
     {
         process = 0;
         doPlay = true;
-        Fresh();
     }
 
     public void Puase()
@@ -34,12 +29,5 @@ public class UiAnimation : MonoBehaviour
         process = duration > 0 ? Mathf.Clamp01(process + Time.unscaledDeltaTime / duration) : 1;
         if (process >= 1)
             doPlay = false;
-        Fresh();
-    }
-
-    void Fresh()
-    {
-        if (fillImage != null)
-            fillImage.fillAmount = countDown ? 1 - process : process;
     }
 }

@@ -47,29 +47,20 @@ namespace DG.Tweening
 
     /// <summary>
     /// Hidden object kept across scene loads whose Update advances every live tween. Made when the
-    /// first tween is made, and made again if it was destroyed (its tweens are dropped then).
+    /// first tween is made, and made again if it was destroyed (its tweens go with it).
     /// </summary>
     internal sealed class TweenRunner : MonoBehaviour
     {
-        static TweenRunner instance;
-        static readonly List<Tween> tweens = new List<Tween>();
+        readonly List<Tween> tweens = new List<Tween>();
 
         internal static void Register(Tween t)
         {
-            if (instance == null)
-            {
-                if ((object)instance != null) tweens.Clear();   // the runner was destroyed with its world
-                GameObject go = new GameObject("[DOTween]");
-                DontDestroyOnLoad(go);
-                instance = go.AddComponent<TweenRunner>();
-            }
             t.bornFrame = Time.frameCount;
-            tweens.Add(t);
+            LiveInstance<TweenRunner>.Get(true, "[DOTween]").tweens.Add(t);
         }
 
         void Update()
         {
-            if (this != instance) return;
             int frame = Time.frameCount;
             foreach (Tween t in tweens.ToArray())
             {

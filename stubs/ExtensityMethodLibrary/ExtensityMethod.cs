@@ -10,12 +10,7 @@ namespace ExtensityMethodLibrary
         public static void ClearNullItem<T>(ref List<T> list)
         {
             if (list == null) return;
-            list.RemoveAll(item =>
-            {
-                object o = item;
-                Object uo = o as Object;
-                return o == null || (uo is Object && uo == null);
-            });
+            list.RemoveAll(item => item == null || (item is Object o && o == null));
         }
 
         /// <summary>The first component under root (root included) whose type is named typeName.</summary>

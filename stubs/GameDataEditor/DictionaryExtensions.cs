@@ -67,13 +67,7 @@ namespace GameDataEditor
             if (dict == null || key == null || !dict.TryGetValue(key, out raw)) return false;
             var keys = raw as System.Collections.IEnumerable;
             if (keys == null || raw is string) return false;
-            value = new List<T>();
-            foreach (object itemKey in keys)
-            {
-                T item;
-                GDEDataManager.DataDictionary.TryGetCustom(itemKey as string, out item);
-                value.Add(item);
-            }
+            value = GDEDataManager.LoadItems<T>(keys);
             return true;
         }
     }

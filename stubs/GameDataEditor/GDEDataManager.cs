@@ -127,11 +127,17 @@ namespace GameDataEditor
         public static List<T> GetCustomList<T>(string key, List<T> dflt) where T : IGDEData, new()
         {
             if (!PlayerPrefs.HasKey(key)) return dflt;
+            return LoadItems<T>(PlayerPrefs.GetString(key).Split(',', StringSplitOptions.RemoveEmptyEntries));
+        }
+
+        // Each item key loaded from the game data as a fresh record, in order.
+        internal static List<T> LoadItems<T>(System.Collections.IEnumerable itemKeys) where T : IGDEData, new()
+        {
             var list = new List<T>();
-            foreach (string itemKey in PlayerPrefs.GetString(key).Split(',', StringSplitOptions.RemoveEmptyEntries))
+            foreach (object itemKey in itemKeys)
             {
                 T item;
-                data.TryGetCustom(itemKey, out item);
+                data.TryGetCustom(itemKey as string, out item);
                 list.Add(item);
             }
             return list;

@@ -4,25 +4,7 @@ using UnityEngine;
 
 public class GoogleAnalyticsV4 : MonoBehaviour
 {
-    static GoogleAnalyticsV4 _instance;
-
-    public static GoogleAnalyticsV4 instance
-    {
-        get
-        {
-            if (_instance == null)
-            {
-                _instance = FindObjectOfType<GoogleAnalyticsV4>();
-                if (_instance == null)
-                {
-                    GameObject go = new GameObject("GoogleAnalyticsV4");
-                    DontDestroyOnLoad(go);
-                    _instance = go.AddComponent<GoogleAnalyticsV4>();
-                }
-            }
-            return _instance;
-        }
-    }
+    public static GoogleAnalyticsV4 instance { get { return LiveInstance<GoogleAnalyticsV4>.Get(true); } }
 
     /// <summary>stand-in API: the events logged so far, as "category|action|label|value".</summary>
     public List<string> LoggedEvents { get; } = new List<string>();

@@ -4,28 +4,9 @@ using UnityEngine;
 
 public class MasterAudio : MonoBehaviour
 {
-    static MasterAudio current;
     readonly List<string> played = new List<string>();
-    PlaylistController playlist;
 
-    static MasterAudio Current
-    {
-        get
-        {
-            if (current == null)
-            {
-                GameObject go = new GameObject("MasterAudio");
-                DontDestroyOnLoad(go);
-                current = go.AddComponent<MasterAudio>();
-            }
-            return current;
-        }
-    }
-
-    void Awake()
-    {
-        if (current == null) current = this;
-    }
+    static MasterAudio Current { get { return LiveInstance<MasterAudio>.Get(true); } }
 
     /// <summary>stand-in API: the sound groups played so far in this world, in order.</summary>
     public static List<string> PlayedSounds { get { return Current.played; } }
@@ -46,13 +27,8 @@ public class MasterAudio : MonoBehaviour
     {
         get
         {
-            MasterAudio m = Current;
-            if (m.playlist == null)
-            {
-                m.playlist = m.GetComponent<PlaylistController>();
-                if (m.playlist == null) m.playlist = m.gameObject.AddComponent<PlaylistController>();
-            }
-            return m.playlist;
+            PlaylistController playlist = Current.GetComponent<PlaylistController>();
+            return playlist != null ? playlist : Current.gameObject.AddComponent<PlaylistController>();
         }
     }
 

@@ -23,22 +23,12 @@ public class NotificationCenter : MonoBehaviour
         }
     }
 
-    static NotificationCenter defaultCenter;
     readonly Dictionary<string, List<Component>> observers = new Dictionary<string, List<Component>>();
 
     /// <summary>The center, made on first use (it lasts across scene loads).</summary>
     public static NotificationCenter DefaultCenter
     {
-        get
-        {
-            if (defaultCenter == null)
-            {
-                GameObject go = new GameObject("Default Notification Center");
-                DontDestroyOnLoad(go);
-                defaultCenter = go.AddComponent<NotificationCenter>();
-            }
-            return defaultCenter;
-        }
+        get { return LiveInstance<NotificationCenter>.Get(true, "Default Notification Center"); }
     }
 
     public void AddObserver(Component observer, string name)

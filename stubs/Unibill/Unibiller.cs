@@ -111,8 +111,7 @@ public static class Unibiller
         if (handlers == null) return;
         foreach (Delegate d in handlers.GetInvocationList())
         {
-            UnityEngine.Object target = d.Target as UnityEngine.Object;
-            if (d.Target is UnityEngine.Object && target == null) continue;
+            if (d.Target is UnityEngine.Object target && target == null) continue;
             call((T)d);
         }
     }

@@ -34,11 +34,8 @@ namespace UnityEngine
             {
                 if (m_enabled == value) return;
                 m_enabled = value;
-                if (this is MonoBehaviour mb && !mb.m_destroyed && m_go is not null)
-                {
-                    if (value && !mb.m_live && mb.m_awoken && m_go.activeInHierarchy) { mb.m_live = true; Engine.Send(mb, "OnEnable", false, null); }
-                    else if (!value && mb.m_live) { mb.m_live = false; Engine.Send(mb, "OnDisable", false, null); }
-                }
+                if (!(this is MonoBehaviour mb) || mb.m_destroyed || m_go is null) return;
+                if (value) Engine.Enable(mb); else Engine.Disable(mb);
             }
         }
     }
@@ -53,18 +50,12 @@ namespace UnityEngine
         public void CancelInvoke(string methodName) => Engine.CancelInvokes(this, methodName);
 
         public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine, null);
-        public Coroutine StartCoroutine(string methodName) => StartCoroutine(methodName, null, false);
-        [Obsolete] public Coroutine StartCoroutine_Auto(IEnumerator routine) => StartCoroutine(routine);
-
-        Coroutine StartCoroutine(string methodName, object value, bool hasArg)
+        public Coroutine StartCoroutine(string methodName)
         {
-            var ms = Engine.Methods(GetType(), methodName);
-            if (ms is null) { Debug.LogError("Coroutine '" + methodName + "' couldn't be started!"); return null; }
-            var m = Array.Find(ms, x => x.GetParameters().Length == (hasArg ? 1 : 0)) ?? Array.Find(ms, x => x.GetParameters().Length <= 1);
+            var m = Engine.Pick(Engine.Methods(GetType(), methodName), false, null, out var args);
             if (m is null) { Debug.LogError("Coroutine '" + methodName + "' couldn't be started!"); return null; }
-            var ps = m.GetParameters();
             object r;
-            try { r = m.Invoke(this, ps.Length == 0 ? null : new[] { hasArg || !ps[0].ParameterType.IsValueType ? value : Activator.CreateInstance(ps[0].ParameterType) }); }
+            try { r = m.Invoke(this, args); }
             catch (System.Reflection.TargetInvocationException ex) { Engine.Fail(this, methodName, ex.InnerException ?? ex); return null; }
             return r is IEnumerator e ? Engine.StartCoroutine(this, e, methodName) : null;
         }

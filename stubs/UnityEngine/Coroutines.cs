@@ -13,7 +13,7 @@ namespace UnityEngine
         internal string m_method;
         internal readonly Stack<IEnumerator> m_stack = new Stack<IEnumerator>();
         internal object m_wait;
-        internal int m_waitFrame, m_waitTick;
+        internal int m_waitFrame;
         internal double m_until;
         internal bool m_done;
     }
@@ -25,15 +25,6 @@ namespace UnityEngine
     }
 
     public sealed class WaitForEndOfFrame : YieldInstruction { }
-    public sealed class WaitForFixedUpdate : YieldInstruction { }
-
-    public abstract class CustomYieldInstruction : IEnumerator
-    {
-        public abstract bool keepWaiting { get; }
-        public object Current => null;
-        public bool MoveNext() => keepWaiting;
-        public void Reset() { }
-    }
 
     // A scene load in progress: progress rises to 0.9 and waits there while allowSceneActivation is false.
     public class AsyncOperation : YieldInstruction
@@ -48,10 +39,9 @@ namespace UnityEngine
 
     public static partial class Engine
     {
-        internal enum When { Fixed, Update, EndOfFrame }
+        internal enum When { Update, EndOfFrame }
 
         internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
-        static int s_tick;
 
         internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string method)
         {
@@ -80,8 +70,8 @@ namespace UnityEngine
                 catch (Exception ex) { Fail(c.m_owner, c.m_method ?? "coroutine", ex); c.m_done = true; break; }
                 if (!more) { c.m_stack.Pop(); continue; }
                 var y = e.Current;
-                if (y is IEnumerator sub && !(y is CustomYieldInstruction)) { c.m_stack.Push(sub); continue; }
-                c.m_wait = y; c.m_waitFrame = Time.s_frame; c.m_waitTick = s_tick;
+                if (y is IEnumerator sub) { c.m_stack.Push(sub); continue; }
+                c.m_wait = y; c.m_waitFrame = Time.s_frame;
                 if (y is WaitForSeconds w) c.m_until = Time.s_time + w.m_Seconds;
                 return;
             }
@@ -95,18 +85,15 @@ namespace UnityEngine
             switch (c.m_wait)
             {
                 case WaitForEndOfFrame _: return when == When.EndOfFrame;
-                case WaitForFixedUpdate _: return when == When.Fixed && s_tick > c.m_waitTick;
                 case WaitForSeconds _: return when == When.Update && Time.s_frame > c.m_waitFrame && Time.s_time >= c.m_until - 1e-5;
                 case Coroutine other: return when == When.Update && other.m_done;
                 case AsyncOperation op: return when == When.Update && op.m_done;
-                case CustomYieldInstruction cy: return when == When.Update && !cy.keepWaiting;
                 default: return when == When.Update && Time.s_frame > c.m_waitFrame;
             }
         }
 
         static void TickCoroutines(When when)
         {
-            s_tick++;
             foreach (var c in coroutines.ToArray())
             {
                 if (c.m_done || c.m_owner.m_destroyed) { coroutines.Remove(c); continue; }
@@ -139,22 +126,11 @@ namespace UnityEngine
                 if (i.dead || i.mb.m_destroyed) { i.dead = true; continue; }
                 if (Time.s_time < i.due - 1e-5) continue;
                 if (i.rate < 0f) i.dead = true;
-                else i.due = Math.Max(i.due + i.rate, i.rate > 0f ? 0 : Time.s_time + 1e-9);
+                else i.due = i.rate > 0f ? i.due + i.rate : Math.Max(i.due, Time.s_time + 1e-9);
                 if (!Send(i.mb, i.name, false, null))
                     Debug.LogError("Trying to Invoke method: " + i.mb.GetType().Name + "." + i.name + " couldn't be called.");
             }
             invokes.RemoveAll(i => i.dead);
-        }
-
-        // ---- asynchronous scene loads ----
-        internal static readonly List<AsyncOperation> asyncOps = new List<AsyncOperation>();
-
-        static void TickAsync()
-        {
-            if (asyncOps.Count == 0) return;
-            var op = asyncOps[0];
-            if (op.m_progress < 0.9f) op.m_progress = Math.Min(0.9f, op.m_progress + 0.3f);
-            else if (op.allowSceneActivation && s_pendingScene is null) s_pendingAsync = op;
         }
     }
 }

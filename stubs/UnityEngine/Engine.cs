@@ -14,6 +14,16 @@ namespace UnityEngine
         internal static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
         internal static readonly List<(Object obj, double due)> destroyQueue = new List<(Object, double)>();
 
+        // The live components of type T on the scene's active objects, in creation order.
+        internal static List<T> Active<T>() where T : Component
+        {
+            var r = new List<T>();
+            foreach (var go in objects)
+                if (go.activeInHierarchy)
+                    foreach (var c in go.m_components) if (c is T t && !c.m_destroyed) r.Add(t);
+            return r;
+        }
+
         /// Exceptions thrown by script messages, coroutines and invokes, caught by the loop (stand-in API).
         public static readonly List<string> errors = new List<string>();
 
@@ -28,7 +38,6 @@ namespace UnityEngine
             {
                 Phase("FixedUpdate");
                 Physics.FixedStep(Time.deltaTime);
-                TickCoroutines(When.Fixed);
             }
             RunStarts();
             Phase("Update");
@@ -100,21 +109,8 @@ namespace UnityEngine
         {
             var ms = Methods(mb.GetType(), name);
             if (ms is null) return false;
-            MethodInfo pick = null; object[] args = null;
-            if (hasArg)
-                foreach (var m in ms)
-                {
-                    var ps = m.GetParameters();
-                    if (ps.Length == 1 && Fits(ps[0].ParameterType, ref arg)) { pick = m; args = new[] { arg }; break; }
-                }
-            if (pick is null) pick = ms.FirstOrDefault(m => m.GetParameters().Length == 0);
-            if (pick is null)
-            {
-                pick = hasArg ? null : ms.FirstOrDefault(m => m.GetParameters().Length == 1);
-                if (pick is null) { Debug.LogError("Failed to call function " + name + " of class " + mb.GetType().Name); return true; }
-                var pt = pick.GetParameters()[0].ParameterType;
-                args = new[] { pt.IsValueType ? Activator.CreateInstance(pt) : null };
-            }
+            var pick = Pick(ms, hasArg, arg, out var args);
+            if (pick is null) { Debug.LogError("Failed to call function " + name + " of class " + mb.GetType().Name); return true; }
             try
             {
                 var r = pick.Invoke(mb, args);
@@ -122,6 +118,27 @@ namespace UnityEngine
             }
             catch (TargetInvocationException ex) { Fail(mb, name, ex.InnerException ?? ex); }
             return true;
+        }
+
+        // The overload a call picks: one taking the argument, else a parameterless one; without an argument, else one
+        // parameter given its default value. Null when none fits (or there is no method: ms null).
+        internal static MethodInfo Pick(MethodInfo[] ms, bool hasArg, object arg, out object[] args)
+        {
+            args = null;
+            if (ms is null) return null;
+            if (hasArg)
+                foreach (var m in ms)
+                {
+                    var ps = m.GetParameters();
+                    if (ps.Length == 1 && Fits(ps[0].ParameterType, ref arg)) { args = new[] { arg }; return m; }
+                }
+            var pick = ms.FirstOrDefault(m => m.GetParameters().Length == 0);
+            if (pick is not null || hasArg) return pick;
+            pick = ms.FirstOrDefault(m => m.GetParameters().Length == 1);
+            if (pick is null) return null;
+            var pt = pick.GetParameters()[0].ParameterType;
+            args = new[] { pt.IsValueType ? Activator.CreateInstance(pt) : null };
+            return pick;
         }
 
         static bool Fits(Type t, ref object arg)
@@ -171,24 +188,30 @@ namespace UnityEngine
         }
 
         // ---- activation ----
-        internal static void Added(MonoBehaviour mb)
+        internal static void Added(MonoBehaviour mb) { if (mb.gameObject.activeInHierarchy) Wake(mb); }
+
+        // Awake once, then OnEnable when the script is enabled on an active object.
+        static void Wake(MonoBehaviour mb)
         {
-            var go = mb.gameObject;
-            if (!go.activeInHierarchy) return;
-            mb.m_awoken = true;
-            Send(mb, "Awake", false, null);
-            if (mb.m_enabled && !mb.m_live && !mb.m_destroyed && go.activeInHierarchy) { mb.m_live = true; Send(mb, "OnEnable", false, null); }
+            if (!mb.m_awoken) { mb.m_awoken = true; Send(mb, "Awake", false, null); }
+            Enable(mb);
+        }
+
+        internal static void Enable(MonoBehaviour mb)
+        {
+            if (mb.m_awoken && mb.m_enabled && !mb.m_live && !mb.m_destroyed && mb.gameObject.activeInHierarchy) { mb.m_live = true; Send(mb, "OnEnable", false, null); }
+        }
+
+        internal static void Disable(MonoBehaviour mb)
+        {
+            if (mb.m_live) { mb.m_live = false; Send(mb, "OnDisable", false, null); }
         }
 
         internal static void Activate(GameObject go)
         {
             if (!go.activeInHierarchy) return;
             foreach (var c in go.m_components.ToArray())
-            {
-                if (!(c is MonoBehaviour mb) || mb.m_destroyed) continue;
-                if (!mb.m_awoken) { mb.m_awoken = true; Send(mb, "Awake", false, null); }
-                if (mb.m_enabled && !mb.m_live && !mb.m_destroyed && go.activeInHierarchy) { mb.m_live = true; Send(mb, "OnEnable", false, null); }
-            }
+                if (c is MonoBehaviour mb && !mb.m_destroyed) Wake(mb);
             foreach (var ch in go.transform.m_children.ToArray())
                 if (ch.gameObject.m_activeSelf) Activate(ch.gameObject);
         }
@@ -199,7 +222,7 @@ namespace UnityEngine
             {
                 if (!(c is MonoBehaviour mb) || mb.m_destroyed) continue;
                 StopCoroutines(mb);
-                if (mb.m_live) { mb.m_live = false; Send(mb, "OnDisable", false, null); }
+                Disable(mb);
             }
             foreach (var ch in go.transform.m_children.ToArray())
                 if (ch.gameObject.m_activeSelf) Deactivate(ch.gameObject);
@@ -213,7 +236,7 @@ namespace UnityEngine
         }
 
         // ---- destruction ----
-        internal static void DestroyNow(Object o, bool immediate)
+        internal static void DestroyNow(Object o)
         {
             if (ReferenceEquals(o, null) || o.m_destroyed) return;
             if (o is GameObject go)
@@ -238,7 +261,7 @@ namespace UnityEngine
                 if (c is MonoBehaviour mb)
                 {
                     StopCoroutines(mb); CancelInvokes(mb, null);
-                    if (mb.m_live) { mb.m_live = false; Send(mb, "OnDisable", false, null); }
+                    Disable(mb);
                     if (mb.m_awoken) Send(mb, "OnDestroy", false, null);
                 }
                 c.m_destroyed = true;
@@ -260,7 +283,7 @@ namespace UnityEngine
                 var due = destroyQueue.Where(d => d.due <= Time.s_time + 1e-5).ToList();
                 if (due.Count == 0) break;
                 destroyQueue.RemoveAll(d => d.due <= Time.s_time + 1e-5);
-                foreach (var d in due) DestroyNow(d.obj, false);
+                foreach (var d in due) DestroyNow(d.obj);
             }
         }
     }

@@ -14,7 +14,6 @@ namespace UnityEngine
         internal bool m_activeSelf = true, m_keep, m_asset, m_registered;
         internal string m_tag = "Untagged";
         public int layer;
-        public bool isStatic;
 
         public GameObject() : this("New Game Object") { }
         public GameObject(string name) : this(name, true, false) { }
@@ -109,11 +108,6 @@ namespace UnityEngine
             foreach (RequireComponent rc in type.GetCustomAttributes(typeof(RequireComponent), true))
                 foreach (var req in new[] { rc.m_Type0, rc.m_Type1, rc.m_Type2 })
                     if (req is not null && GetComponent(req) is null) AddComponent(req);
-            if (type.IsDefined(typeof(DisallowMultipleComponent), true) && m_components.Any(c => c.GetType() == type))
-            {
-                Debug.LogError("Can't add component '" + type.Name + "' to " + name + " because such a component is already added to the game object!");
-                return null;
-            }
             var comp = (Component)Activator.CreateInstance(type, true);
             Attach(comp);
             if (comp is MonoBehaviour mb && m_registered) Engine.Added(mb);
@@ -121,22 +115,20 @@ namespace UnityEngine
         }
 
         // ---- messages ----
-        public void SendMessage(string methodName) => Message(methodName, false, null, SendMessageOptions.RequireReceiver, 0);
-        public void SendMessage(string methodName, object value) => Message(methodName, true, value, SendMessageOptions.RequireReceiver, 0);
-        public void SendMessage(string methodName, SendMessageOptions options) => Message(methodName, false, null, options, 0);
-        public void SendMessage(string methodName, object value, SendMessageOptions options) => Message(methodName, true, value, options, 0);
-        public void SendMessageUpwards(string methodName) => Message(methodName, false, null, SendMessageOptions.RequireReceiver, 1);
-        public void SendMessageUpwards(string methodName, object value) => Message(methodName, true, value, SendMessageOptions.RequireReceiver, 1);
-        public void SendMessageUpwards(string methodName, SendMessageOptions options) => Message(methodName, false, null, options, 1);
-        public void SendMessageUpwards(string methodName, object value, SendMessageOptions options) => Message(methodName, true, value, options, 1);
+        public void SendMessage(string methodName) => Message(methodName, false, null, SendMessageOptions.RequireReceiver, false);
+        public void SendMessage(string methodName, object value) => Message(methodName, true, value, SendMessageOptions.RequireReceiver, false);
+        public void SendMessage(string methodName, SendMessageOptions options) => Message(methodName, false, null, options, false);
+        public void SendMessage(string methodName, object value, SendMessageOptions options) => Message(methodName, true, value, options, false);
+        public void SendMessageUpwards(string methodName) => Message(methodName, false, null, SendMessageOptions.RequireReceiver, true);
+        public void SendMessageUpwards(string methodName, object value) => Message(methodName, true, value, SendMessageOptions.RequireReceiver, true);
+        public void SendMessageUpwards(string methodName, SendMessageOptions options) => Message(methodName, false, null, options, true);
+        public void SendMessageUpwards(string methodName, object value, SendMessageOptions options) => Message(methodName, true, value, options, true);
 
-        // how: 0 this object, 1 this and its parents, 2 this and all its children.
-        void Message(string methodName, bool hasArg, object value, SendMessageOptions options, int how)
+        // To this object only, or (upwards) to it and each of its parents.
+        void Message(string methodName, bool hasArg, object value, SendMessageOptions options, bool upwards)
         {
             var targets = new List<GameObject>();
-            if (how == 1) for (var t = m_transform; t is not null; t = t.m_parent) targets.Add(t.gameObject);
-            else if (how == 2) { var l = new List<Transform>(); Children(l, false, false); targets.AddRange(l.Select(t => t.gameObject)); }
-            else targets.Add(this);
+            for (var t = m_transform; t is not null; t = upwards ? t.m_parent : null) targets.Add(t.gameObject);
             bool any = false;
             foreach (var g in targets)
                 if (g.activeInHierarchy) any |= Engine.SendToObject(g, methodName, hasArg, value);

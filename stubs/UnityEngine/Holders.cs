@@ -9,8 +9,6 @@ namespace UnityEngine
     public struct AnimatorStateInfo
     {
         internal string stateName;
-        public float length;
-        public float speed;
 
         // True for the state's short name or its "Layer.State" path.
         public bool IsName(string name)
@@ -39,7 +37,7 @@ namespace UnityEngine
         public void Play(string stateName) => Play(stateName, -1, float.NegativeInfinity);
         public void Play(string stateName, int layer, float normalizedTime) { states[layer < 0 ? 0 : layer] = stateName; }
         public void CrossFade(string stateName, float transitionDuration) => CrossFade(stateName, transitionDuration, -1, float.NegativeInfinity);
-        public void CrossFade(string stateName, float transitionDuration, int layer, float normalizedTime) { states[layer < 0 ? 0 : layer] = stateName; }
+        public void CrossFade(string stateName, float transitionDuration, int layer, float normalizedTime) => Play(stateName, layer, normalizedTime);
 
         public void SetFloat(string name, float value, float dampTime, float deltaTime) { floats[name] = value; }
         public float GetFloat(string name) => floats.TryGetValue(name, out var v) ? v : 0f;
@@ -49,7 +47,7 @@ namespace UnityEngine
         public int GetInteger(string name) => ints.TryGetValue(name, out var v) ? v : 0;
 
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) =>
-            new AnimatorStateInfo { stateName = GetState(layerIndex), speed = speed, length = 1f };
+            new AnimatorStateInfo { stateName = GetState(layerIndex) };
     }
 
     // ---------- Animation (legacy) ----------
@@ -62,9 +60,6 @@ namespace UnityEngine
     {
         public string name;
         public float speed = 1f;
-        public float time;
-        public float weight;
-        public bool enabled;
     }
 
     public class Animation : Behaviour
@@ -87,9 +82,6 @@ namespace UnityEngine
         public bool Play(string animation)
         {
             if (animation == null) return false;
-            foreach (var s in clipStates.Values) s.enabled = false;
-            var st = this[animation];
-            st.enabled = true; st.time = 0f; st.weight = 1f;
             playing = animation;
             return true;
         }
@@ -107,26 +99,19 @@ namespace UnityEngine
         public bool loop;
         public bool mute;
         public float maxDistance = 500f;
-        public float time;
 
         public bool isPlaying { get; private set; }
-        /// stand-in API: how many times Play was called.
-        public int playCount { get; private set; }
 
-        public void Play() { isPlaying = true; playCount++; time = 0f; }
-        public void Stop() { isPlaying = false; time = 0f; }
+        public void Play() { isPlaying = true; }
+        public void Stop() { isPlaying = false; }
     }
 
     // ---------- Rendering ----------
 
-    public class Shader : Object
-    {
-    }
-
     public class Texture : Object
     {
-        public virtual int width { get; set; }
-        public virtual int height { get; set; }
+        public virtual int width => 0;
+        public virtual int height => 0;
     }
 
     public class Texture2D : Texture
@@ -136,8 +121,8 @@ namespace UnityEngine
 
         public Texture2D(int width, int height) { w = Math.Max(0, width); h = Math.Max(0, height); pixels = new Color[w * h]; }
 
-        public override int width { get => w; set { } }
-        public override int height { get => h; set { } }
+        public override int width => w;
+        public override int height => h;
         /// stand-in API: how many times Apply was called.
         public int applyCount { get; private set; }
 
@@ -163,20 +148,14 @@ namespace UnityEngine
         readonly Dictionary<string, float> floats = new Dictionary<string, float>();
         readonly Dictionary<string, Color> colors = new Dictionary<string, Color>();
         readonly Dictionary<string, Texture> textures = new Dictionary<string, Texture>();
-        readonly Dictionary<string, Vector2> offsets = new Dictionary<string, Vector2>();
-
-        public Shader shader;
-        public int renderQueue = 2000;
 
         public Material() { colors["_Color"] = Color.white; }
-        public Material(Shader shader) : this() { this.shader = shader; }
         public Material(Material source)
         {
-            shader = source.shader; name = source.name; renderQueue = source.renderQueue;
-            foreach (var kv in source.floats) floats[kv.Key] = kv.Value;
-            foreach (var kv in source.colors) colors[kv.Key] = kv.Value;
-            foreach (var kv in source.textures) textures[kv.Key] = kv.Value;
-            foreach (var kv in source.offsets) offsets[kv.Key] = kv.Value;
+            name = source.name;
+            floats = new Dictionary<string, float>(source.floats);
+            colors = new Dictionary<string, Color>(source.colors);
+            textures = new Dictionary<string, Texture>(source.textures);
         }
 
         public Color color { get => GetColor("_Color"); set => SetColor("_Color", value); }
@@ -255,12 +234,8 @@ namespace UnityEngine
     public class ParticleSystem : Component
     {
         public bool isPlaying { get; private set; }
-        public bool isPaused { get; private set; }
-        /// stand-in API: how many times Play was called.
-        public int playCount { get; private set; }
 
-        public void Play() => Play(true);
-        public void Play(bool withChildren) { isPlaying = true; isPaused = false; playCount++; }
+        public void Play() { isPlaying = true; }
     }
 
     // ---------- Terrain ----------
@@ -370,16 +345,9 @@ namespace UnityEngine
     public struct UIVertex
     {
         public Vector3 position;
-        public Vector3 normal;
         public Color32 color;
-        public Vector2 uv0;
-        public Vector2 uv1;
 
-        public static UIVertex simpleVert = new UIVertex
-        {
-            position = Vector3.zero, normal = Vector3.back,
-            color = new Color32(255, 255, 255, 255), uv0 = Vector2.zero, uv1 = Vector2.zero
-        };
+        public static UIVertex simpleVert = new UIVertex { position = Vector3.zero, color = new Color32(255, 255, 255, 255) };
     }
 
     public class TextGenerator

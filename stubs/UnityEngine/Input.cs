@@ -55,12 +55,13 @@ namespace UnityEngine
     public static class Screen
     {
         /// Settable by the host, default 1280x720 (stand-in API).
-        public static int width { get; set; } = 1280;
-        public static int height { get; set; } = 720;
+        public static int width { get; set; }
+        public static int height { get; set; }
         /// The device's display; settable by the host (stand-in API).
-        public static Resolution currentResolution { get; set; } = new Resolution { width = 1280, height = 720, refreshRate = 60 };
-        public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
-        public static bool fullScreen { get; set; } = true;
+        public static Resolution currentResolution { get; set; }
+        public static int sleepTimeout { get; set; }
+        public static bool fullScreen { get; set; }
+        static Screen() { Reset(); }
         public static void SetResolution(int width, int height, bool fullscreen) { Screen.width = width; Screen.height = height; fullScreen = fullscreen; }
 
         internal static void Reset()

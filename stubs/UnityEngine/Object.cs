@@ -40,7 +40,7 @@ namespace UnityEngine
             Engine.destroyQueue.Add((obj, Time.s_time + Math.Max(0f, t)));
         }
         public static void DestroyObject(Object obj) => Destroy(obj, 0f);
-        public static void DestroyImmediate(Object obj) => Engine.DestroyNow(obj, true);
+        public static void DestroyImmediate(Object obj) => Engine.DestroyNow(obj);
 
         public static void DontDestroyOnLoad(Object target)
         {
@@ -111,7 +111,7 @@ namespace UnityEngine
         static GameObject CloneTree(GameObject src, Dictionary<Object, Object> map)
         {
             var go = new GameObject(src.m_name, false, src.transform is RectTransform);
-            go.m_activeSelf = src.m_activeSelf; go.m_tag = src.m_tag; go.layer = src.layer; go.isStatic = src.isStatic;
+            go.m_activeSelf = src.m_activeSelf; go.m_tag = src.m_tag; go.layer = src.layer;
             map[src] = go; map[src.transform] = go.transform;
             foreach (var c in src.m_components)
             {

@@ -75,24 +75,13 @@ namespace UnityEngine
         public Transform transform => collider is not null ? collider.transform : null;
     }
 
-    public struct ContactPoint
-    {
-        public Vector3 point { get; internal set; }
-        public Vector3 normal { get; internal set; }
-        public Collider thisCollider { get; internal set; }
-        public Collider otherCollider { get; internal set; }
-    }
-
     public class Collision
     {
         public Collider collider { get; internal set; }
         public Rigidbody rigidbody => collider is not null ? collider.attachedRigidbody : null;
         public GameObject gameObject => collider is not null ? collider.gameObject : null;
-        public Vector3 relativeVelocity { get; internal set; }
-        public ContactPoint[] contacts { get; internal set; } = new ContactPoint[0];
     }
 
-    public enum QueryTriggerInteraction { UseGlobal = 0, Collide = 2 }
     public enum ForceMode { Force = 0, Impulse = 1, Acceleration = 5 }
     [Flags] public enum CollisionFlags { None = 0, Below = 4 }
 
@@ -172,7 +161,7 @@ namespace UnityEngine
     {
         public Vector3 velocity, angularVelocity;
         public float mass = 1f, drag;
-        public bool useGravity = true, isKinematic, freezeRotation;
+        public bool useGravity = true, isKinematic;
         bool m_sleeping;
 
         public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force)
@@ -194,7 +183,7 @@ namespace UnityEngine
             if (isKinematic || m_sleeping) return;
             if (drag > 0f) velocity *= Math.Max(0f, 1f - drag * dt);
             if (velocity != Vector3.zero) transform.position += velocity * dt;
-            if (angularVelocity.sqrMagnitude > 1e-12f && !freezeRotation)
+            if (angularVelocity.sqrMagnitude > 1e-12f)
                 transform.rotation = Quaternion.AngleAxis(angularVelocity.magnitude * dt * Mathf.Rad2Deg, angularVelocity) * transform.rotation;
         }
     }
@@ -229,47 +218,33 @@ namespace UnityEngine
     {
         public const int DefaultRaycastLayers = -5;
         public static Vector3 gravity { get; set; } = new Vector3(0f, -9.81f, 0f);
-        public static bool queriesHitTriggers { get; set; } = true;
 
-        static List<Collider> Colliders(bool forQueries)
-        {
-            var r = new List<Collider>();
-            foreach (var go in Engine.objects)
-            {
-                if (go.m_destroyed || !go.activeInHierarchy) continue;
-                foreach (var c in go.m_components)
-                    if (c is Collider col && col.enabled && !(c is WheelCollider) && !c.m_destroyed) r.Add(col);
-            }
-            return r;
-        }
-
-        static List<RaycastHit> Cast(Ray ray, float maxDistance, int layerMask, QueryTriggerInteraction q)
+        // Every enabled collider but wheels; triggers are hit too (Unity 5's default).
+        static List<RaycastHit> Cast(Ray ray, float maxDistance, int layerMask)
         {
             var hits = new List<RaycastHit>();
-            bool triggers = q == QueryTriggerInteraction.Collide || (q == QueryTriggerInteraction.UseGlobal && queriesHitTriggers);
-            foreach (var c in Colliders(true))
-            {
-                if ((layerMask & (1 << c.gameObject.layer)) == 0 || (c.isTrigger && !triggers)) continue;
-                if (c.Raycast(ray, out var h, maxDistance)) hits.Add(h);
-            }
+            foreach (var c in Colliders())
+                if ((layerMask & (1 << c.gameObject.layer)) != 0 && c.Raycast(ray, out var h, maxDistance)) hits.Add(h);
             hits.Sort((a, b) => a.distance.CompareTo(b.distance));
             return hits;
         }
 
-        public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal) =>
-            Cast(new Ray(origin, direction), maxDistance, layerMask, queryTriggerInteraction).Count > 0;
-        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal) =>
-            Raycast(new Ray(origin, direction), out hitInfo, maxDistance, layerMask, queryTriggerInteraction);
-        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
+        static List<Collider> Colliders() => Engine.Active<Collider>().FindAll(c => c.enabled && !(c is WheelCollider));
+
+        public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers) =>
+            Cast(new Ray(origin, direction), maxDistance, layerMask).Count > 0;
+        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers) =>
+            Raycast(new Ray(origin, direction), out hitInfo, maxDistance, layerMask);
+        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers)
         {
-            var hits = Cast(ray, maxDistance, layerMask, queryTriggerInteraction);
+            var hits = Cast(ray, maxDistance, layerMask);
             hitInfo = hits.Count > 0 ? hits[0] : default;
             return hits.Count > 0;
         }
-        public static RaycastHit[] RaycastAll(Ray ray, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal) =>
-            Cast(ray, maxDistance, layerMask, queryTriggerInteraction).ToArray();
-        public static RaycastHit[] RaycastAll(Vector3 origin, Vector3 direction, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal) =>
-            RaycastAll(new Ray(origin, direction), maxDistance, layerMask, queryTriggerInteraction);
+        public static RaycastHit[] RaycastAll(Ray ray, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers) =>
+            Cast(ray, maxDistance, layerMask).ToArray();
+        public static RaycastHit[] RaycastAll(Vector3 origin, Vector3 direction, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers) =>
+            RaycastAll(new Ray(origin, direction), maxDistance, layerMask);
 
         // ---- the fixed step: rigidbodies move, then contacts are compared with the last step's ----
         static HashSet<(Collider, Collider)> s_triggers = new HashSet<(Collider, Collider)>(), s_collisions = new HashSet<(Collider, Collider)>();
@@ -277,17 +252,14 @@ namespace UnityEngine
         internal static void Reset()
         {
             s_triggers.Clear(); s_collisions.Clear();
-            gravity = new Vector3(0f, -9.81f, 0f); queriesHitTriggers = true;
+            gravity = new Vector3(0f, -9.81f, 0f);
         }
 
         internal static void FixedStep(float dt)
         {
-            foreach (var go in Engine.objects.ToArray())
-                if (!go.m_destroyed && go.activeInHierarchy)
-                    foreach (var c in go.m_components.ToArray())
-                        if (c is Rigidbody rb && !rb.m_destroyed) rb.Integrate(dt);
+            foreach (var rb in Engine.Active<Rigidbody>()) rb.Integrate(dt);
 
-            var cols = Colliders(false);
+            var cols = Colliders();
             var boxes = cols.ConvertAll(c => c.bounds);
             var rbs = cols.ConvertAll(c => c.attachedRigidbody);
             var triggers = new HashSet<(Collider, Collider)>();
@@ -322,18 +294,7 @@ namespace UnityEngine
         static void Send(Collider self, Collider other, string msg, bool collision)
         {
             if (!self || !self.gameObject.activeInHierarchy) return;
-            object arg = other;
-            if (collision)
-            {
-                Rigidbody ra = self.attachedRigidbody, rb = other.attachedRigidbody;
-                var mid = other ? (self.bounds.center + other.bounds.center) * 0.5f : self.bounds.center;
-                arg = new Collision
-                {
-                    collider = other,
-                    relativeVelocity = (rb is not null ? rb.velocity : Vector3.zero) - (ra is not null ? ra.velocity : Vector3.zero),
-                    contacts = new[] { new ContactPoint { point = mid, normal = (self.bounds.center - mid).normalized, thisCollider = self, otherCollider = other } },
-                };
-            }
+            object arg = collision ? new Collision { collider = other } : other;
             var go = self.gameObject;
             Engine.SendToObject(go, msg, true, arg);
             var body = self.attachedRigidbody;

@@ -10,8 +10,6 @@ namespace UnityEngine
     {
         internal string m_text;
         internal byte[] m_bytes;
-        public TextAsset() { }
-        public TextAsset(string text) { m_text = text; }
         public string text => m_text ??= m_bytes is null ? "" : Decode(m_bytes);
         public override string ToString() => text;
         static string Decode(byte[] b) => b.Length >= 3 && b[0] == 0xEF && b[1] == 0xBB && b[2] == 0xBF ? Encoding.UTF8.GetString(b, 3, b.Length - 3) : Encoding.UTF8.GetString(b);
@@ -24,15 +22,8 @@ namespace UnityEngine
         static readonly string[] s_textExts = { ".json", ".txt", ".bytes" };
 
         // The Resources folder copied next to the game's assembly.
-        internal static string Folder
-        {
-            get
-            {
-                var dir = Path.GetDirectoryName(typeof(Resources).Assembly.Location);
-                if (string.IsNullOrEmpty(dir)) dir = AppContext.BaseDirectory;
-                return Path.Combine(dir, "Resources");
-            }
-        }
+        internal static readonly string Folder = Path.Combine(AssemblyFolder(), "Resources");
+        static string AssemblyFolder() { var dir = Path.GetDirectoryName(typeof(Resources).Assembly.Location); return string.IsNullOrEmpty(dir) ? AppContext.BaseDirectory : dir; }
 
         /// An object the host made, returned by Load(path); a GameObject becomes a prefab asset (stand-in API).
         public static void Register(string path, Object obj)
@@ -41,11 +32,8 @@ namespace UnityEngine
             s_registered[path] = obj;
         }
 
-        internal static void Clear()
-        {
-            foreach (var o in s_registered.Values) if (o is GameObject g) Engine.DestroyNow(g, true);
-            s_registered.Clear(); s_loaded.Clear();
-        }
+        // Registered prefabs are scene objects too, so Engine.Reset has already destroyed them.
+        internal static void Clear() { s_registered.Clear(); s_loaded.Clear(); }
 
         public static Object Load(string path) => Load(path, typeof(Object));
         public static T Load<T>(string path) where T : Object => Load(path, typeof(T)) as T;

@@ -30,6 +30,7 @@ namespace UnityEngine
         internal static readonly List<string> s_build = new List<string>();
         internal static string s_pendingScene;
         static AsyncOperation s_pendingAsync;
+        internal static readonly List<AsyncOperation> asyncOps = new List<AsyncOperation>();
 
         /// Registers the code that builds a scene's objects (stand-in API).
         public static void RegisterScene(string name, Action build) { s_scenes[name] = build; }
@@ -51,6 +52,14 @@ namespace UnityEngine
             return op;
         }
 
+        static void TickAsync()
+        {
+            if (asyncOps.Count == 0) return;
+            var op = asyncOps[0];
+            if (op.m_progress < 0.9f) op.m_progress = Math.Min(0.9f, op.m_progress + 0.3f);
+            else if (op.allowSceneActivation && s_pendingScene is null) s_pendingAsync = op;
+        }
+
         static void LoadPendingScene()
         {
             var op = s_pendingAsync;
@@ -67,10 +76,8 @@ namespace UnityEngine
         static void LoadNow(string name)
         {
             foreach (var go in objects.ToArray())
-                if (!go.m_destroyed && go.transform.m_parent is null && !go.m_keep && !go.m_asset) DestroyNow(go, false);
+                if (!go.m_destroyed && go.transform.m_parent is null && !go.m_keep && !go.m_asset) DestroyNow(go);
             destroyQueue.RemoveAll(d => d.obj.m_destroyed);
-            objects.RemoveAll(g => g.m_destroyed);
-            behaviours.RemoveAll(b => b.m_destroyed);
             Application.s_level = name;
             if (s_scenes.TryGetValue(name, out var build)) build();
         }

@@ -200,23 +200,22 @@ namespace UnityEngine
             }
         }
 
-        Vector2 ParentSize() => m_parent is RectTransform p ? p.rect.size : Vector2.zero;
+        // What the anchors add to sizeDelta: their spread over the parent's size.
+        Vector2 AnchorSpan() => Vector2.Scale(m_parent is RectTransform p ? p.rect.size : Vector2.zero, anchorMax - anchorMin);
 
         public Rect rect
         {
             get
             {
-                var size = sizeDelta + Vector2.Scale(ParentSize(), anchorMax - anchorMin);
+                var size = sizeDelta + AnchorSpan();
                 return new Rect(-pivot.x * size.x, -pivot.y * size.y, size.x, size.y);
             }
         }
 
         public void SetSizeWithCurrentAnchors(Axis axis, float size)
         {
-            int i = (int)axis;
-            var s = sizeDelta;
-            float span = i == 0 ? ParentSize().x * (anchorMax.x - anchorMin.x) : ParentSize().y * (anchorMax.y - anchorMin.y);
-            if (i == 0) s.x = size - span; else s.y = size - span;
+            Vector2 s = sizeDelta, span = AnchorSpan();
+            if (axis == Axis.Horizontal) s.x = size - span.x; else s.y = size - span.y;
             sizeDelta = s;
         }
 

@@ -7,28 +7,13 @@ public class ZallalinSDK : MonoBehaviour
     const string InterstitialOffKey = "ZallalinSDK_InterstitialOff";
     const string BannerOffKey = "ZallalinSDK_BannerOff";
 
-    static ZallalinSDK instance;
-
     ZallalinComponent buyer;
     string pendingProductId;
     ZallalinComponent watcher;
     bool rewardAdReady;
     int purchaseSerial;
 
-    public static ZallalinSDK Instance()
-    {
-        if (instance == null)
-        {
-            instance = FindObjectOfType<ZallalinSDK>();
-            if (instance == null)
-            {
-                GameObject go = new GameObject("ZallalinSDK");
-                DontDestroyOnLoad(go);
-                instance = go.AddComponent<ZallalinSDK>();
-            }
-        }
-        return instance;
-    }
+    public static ZallalinSDK Instance() { return LiveInstance<ZallalinSDK>.Get(true); }
 
     // ---- billing ----
 

@@ -5,21 +5,6 @@ namespace ZenmerexGames.Common
 {
     public class Singleton<T> : MonoBehaviour where T : MonoBehaviour
     {
-        static T instance;
-
-        public static T GetInstance()
-        {
-            if (instance == null)
-            {
-                instance = FindObjectOfType<T>();
-                if (instance == null)
-                {
-                    GameObject go = new GameObject(typeof(T).Name);
-                    DontDestroyOnLoad(go);
-                    instance = go.AddComponent<T>();
-                }
-            }
-            return instance;
-        }
+        public static T GetInstance() { return LiveInstance<T>.Get(true); }
     }
 }

@@ -32,12 +32,6 @@ public class AnimalTests : GameTest
         return a;
     }
 
-    static void Level()
-    {
-        Add<RCCCarControllerV2>("UserCar").tag = "Player";
-        Add<CarParkGameRule>("GameRule");
-    }
-
     static BoxCollider Box(string name, Vector3 pos, bool trigger = true)
     {
         var b = Add<BoxCollider>(name);

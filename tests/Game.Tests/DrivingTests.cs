@@ -6,17 +6,6 @@ using Xunit;
 
 public class DrivingTests : GameTest
 {
-    static GDEUserDataData User => Main.Sington().GetUserData();
-
-    static RCCCarControllerV2 Level()
-    {
-        var car = Add<RCCCarControllerV2>("UserCar");
-        car.tag = "Player";
-        car.gameObject.AddComponent<Rigidbody>();
-        Add<CarParkGameRule>("GameRule");
-        return car;
-    }
-
     static ImageSlot Slot(Transform p) { var s = Add<ImageSlot>("Slot", p); s.maxSlot = 1; return s; }
 
     static FrameImageAnimation Blink(string n, Transform p)
@@ -357,8 +346,6 @@ public class DrivingTests : GameTest
 
     static Texture Tex(string n) { var t = new Texture2D(1, 1); Resources.Register("CarTex/" + n, t); return t; }
 
-    static GDEItemData Item(string key) { GDEItemData i; Main.Sington().GetGameDate().TryGetCustom(key, out i); return i; }
-
     static PartyBus Bus(bool canfresh)
     {
         var g = Make("Bus");
@@ -374,10 +361,9 @@ public class DrivingTests : GameTest
     [Fact]
     public void D13_CarWearsSavedPaintWheelsAndUpgrades()
     {
-        GDECarData c;
-        Main.Sington().GetGameDate().TryGetCustom("car1", out c);
+        var c = Rec<GDECarData>("car1");
         c.nowLevel = 2;
-        c.nowpaint = Item("car1_Paint2");
+        c.nowpaint = Rec<GDEItemData>("car1_Paint2");
         Texture p2 = Tex("car1_Paint2"), w1 = Tex("car1_Wheel1"), p3 = Tex("car1_Paint3"), w2 = Tex("car1_Wheel2");
         var b = Bus(true);
         var car = b.GetComponent<RCCCarControllerV2>();
@@ -385,8 +371,8 @@ public class DrivingTests : GameTest
         Assert.Same(w1, b.wheel.GetTexture("_MainTex"));
         Assert.Equal(31f, car.steerAngle);
         Assert.Equal(36f, car.maxspeed);
-        c.temppaint = Item("car1_Paint3");
-        c.tempwheel = Item("car1_Wheel2");
+        c.temppaint = Rec<GDEItemData>("car1_Paint3");
+        c.tempwheel = Rec<GDEItemData>("car1_Wheel2");
         NotificationCenter.DefaultCenter.PostNotification(null, "FreashPartyBusSurface_Temp_Color");
         NotificationCenter.DefaultCenter.PostNotification(null, "FreashPartyBusSurface_Temp_Wheel");
         Assert.Same(p3, b.body.GetTexture("_MainTex"));

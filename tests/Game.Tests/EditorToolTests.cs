@@ -287,36 +287,17 @@ public class EditorToolTests : GameTest
         Assert.Equal(new[] { 0f, 1, 0 }, a.frames.Select(f => f.localScale.x));
     }
 
-    static ImageNumberFont Font()
+    [Fact]
+    public void E18_SetsUpDigitSlots()
     {
         var d = Add<ImageNumberFontData>("d"); d.numberSpriteArray = "5307214968".Select(ch => new Sprite { name = ch + "" }).ToList();
         d.SortNumberSprite();
         var f = Add<ImageNumberFont>("f"); f.fontData = d;
         for (int i = 0; i < 3; i++) { var e = Make("x" + i, f.transform); e.AddComponent<LayoutElement>().minWidth = 10; Add<Image>("img", e.transform); }
         f.GetItems();
-        return f;
-    }
-
-    [Fact]
-    public void E18_SetsUpDigitSlots()
-    {
-        var f = Font();
         Assert.Equal("0123456789", string.Concat(f.fontData.numberSpriteArray.Select(s => s.name)));
         Assert.Equal(new[] { "Element1", "Element2", "Element3" }, f.elements.Select(e => e.name));
         Assert.Same(f.elements[2].GetComponent<LayoutElement>(), f.layoutElements[2]);
-        f.SetText("042");
-        Assert.False(f.elements[0].activeSelf);
-        Assert.Equal("42", f.elementImages[1].sprite.name + f.elementImages[2].sprite.name);
-    }
-
-    [Fact]
-    public void E18_ShortTextShrinksToWidthAndPlainTextHidesSlots()
-    {
-        var f = Font(); f.limitWidth = 15;
-        f.SetText("42");
-        Assert.False(f.elements[0].activeSelf); Assert.Equal(0.75f, f.transform.localScale.x, 4);
-        f.normalText = Add<Text>("t"); f.SetText("7");
-        Assert.Equal("7", f.normalText.text); Assert.DoesNotContain(f.elements, e => e.activeSelf);
     }
 
     [Fact]

@@ -71,10 +71,10 @@ public class FreeModeTests : GameTest
         Engine.Run(4.1f);
         Assert.Equal(400000, Rule.freeModeCashReward_Total);
         Assert.False(Object.FindObjectOfType<UITween>().isShow);
-        Assert.Equal(2000, Main.Sington().GetUserData().money);
+        Assert.Equal(2000, User.money);
         Engine.Run(1f);
         Assert.Equal(0, WidgetManager.Instance.nowStackSize);
-        Assert.Equal(402000, Main.Sington().GetUserData().money);
+        Assert.Equal(402000, User.money);
     }
 
     [Fact]
@@ -95,7 +95,7 @@ public class FreeModeTests : GameTest
         Assert.Equal(1, WidgetManager.Instance.nowStackSize);
         Engine.Run(6f);
         Assert.Equal(400000, Rule.freeModeCashReward_Total);
-        Assert.Equal(402000, Main.Sington().GetUserData().money);
+        Assert.Equal(402000, User.money);
     }
 
     static FreeModeThief Wanderer(float area)

@@ -34,7 +34,7 @@ public class GarageTests : GameTest
         Add<TopBarW>("TopBar");
         Dialog();
         foreach (var n in "CarLock UpgradeButton OnlyMoney PaintBanner WheelBanner BuyCarBanner UpgardeBanner".Split(' '))
-            Add<UITween>(n).tweenName = n;
+            Tw(n);
         var go = Make("Garage");
         go.SetActive(false);
         var g = go.AddComponent<Garage>();
@@ -98,7 +98,7 @@ public class GarageTests : GameTest
         b.carlock = Add<Image>("Lock", b.transform);
         b.carlock.gameObject.SetActive(false);
         b.needmoney = Add<Text>("Price", b.transform);
-        if (item != null) { Main.Sington().GetGameDate().TryGetCustom(item, out GDEItemData d); b.LoadData(d); }
+        if (item != null) b.LoadData(Rec<GDEItemData>(item));
         return b;
     }
 
@@ -121,7 +121,6 @@ public class GarageTests : GameTest
         return r;
     }
 
-    static GDEUserDataData U => Main.Sington().GetUserData();
     static ZallalinSDK Sdk => ZallalinSDK.Instance();
     static T Find<T>() where T : UnityEngine.Object => UnityEngine.Object.FindObjectOfType<T>();
     static bool Shown(string n) => Array.Find(UnityEngine.Object.FindObjectsOfType<UITween>(), t => t.tweenName == n).isShow;
@@ -138,7 +137,7 @@ public class GarageTests : GameTest
     [Fact]
     public void G1_OpensOnSavedCar()
     {
-        U.nowcar = "car3";
+        User.nowcar = "car3";
         var g = Build();
         Assert.Equal(8, g.cars.Count);
         Assert.Equal(8, g.busSpace.childCount);
@@ -153,7 +152,7 @@ public class GarageTests : GameTest
     [Fact]
     public void G1_UnknownSavedCarFallsBackToFirst()
     {
-        U.nowcar = "nosuch";
+        User.nowcar = "nosuch";
         var g = Build();
         Assert.Equal(0, g.nowCar);
         Assert.True(g.carShows[0].activeSelf);
@@ -221,10 +220,10 @@ public class GarageTests : GameTest
     public void G5_BuysCarWithCoins()
     {
         var g = Build();
-        U.money = 5000;
+        User.money = 5000;
         g.BuyCarDragEnd(1);
         g.BuyCar();
-        Assert.Equal(2000, U.money);
+        Assert.Equal(2000, User.money);
         Assert.True(g.cars[1].isunlcok && Played("Buy") && !Shown("CarLock"));
         Assert.Null(Find<InfoWindowsCtrl>());
     }
@@ -233,7 +232,7 @@ public class GarageTests : GameTest
     public void G5_ShortOfCashPromptsShop()
     {
         var g = Build();
-        U.money = 100;
+        User.money = 100;
         g.BuyCarDragEnd(1);
         g.BuyCar();
         Assert.Equal("Not enough cash!\nDo you want to buy some?", Find<InfoWindowsCtrl>().message.text);
@@ -252,7 +251,7 @@ public class GarageTests : GameTest
         Find<InfoWindowsCtrl>().okButton.onClick.Invoke();
         Assert.NotNull(MW.WidgetManager.Instance.GetWidget(MW.WidgetName.ShopPanle));
         Assert.True(!g.cars[1].isunlcok && g.cars[1].nowLevel == 0 && !c._data.isunlcok);
-        Assert.Equal(100, U.money);
+        Assert.Equal(100, User.money);
     }
 
     [Fact]
@@ -287,7 +286,7 @@ public class GarageTests : GameTest
     {
         var g = Build();
         g.OnClickUpdate();
-        Assert.Equal(1800, U.money);
+        Assert.Equal(1800, User.money);
         Assert.Equal(1, g.cars[0].nowLevel);
         Assert.True(Played("upgrade"));
         Assert.Equal(0.2f, g.levelImage.fillAmount, 4);
@@ -300,7 +299,7 @@ public class GarageTests : GameTest
         var g = Build();
         g.OnUpgarde();
         Assert.Equal(1, g.cars[0].nowLevel);
-        Assert.Equal(2000, U.money);
+        Assert.Equal(2000, User.money);
         Assert.True(Played("upgrade"));
     }
 
@@ -327,7 +326,7 @@ public class GarageTests : GameTest
         Assert.True(Sdk.HasPendingReward);
         Assert.True(Sdk.EarnPendingReward());
         Assert.Equal(0, g.cars[0].nowLevel);
-        Assert.Equal(2000, U.money);
+        Assert.Equal(2000, User.money);
     }
 
     [Fact]
@@ -380,7 +379,7 @@ public class GarageTests : GameTest
         var c = Cell(g.paintScroller, 1);
         c.OnClick();
         Find<WatchAdToUnlockItem>().OnBuy();
-        Assert.Equal(1700, U.money);
+        Assert.Equal(1700, User.money);
         Assert.True(c._data.isunlcok && !c.lockObj.activeSelf && Played("Buy"));
         Assert.False(Open());
     }
@@ -402,7 +401,7 @@ public class GarageTests : GameTest
         Assert.True(Sdk.EarnPendingReward());
         Assert.True(c._data.isunlcok && !c.lockObj.activeSelf && Played("Buy"));
         Assert.False(Open());
-        Assert.Equal(2000, U.money);
+        Assert.Equal(2000, User.money);
     }
 
     [Fact]
@@ -443,11 +442,11 @@ public class GarageTests : GameTest
         r.n = 0;
         g.Play();
         Assert.Equal("car2_Paint1", g.cars[1].nowpaint.Key);
-        Assert.Equal("car2", U.nowcar);
+        Assert.Equal("car2", User.nowcar);
         Assert.True(panel.isShow && r.n == 1);
         PlayerPrefs.SetInt("IsFreeMode", 1);
         g.Play();
-        Assert.Equal(2, U.nowlevel);
+        Assert.Equal(2, User.nowlevel);
         Assert.Equal("ingameDay", Loading.loadName);
     }
 
@@ -518,7 +517,7 @@ public class GarageTests : GameTest
         var list = Add<ItemListCtrl>("List");
         list.plane = Make("Plane", list.transform).AddComponent<RectTransform>();
         list.copyobj = Tile(ItemBuyButton.ItemType.paint).gameObject;
-        Main.Sington().GetGameDate().TryGetCustom("car1", out GDECarData car);
+        var car = Rec<GDECarData>("car1");
         Engine.Step();
         Assert.False(list.copyobj.activeSelf);
         list.CreatList(car.paint_list);
@@ -545,14 +544,14 @@ public class GarageTests : GameTest
         Assert.Equal("300", box.priceText.text);
         Assert.True(box.watchAdButton.gameObject.activeSelf && Played("Menu_Click01"));
         box.okButton.onClick.Invoke();
-        Assert.Equal(1700, U.money);
+        Assert.Equal(1700, User.money);
         Assert.True(t.data.isunlcok && !t.carlock.gameObject.activeSelf && Played("Buy") && r.n == 1);
     }
 
     [Fact]
     public void G21_ShortOfCoinsGoesToShop_AdUnlocksFree()
     {
-        U.money = 100;
+        User.money = 100;
         var w = Tile(ItemBuyButton.ItemType.wheel, "car1_Wheel2");
         w.OnClick();
         Find<InfoWindowsCtrl>().watchAdButton.onClick.Invoke();
@@ -564,7 +563,7 @@ public class GarageTests : GameTest
         Find<InfoWindowsCtrl>().okButton.onClick.Invoke();
         Assert.StartsWith("Not enough coins!", Find<InfoWindowsCtrl>().message.text);
         Assert.False(t.data.isunlcok);
-        Assert.Equal(100, U.money);
+        Assert.Equal(100, User.money);
         Find<InfoWindowsCtrl>().okButton.onClick.Invoke();
         Engine.Run(2.1f);
         Assert.Equal("Shop", Application.loadedLevelName);
@@ -573,14 +572,14 @@ public class GarageTests : GameTest
     [Fact]
     public void G22_ShowsCoinsAndOpensShop()
     {
-        U.money = 1234567;
+        User.money = 1234567;
         Engine.RegisterScene("Shop", () => CoinBar());
         var c = CoinBar();
         Engine.Run(0.1f);
         Assert.Equal("1,234,567", c.text.text);
         Assert.True(c.addButton.enabled && c.addButtonImage.enabled);
         Assert.Same(c.normalSprite, c.bg.sprite);
-        U.money = 5;
+        User.money = 5;
         Engine.Run(0.5f);
         Assert.Equal("5", c.text.text);
         c.OnShop();

@@ -30,7 +30,6 @@ public class LevelTests : GameTest
         return r;
     }
 
-    internal static GDEUserDataData User => Main.Sington().GetUserData();
     static GDELevelDataData Lv(int n) => Main.Sington().GetNowLevelData(n);
 
     // A level scene: player car with body and ParkCube, mission list, the rule of level n.

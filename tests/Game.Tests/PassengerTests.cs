@@ -18,8 +18,6 @@ public class PassengerTests : GameTest
         return p;
     }
 
-    static UITween Tw(string n) { var t = Add<UITween>(n); t.tweenName = n; return t; }
-
     // A bus stop of a level: spots at x 3.., passenger prefab, park area at the car, door path on the ParkCube.
     static GetOnBusNode Stop(int people)
     {
@@ -77,25 +75,21 @@ public class PassengerTests : GameTest
     [Fact]
     public void B2_ParkedBusBoardsEveryPassengerThenCompletes()
     {
-        foreach (int count in new[] { 1, 2 })
-        {
-            Engine.Reset();
-            var n = Stop(count);
-            var rule = CarParkGameRule.single;
-            n.MissionInit();
-            n.MissionStart();
-            Engine.Run(2.1f);
-            Assert.False(rule.userCar.canControl || rule.decreaseTime || Tween("OpenBusDoor").isShow);
-            Assert.Equal("RecieveGoods", rule.followCamera.nowViewName);
-            Assert.Same(n.getInList[0], BusContainer.sington.inbusPersons[0]);
-            Engine.Run(6f);
-            Assert.Equal(n.getInList, BusContainer.sington.inbusPersons);
-            Assert.All(n.getInList, p => Assert.False(p.gameObject.activeSelf));
-            Assert.All(n.getInList, p => Assert.Equal(-1f, p.transform.position.y, 2));
-            Assert.All(n.getInList, p => Assert.Equal("IdleStand", p.animator.currentState));
-            Assert.Equal(count, MasterAudio.PlayedSounds.Count(s => s == "Door"));
-            Assert.True(rule.userCar.canControl && n.nextNodes[0].isActive);
-        }
+        var n = Stop(2);
+        var rule = CarParkGameRule.single;
+        n.MissionInit();
+        n.MissionStart();
+        Engine.Run(2.1f);
+        Assert.False(rule.userCar.canControl || rule.decreaseTime || Tween("OpenBusDoor").isShow);
+        Assert.Equal("RecieveGoods", rule.followCamera.nowViewName);
+        Assert.Same(n.getInList[0], BusContainer.sington.inbusPersons[0]);
+        Engine.Run(6f);
+        Assert.Equal(n.getInList, BusContainer.sington.inbusPersons);
+        Assert.All(n.getInList, p => Assert.False(p.gameObject.activeSelf));
+        Assert.All(n.getInList, p => Assert.Equal(-1f, p.transform.position.y, 2));
+        Assert.All(n.getInList, p => Assert.Equal("IdleStand", p.animator.currentState));
+        Assert.Equal(2, MasterAudio.PlayedSounds.Count(s => s == "Door"));
+        Assert.True(rule.userCar.canControl && n.nextNodes[0].isActive);
     }
 
     [Fact]

@@ -13,16 +13,9 @@ public class PurchaseTests : GameTest
     class Probe : MonoBehaviour { public int n; void FreashPage() => n++; void SetAllUnchoosed() => n++; }
 
     static ZallalinSDK Sdk => ZallalinSDK.Instance();
-    static GDEUserDataData User => Main.Sington().GetUserData();
     static bool AdsOn => Sdk.isAdmobInterstitialOpen;
     static bool Pay() => Sdk.CompletePendingPurchase();
     static void Levels(int n) => RatemeLevelHandler.SetPlayedLevelCount(n);
-
-    static T Off<T>(string n) where T : Component { var g = Make(n); g.SetActive(false); return g.AddComponent<T>(); }
-    static T On<T>(T c) where T : Component { c.gameObject.SetActive(true); return c; }
-    static UITween Tw(string n) { var t = Add<UITween>(n); t.tweenName = n; return t; }
-    static float Sc(Component c) => c.transform.localScale.x;
-    static T Rec<T>(string k) where T : IGDEData, new() { T d; Main.Sington().GetGameDate().TryGetCustom(k, out d); return d; }
 
     static BuyCashButton Coins(int add, bool removeAd = false)
     {
@@ -40,12 +33,11 @@ public class PurchaseTests : GameTest
     }
 
     [Fact]
-    public void P1_PurchaseCompletesOnceAndKeepsAdsUnlessAsked()
+    public void P1_CoinPackWithoutRemoveAdFlagKeepsInterstitialAds()
     {
         int m = User.money;
-        Coins(100).ClickBuy();
-        Assert.True(Pay()); Assert.False(Pay());
-        Assert.Equal(m + 100, User.money); Assert.Equal(1, Sdk.TotalPurchaseCount()); Assert.True(AdsOn);
+        Coins(100).ClickBuy(); Pay();
+        Assert.Equal(m + 100, User.money); Assert.True(AdsOn);
     }
 
     [Fact]

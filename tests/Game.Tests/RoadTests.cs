@@ -443,10 +443,10 @@ public class RoadTests : GameTest
     [Fact]
     public void R20_LampLitOnlyAtNight()
     {
-        Main.Sington().GetUserData().isDayTime = false;
+        User.isDayTime = false;
         var c = Scene<NightPointLightChecker>(n => { n.targetLight = n.gameObject.AddComponent<Light>(); n.targetLight.enabled = false; });
         Assert.True(c.targetLight.enabled);
-        Main.Sington().GetUserData().isDayTime = true;
+        User.isDayTime = true;
         NotificationCenter.DefaultCenter.PostNotification(null, "CheckPointLight");
         Assert.False(c.targetLight.enabled);
     }

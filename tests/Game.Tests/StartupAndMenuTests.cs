@@ -8,19 +8,11 @@ using Xunit;
 public class StartupAndMenuTests : GameTest
 {
     static readonly ModeInfo Mi = ModeInfo.GetSington();
-    static GDEUserDataData User => Main.Sington().GetUserData();
     static string Scene => Application.loadedLevelName;
 
     static void Go(string scene) { Application.LoadLevel(scene); Engine.Step(); }
     static void Esc() { Input.PressKey(KeyCode.Escape); Engine.Step(); }
 
-    // A component added to an inactive object, so fields can be wired before Awake.
-    static T Off<T>(string n) where T : Component { var g = Make(n); g.SetActive(false); return g.AddComponent<T>(); }
-
-    static UITween Tw(string n, bool hidden = false)
-    {
-        var t = Off<UITween>(n); t.tweenName = n; t.startHidden = hidden; t.gameObject.SetActive(true); return t;
-    }
     static float Sc(string n) => Array.Find(UnityEngine.Object.FindObjectsOfType<UITween>(), t => t.tweenName == n).transform.localScale.x;
 
     static Cover MakeCover()
@@ -44,8 +36,6 @@ public class StartupAndMenuTests : GameTest
     {
         var s = Add<LoadingSlot>("Slot"); s.targetLoading = l; s.delayTime = delay; return s.targetLot = Add<ImageSlot>("Gauge");
     }
-
-    static GDECarData Car(string k) { GDECarData c; Main.Sington().GetGameDate().TryGetCustom(k, out c); return c; }
 
     [Fact]
     public void S1_SplashFadesLogosThenOpensFirstScene()
@@ -104,11 +94,11 @@ public class StartupAndMenuTests : GameTest
         var f = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".json");
         PlayerPrefs.UseFile(f);
         User.money = 777; Main.Sington().GetNowLevelData(2).isunlcok = true;
-        var c = Car("car2"); c.isunlcok = true; c.paint_list.Reverse(); c.Set_paint_list(); c.paint_list[0].isunlcok = true;
+        var c = Rec<GDECarData>("car2"); c.isunlcok = true; c.paint_list.Reverse(); c.Set_paint_list(); c.paint_list[0].isunlcok = true;
         Assert.Equal(777, PlayerPrefs.GetInt("UserData_money"));
         PlayerPrefs.UseFile(f); Engine.Reset();
         Assert.Equal(777, User.money); Assert.True(Main.Sington().GetNowLevelData(2).isunlcok);
-        c = Car("car2");
+        c = Rec<GDECarData>("car2");
         Assert.True(c.isunlcok); Assert.Equal("car2_Paint5", c.paint_list[0].Key); Assert.True(c.paint_list[0].isunlcok);
         File.Delete(f);
     }
@@ -118,15 +108,15 @@ public class StartupAndMenuTests : GameTest
     {
         var u = User; u.money = 5; u.Reset_money();
         Assert.Equal(2000, u.money); Assert.Equal(2000, User.money);
-        var c = Car("car2"); c.isunlcok = true; c.nowLevel = 3; c.paint_list.Reverse(); c.Set_paint_list();
+        var c = Rec<GDECarData>("car2"); c.isunlcok = true; c.nowLevel = 3; c.paint_list.Reverse(); c.Set_paint_list();
         c.ResetAll();
         Assert.False(c.isunlcok); Assert.Equal(0, c.nowLevel);
-        c = Car("car2");
+        c = Rec<GDECarData>("car2");
         Assert.False(c.isunlcok); Assert.Equal("car2_Paint1", c.paint_list[0].Key);
         var l = Main.Sington().GetNowLevelData(2); l.isunlcok = true; l.Reset_isunlcok();
         Assert.False(l.isunlcok); Assert.False(Main.Sington().GetNowLevelData(2).isunlcok);
         var it = c.paint_list[1]; it.isunlcok = true; it.money = 1; it.ResetAll();
-        Assert.False(it.isunlcok); Assert.Equal(350, it.money); Assert.Equal(350, Car("car2").paint_list[1].money);
+        Assert.False(it.isunlcok); Assert.Equal(350, it.money); Assert.Equal(350, Rec<GDECarData>("car2").paint_list[1].money);
     }
 
     [Fact]

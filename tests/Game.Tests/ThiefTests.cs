@@ -129,7 +129,7 @@ public class ThiefTests : GameTest
         Assert.Equal(1, m.moveSpeed);
         Assert.Equal(1, rule.ThiefCatch);
         Assert.True(rule.iswin);
-        Assert.Equal(2120, Main.Sington().GetUserData().money);
+        Assert.Equal(2120, User.money);
     }
 
     [Fact]

@@ -37,14 +37,6 @@ public class TrafficTests : GameTest
         return b;
     }
 
-    static RCCCarControllerV2 Level()
-    {
-        var car = Add<RCCCarControllerV2>("UserCar");
-        car.tag = "Player";
-        Add<CarParkGameRule>("GameRule");
-        return car;
-    }
-
     [Fact]
     public void T1_NpcDrivesAlongSplineOnGround()
     {

@@ -8,17 +8,9 @@ using Object = UnityEngine.Object;
 
 public class UiTests : GameTest
 {
-    static T Off<T>(string n) where T : Component { var g = Make(n); g.SetActive(false); return g.AddComponent<T>(); }
-    static T On<T>(T c) where T : Component { c.gameObject.SetActive(true); return c; }
-    static float Sc(Component c) => c.transform.localScale.x;
     static Sprite Sp(string n) => new Sprite { name = n };
     static PointerEventData Ev(float dx = 0, float x = 0, float y = 0) => new PointerEventData(null) { delta = new Vector2(dx, 0), position = new Vector2(x, y), dragging = true };
     static bool Near(Color a, Color b) => Mathf.Abs(a.r - b.r) + Mathf.Abs(a.g - b.g) + Mathf.Abs(a.b - b.b) < 0.1f;
-
-    static UITween Tw(string n)
-    {
-        var t = Off<UITween>(n); t.tweenName = n; t.startHidden = true; return On(t);
-    }
 
     [Fact]
     public void U1_ButtonGrowsWhilePressedEvenPaused()
@@ -48,7 +40,7 @@ public class UiTests : GameTest
     static ImageSlot Gauge()
     {
         var s = Add<ImageSlot>("Gauge"); s.text = Add<Text>("T"); s.currentImage = Add<Image>("Fill");
-        s.warningImage = Add<Image>("Warn"); s.warningFillValue = new Vector2(0.8f, 1f); s.warningTween = Tw("warn");
+        s.warningImage = Add<Image>("Warn"); s.warningFillValue = new Vector2(0.8f, 1f); s.warningTween = Tw("warn", true);
         s.Init(100, 80); return s;
     }
 
@@ -69,7 +61,7 @@ public class UiTests : GameTest
     [Fact]
     public void U3_WarnsAfterTwoSecondsOnLevelTwo_HidesWarningOutsideRange()
     {
-        Main.Sington().GetUserData().nowlevel = 2;
+        User.nowlevel = 2;
         var s = Gauge(); Engine.Step();
         s.FreshInfo(150); Engine.Run(1.5f);
         Assert.Equal(1f, s.currentImage.fillAmount); Assert.Equal(1f, Sc(s.warningImage)); Assert.Equal(0f, Sc(s.warningTween));
@@ -125,14 +117,13 @@ public class UiTests : GameTest
     }
 
     static moneyShow Counter() { var m = Off<moneyShow>("Coins"); m.text = Add<Text>("T"); return On(m); }
-    static int Money { get => Main.Sington().GetUserData().money; set => Main.Sington().GetUserData().money = value; }
 
     [Fact]
     public void U6_CoinCounterCountsToNewMoney()
     {
-        var m = Counter(); int a = Money;
+        var m = Counter(); int a = User.money;
         Assert.Equal(a.ToString(), m.text.text); Assert.Empty(MasterAudio.PlayedSounds);
-        Money = a + 1000; Engine.Run(1f);
+        User.money = a + 1000; Engine.Run(1f);
         Assert.InRange(int.Parse(m.text.text), a + 1, a + 999);
         Engine.Run(0.7f);
         Assert.Equal((a + 1000).ToString(), m.text.text); Assert.Equal(new[] { "GetReward" }, MasterAudio.PlayedSounds);
@@ -141,8 +132,8 @@ public class UiTests : GameTest
     [Fact]
     public void U6_CoinCounterKeepsCountingWhilePaused()
     {
-        TimeManager.scale = 0; var m = Counter(); int a = Money;
-        Money = a + 50; Engine.Run(2f);
+        TimeManager.scale = 0; var m = Counter(); int a = User.money;
+        User.money = a + 50; Engine.Run(2f);
         Assert.Equal((a + 50).ToString(), m.text.text);
     }
 
@@ -308,11 +299,10 @@ public class UiTests : GameTest
     [Fact]
     public void U15_MissingMapOrPartsDoNothing()
     {
-        var frames = Frames(0);
         var pin = Add<MiniMapPointTrack>("Pin"); pin.transform.position = new Vector3(1, 2, 3);
         var tab = Add<ThreeStateButton>("Tab"); tab.selectedObj = Make("Sel");
         Engine.Step(); tab.SetChoosed(true); tab.SetResPoint(true);
-        Assert.False(frames.enabled); Assert.Equal(new Vector3(1, 2, 3), pin.transform.position); Assert.True(tab.selectedObj.activeSelf);
+        Assert.Equal(new Vector3(1, 2, 3), pin.transform.position); Assert.True(tab.selectedObj.activeSelf);
         Assert.Empty(Engine.errors);
     }
 

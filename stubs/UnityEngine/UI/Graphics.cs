@@ -17,12 +17,10 @@ namespace UnityEngine.UI
             set { if (m_Color.Equals(value)) return; m_Color = value; SetVerticesDirty(); }
         }
         public RectTransform rectTransform => GetComponent<RectTransform>() ?? transform as RectTransform;
-        public virtual Texture mainTexture => null;
 
         /// stand-in API: how many times the vertices were marked dirty.
         public int verticesDirtyCount { get; private set; }
 
-        public virtual void SetAllDirty() { SetVerticesDirty(); }
         public virtual void SetVerticesDirty() { verticesDirty = true; verticesDirtyCount++; }
 
         /// stand-in API: the vertices this graphic draws, rebuilt when dirty: its own quads
@@ -31,25 +29,23 @@ namespace UnityEngine.UI
         {
             get
             {
-                if (verticesDirty) Rebuild();
+                if (verticesDirty)
+                {
+                    verticesDirty = false;
+                    builtVertices = new List<UIVertex>();
+                    OnFillVBO(builtVertices);
+                    foreach (var effect in GetComponents<BaseVertexEffect>()) effect.ModifyVertices(builtVertices);
+                }
                 return builtVertices;
             }
         }
 
-        /// stand-in API: rebuild the vertices now.
-        public void Rebuild()
-        {
-            verticesDirty = false;
-            var vbo = new List<UIVertex>();
-            OnFillVBO(vbo);
-            foreach (var effect in GetComponents<BaseVertexEffect>()) effect.ModifyVertices(vbo);
-            builtVertices = vbo;
-        }
+        // The rect the graphic draws in (empty without a RectTransform).
+        private protected Rect drawRect { get { var rt = rectTransform; return rt != null ? rt.rect : new Rect(); } }
 
         protected virtual void OnFillVBO(List<UIVertex> vbo)
         {
-            var rt = rectTransform;
-            Rect r = rt != null ? rt.rect : new Rect();
+            Rect r = drawRect;
             AddQuad(vbo, new Vector2(r.xMin, r.yMin), new Vector2(r.xMax, r.yMax), color);
         }
 
@@ -57,18 +53,14 @@ namespace UnityEngine.UI
         {
             var v = UIVertex.simpleVert;
             v.color = c;
-            v.position = new Vector3(min.x, min.y); v.uv0 = new Vector2(0f, 0f); vbo.Add(v);
-            v.position = new Vector3(min.x, max.y); v.uv0 = new Vector2(0f, 1f); vbo.Add(v);
-            v.position = new Vector3(max.x, max.y); v.uv0 = new Vector2(1f, 1f); vbo.Add(v);
-            v.position = new Vector3(max.x, min.y); v.uv0 = new Vector2(1f, 0f); vbo.Add(v);
+            v.position = new Vector3(min.x, min.y); vbo.Add(v);
+            v.position = new Vector3(min.x, max.y); vbo.Add(v);
+            v.position = new Vector3(max.x, max.y); vbo.Add(v);
+            v.position = new Vector3(max.x, min.y); vbo.Add(v);
         }
     }
 
-    public abstract class MaskableGraphic : Graphic
-    {
-    }
-
-    public class Image : MaskableGraphic
+    public class Image : Graphic
     {
         [SerializeField] Sprite m_Sprite;
         [SerializeField] float m_FillAmount = 1f;
@@ -77,20 +69,18 @@ namespace UnityEngine.UI
         public Sprite sprite
         {
             get => m_Sprite;
-            set { if (ReferenceEquals(m_Sprite, value)) return; m_Sprite = value; SetAllDirty(); }
+            set { if (ReferenceEquals(m_Sprite, value)) return; m_Sprite = value; SetVerticesDirty(); }
         }
         public Sprite overrideSprite
         {
             get => m_OverrideSprite == null ? sprite : m_OverrideSprite;
-            set { if (ReferenceEquals(m_OverrideSprite, value)) return; m_OverrideSprite = value; SetAllDirty(); }
+            set { if (ReferenceEquals(m_OverrideSprite, value)) return; m_OverrideSprite = value; SetVerticesDirty(); }
         }
         public float fillAmount
         {
             get => m_FillAmount;
             set { float v = Mathf.Clamp01(value); if (m_FillAmount == v) return; m_FillAmount = v; SetVerticesDirty(); }
         }
-        public override Texture mainTexture => overrideSprite != null ? overrideSprite.texture : null;
-
         // Size of the sprite in canvas units (reference 100 pixels per unit).
         public virtual void SetNativeSize()
         {
@@ -101,11 +91,11 @@ namespace UnityEngine.UI
             if (rt == null) return;
             rt.anchorMax = rt.anchorMin;
             rt.sizeDelta = new Vector2(s.rect.width / ppu, s.rect.height / ppu);
-            SetAllDirty();
+            SetVerticesDirty();
         }
     }
 
-    public class Text : MaskableGraphic
+    public class Text : Graphic
     {
         [SerializeField] protected string m_Text = "";
         [SerializeField] int m_FontSize = 14;
@@ -136,8 +126,7 @@ namespace UnityEngine.UI
         // One quad per visible character, laid left to right across the rect.
         protected override void OnFillVBO(List<UIVertex> vbo)
         {
-            var rt = rectTransform;
-            Rect r = rt != null ? rt.rect : new Rect();
+            Rect r = drawRect;
             float size = cachedTextGenerator.fontSizeUsedForBestFit, x = r.xMin;
             foreach (char ch in m_Text)
             {
