@@ -51,23 +51,25 @@ public class InfoWindowsCtrl : ZallalinComponent
         return ctrl;
     }
 
-    static Text MakeText(Transform parent, string name, string text, Vector3 position)
+    static GameObject MakeChild(Transform parent, string name, Vector3 position)
     {
         GameObject go = new GameObject();
         go.name = name;
         go.transform.SetParent(parent, false);
         go.transform.localPosition = position;
-        Text label = go.AddComponent<Text>();
+        return go;
+    }
+
+    static Text MakeText(Transform parent, string name, string text, Vector3 position)
+    {
+        Text label = MakeChild(parent, name, position).AddComponent<Text>();
         label.text = text;
         return label;
     }
 
     static Button MakeButton(Transform parent, string name, string label, Vector3 position)
     {
-        GameObject go = new GameObject();
-        go.name = name;
-        go.transform.SetParent(parent, false);
-        go.transform.localPosition = position;
+        GameObject go = MakeChild(parent, name, position);
         go.AddComponent<Image>();
         Button button = go.AddComponent<Button>();
         MakeText(go.transform, "Text", label, Vector3.zero);
