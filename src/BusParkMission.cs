@@ -41,6 +41,7 @@ public class BusParkMission : MonoBehaviour
     void Over()
     {
         list[0].WalkToTarget(info.list,true);
+        Invoke("NextPeople", 2);
     }
 
     void SetGetReady()

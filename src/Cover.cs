@@ -110,6 +110,7 @@ public class Cover : ZallalinComponent {
 
     public void OnCloseSetting()
     {
+        isSettingOpen = false;
         UITween.HideTween("Setting");
     }
 

@@ -71,12 +71,13 @@ public class ImageNumberFont : MonoBehaviour {
       if (trimHead == true)
       {
         // Hides the slots at the leading '0' positions of _text, but never the last character's
-        // slot.
+        // slot; a right-aligned text starts at a later slot.
+        int firstSlot = fillinfoFromRight ? elementImages.Length - elementImageTargetSprites.Count : 0;
         for (int i = 0; i < _text.Length; i++)
         {
           if (_text[i] == '0'&&i!= _text.Length-1)
           {
-            elements[i].SetActive(false);
+            elements[firstSlot + i].SetActive(false);
           }
           else
             break;

@@ -93,12 +93,11 @@ public class ImageSlot1 : MonoBehaviour {
     public void Init(float max, float target)
     {
         currentSlot = 0f;
-        // This reset runs before maxSlot is assigned, so it divides by the previous maxSlot.
-        FreshInfo(0f);
 
         maxSlot = max;
 
         targetSlot = target;
+        FreshInfo(0f);
         if (targetImage != null)
         {
             // max must be nonzero; a target of 30 with max 120 fills 0.25.

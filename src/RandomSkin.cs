@@ -35,13 +35,10 @@ public class RandomSkin : MonoBehaviour
 								} else {
 										ReplaceMaterialArray (ref mArray, nowUsedMaterial, randomMaterial);
 								}
-								// Set inside the loop, so a renderer later in the list would look
-								// for randomMaterial instead; this only works because old and new
-								// match after the first swap.
-								nowUsedMaterial = randomMaterial;
 								targetRendererList [i].sharedMaterials = mArray;
 						}
 				}
+				nowUsedMaterial = randomMaterial;
 		}
 	
 		[ContextMenu ("GetRendererList")]

@@ -65,17 +65,15 @@ public class SplashScreen : MonoBehaviour
 
 
             Tween colorIn = img.DOColor(Color.white, splashAnims[i].showDuration);
-            // Scale tween spans the entry's full show+keep+hide time, but runs only if useScale is
-            // set, in its own sequence.
-            Tween scale = img.transform.DOScale(img.transform.localScale*1.1f, splashAnims[i].showDuration + splashAnims[i].keepDuration + splashAnims[i].hideDuration);
-            // colorOut is never appended, so images fade in and hold but do not fade out through
-            // this sequence.
             Tween colorOut = img.DOColor(Color.clear, splashAnims[i].hideDuration);
             
             
             seq.Append(colorIn);
             seq.AppendInterval(splashAnims[i].keepDuration);
+            seq.Append(colorOut);
             if (splashAnims[i].useScale) {
+                // Scale tween spans the entry's full show+keep+hide time, in its own sequence.
+                Tween scale = img.transform.DOScale(img.transform.localScale*1.1f, splashAnims[i].showDuration + splashAnims[i].keepDuration + splashAnims[i].hideDuration);
                 scaleseq.Append(scale);
             }
 

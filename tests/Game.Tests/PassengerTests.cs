@@ -221,9 +221,9 @@ public class PassengerTests : GameTest
     {
         var rx = LevelTests.Listen("GoodAdd", "BusPeopleGoInOver");
         var door = Tw("OpenBusDoor");
-        var d = Rig();
+        DancePeople d = Rig(), d2 = Rig();
         var m = Add<BusParkMission>("Mission");
-        m.list = new List<DancePeople> { d };
+        m.list = new List<DancePeople> { d, d2 };
         Engine.Run(0.12f);
         Assert.Equal(new[] { "GoodAdd" }, rx.got);
         var cube = Make("ParkCube");
@@ -238,6 +238,11 @@ public class PassengerTests : GameTest
         Engine.Step();
         Assert.True(m && door.isShow);
         d.gameObject.SetActive(false);
+        Engine.Step();
+        Assert.True(m); Assert.Null(d2.police.currentState);
+        Engine.Run(2f);
+        Assert.Equal("IdleWalk", d2.police.currentState);
+        d2.gameObject.SetActive(false);
         Engine.Step();
         Assert.False(m || door.isShow);
         Assert.Equal(new[] { "GoodAdd", "BusPeopleGoInOver" }, rx.got);

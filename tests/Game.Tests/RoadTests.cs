@@ -305,9 +305,10 @@ public class RoadTests : GameTest
     {
         Material src = new Material(), a = new Material(), b = new Material();
         var rd = Add<MeshRenderer>("car"); rd.sharedMaterials = new[] { src };
-        var s = Skin(rd, src, a); Engine.Step();
+        var rd2 = Add<MeshRenderer>("car2"); rd2.sharedMaterials = new[] { src };
+        var s = Skin(rd, src, a); s.targetRendererList.Add(rd2); Engine.Step();
         s.targetMaterialList = new List<Material> { b }; s.RandomSkip();
-        Assert.Same(b, rd.sharedMaterials[0]);
+        Assert.Same(b, rd.sharedMaterials[0]); Assert.Same(b, rd2.sharedMaterials[0]);
     }
 
     // Resources "Skin/Tree": season 1 holds "Pine" with the given density.

@@ -47,12 +47,12 @@ public class StartupAndMenuTests : GameTest
         s.splashAnims = new[] { new SplashScreen.SplashImage { useScale = true }, new SplashScreen.SplashImage() };
         Engine.Run(0.26f);
         Assert.Equal(3, p.childCount);
-        Image b = p.GetChild(2).GetComponent<Image>();
-        Assert.Equal(0f, b.color.a);
-        Engine.Run(1f); Assert.InRange(b.color.a, 0.3f, 0.9f);
-        Engine.Run(0.6f); Assert.Equal(1f, b.color.a, 2); Assert.Equal(1.1f, p.GetChild(1).localScale.x, 2);
-        Assert.Equal("", Scene);
-        Engine.Run(0.3f);
+        Image a = p.GetChild(1).GetComponent<Image>(), b = p.GetChild(2).GetComponent<Image>();
+        Assert.InRange(a.color.a, 0.3f, 0.9f); Assert.Equal(0f, b.color.a);
+        Engine.Run(1.24f); Assert.Equal(0f, a.color.a, 2); Assert.Equal(1.1f, a.transform.localScale.x, 2);
+        Engine.Run(0.5f); Assert.Equal(1f, b.color.a, 2); Assert.Equal(1f, b.transform.localScale.x);
+        Engine.Run(0.9f); Assert.Equal("", Scene);
+        Engine.Run(0.2f);
         Assert.Equal("Cover", Scene);
     }
 
@@ -324,6 +324,7 @@ public class StartupAndMenuTests : GameTest
         c.OnSetting(); Engine.Run(0.5f); Assert.Equal(1f, Sc("Setting"));
         c.OnSetting(); Engine.Run(0.5f); Assert.Equal(0f, Sc("Setting"));
         c.OnSetting(); c.OnCloseSetting(); Engine.Run(0.5f); Assert.Equal(0f, Sc("Setting"));
+        c.OnSetting(); Engine.Run(0.5f); Assert.Equal(1f, Sc("Setting"));
     }
 
     [Fact]

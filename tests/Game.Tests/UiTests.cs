@@ -76,7 +76,8 @@ public class UiTests : GameTest
     {
         var s = Add<ImageSlot1>("Gauge"); s.text = Add<Text>("T"); s.currentImage = Add<Image>("Fill"); s.integeter = true;
         s.warningImage = Add<Image>("Warn"); s.warningFillValue = new Vector2(0.8f, 1f);
-        s.Init(120, 30); s.FreshInfo(12.7f);
+        s.Init(120, 30); Assert.Equal("0/30t", s.text.text); Assert.Equal(0f, s.currentPercent);
+        s.FreshInfo(12.7f);
         Assert.Equal("12/30t", s.text.text); Assert.Equal(12.7f / 120, s.currentImage.fillAmount, 4);
         Engine.Step(); Assert.Equal(0f, Sc(s.warningImage));
         s.FreshInfo(110); Engine.Step(); Assert.Equal(1f, Sc(s.warningImage));
@@ -104,6 +105,7 @@ public class UiTests : GameTest
         var f = Font(true); f.limitWidth = 90;
         f.SetText("$1.5");
         Assert.Equal("$1.5", Drawn(f)); Assert.False(f.elements[0].activeSelf); Assert.Equal(0.75f, Sc(f), 3);
+        f.SetText("0042"); Assert.Equal("42", Drawn(f));
     }
 
     [Fact]
