@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using GameDataEditor;
+using ZenmerexGames.Rateme;
 
 /// <summary>
 /// The rule of a level scene: level timer, thief counts, win and loss, and the result. single and
@@ -176,9 +177,9 @@ public class CarParkGameRule : MonoBehaviour
     }
 
     /// <summary>
-    /// Ends the level once. On a win: in story mode the stars from the time left (kept when
-    /// better), the next level unlocked and the level's money; in both modes the free-mode cash.
-    /// Free mode ends at its finish, a win unless the time ran out.
+    /// Ends the level once and counts it as played. On a win: in story mode the stars from the time
+    /// left (kept when better), the next level unlocked and the level's money; in both modes the
+    /// free-mode cash. Free mode ends at its finish, a win unless the time ran out.
     /// </summary>
     public void OnResult()
     {
@@ -186,6 +187,7 @@ public class CarParkGameRule : MonoBehaviour
             return;
         isOver = true;
         decreaseTime = false;
+        RatemeLevelHandler.CountPlayedLevel();
         if (userCar != null)
             userCar.canControl = false;
 

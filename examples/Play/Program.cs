@@ -255,6 +255,8 @@ Lines starting with # are ignored. Start with --new for a fresh save.";
             s["message"] = "\"" + box.message.text.Replace("\n", " ") + "\"";
         if (UnityEngine.Object.FindObjectOfType<ExitGame>() != null)
             s["exit prompt"] = "open";
+        if (UnityEngine.Object.FindObjectOfType<GarageTip>() != null)
+            s["garage tip"] = "open";
         foreach (UITween t in UnityEngine.Object.FindObjectsOfType<UITween>())
         {
             // Seen: tweening toward shown, or at rest and not scaled to nothing.
@@ -272,7 +274,9 @@ Lines starting with # are ignored. Start with --new for a fresh save.";
         if (garage != null && garage.cars.Count > 0)
         {
             GameDataEditor.GDECarData c = garage.GetNowCar();
-            s["garage car"] = c.Key + (c.isunlcok ? " (owned)" : " (locked, " + c.money + " coins)") + " upgrade " + c.nowLevel + "/5, paint " + c.nowpaint.Key + ", wheel " + c.nowwheel.Key;
+            // Paint and wheel as the shown model wears them.
+            PartyBus model = garage.carShows[garage.nowCar].GetComponent<PartyBus>();
+            s["garage car"] = c.Key + (c.isunlcok ? " (owned)" : " (locked, " + c.money + " coins)") + " upgrade " + c.nowLevel + "/5, paint " + Worn(model.body) + ", wheel " + Worn(model.wheel);
         }
         CarParkGameRule rule = CarParkGameRule.single;
         if (rule != null)
@@ -283,6 +287,8 @@ Lines starting with # are ignored. Start with --new for a fresh save.";
         }
         return s;
     }
+
+    static string Worn(Material m) { Texture t = m.GetTexture("_MainTex"); return t == null ? "none" : t.name; }
 
     static string Pos(Vector3 p) { return "(" + p.x.ToString("0", Inv) + ", " + p.z.ToString("0", Inv) + ")"; }
 
@@ -308,7 +314,7 @@ Lines starting with # are ignored. Start with --new for a fresh save.";
             Console.WriteLine("  " + kv.Key + ": " + (had ? old + " -> " : "") + kv.Value);
         }
         foreach (KeyValuePair<string, string> kv in before)
-            if (!now.ContainsKey(kv.Key) && (kv.Key == "message" || kv.Key == "exit prompt" || kv.Key.StartsWith("widget ")))
+            if (!now.ContainsKey(kv.Key) && (kv.Key == "message" || kv.Key == "exit prompt" || kv.Key == "garage tip" || kv.Key.StartsWith("widget ")))
                 Console.WriteLine("  " + kv.Key + ": closed");
         foreach (string m in Debug.messages.Where(m => m.StartsWith("Error: ")))
             Console.WriteLine("  ! " + m.Split('\n')[0]);

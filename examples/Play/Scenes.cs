@@ -112,8 +112,26 @@ static class Scenes
                 w.AddComponent<DailyPanelW>();
             Resources.Register("Widgets/" + n, w);
         }
+        // The garage's models, each dressed by its PartyBus in two materials of its own.
         for (int i = 1; i <= 8; i++)
-            Resources.Register("ShowBus/Bus" + i, Engine.MakePrefab("Bus" + i));
+        {
+            PartyBus bus = Engine.MakePrefab("Bus" + i).AddComponent<PartyBus>();
+            bus.CarName = "car" + i;
+            bus.body = new Material { name = "Bus" + i + "_Body" };
+            bus.wheel = new Material { name = "Bus" + i + "_Wheel" };
+            Resources.Register("ShowBus/Bus" + i, bus.gameObject);
+        }
+        // A blank texture for each paint, wheel and board of the game data, named after it.
+        GameDataEditor.GDEDataManager.Init("gde_data");
+        List<string> items;
+        GameDataEditor.GDEDataManager.GetAllDataKeysBySchema("Item", out items);
+        foreach (string key in items)
+        {
+            Dictionary<string, object> item;
+            GameDataEditor.GDEDataManager.Get(key, out item);
+            string resouce = (string)item["resouce"];
+            Resources.Register("CarTex/" + resouce, new Texture2D(2, 2) { name = resouce });
+        }
 
         carCell = Engine.MakePrefab("CarCell");
         BuyCarItemView car = carCell.AddComponent<BuyCarItemView>();
@@ -131,6 +149,11 @@ static class Scenes
         icon.stars = new[] { Add<Image>("Star1", icon.star.gameObject), Add<Image>("Star2", icon.star.gameObject), Add<Image>("Star3", icon.star.gameObject) };
 
         checkpointEffect = Engine.MakePrefab("CheckpointEffect");
+
+        // The garage's first-purchase tip: a highlighted button that opens the offer.
+        GameObject tip = Engine.MakePrefab("Garege_Tip1");
+        tip.AddComponent<GarageTip>().targetButton = Tab("FirstPurchaseButton", tip);
+        Resources.Register("Garege_Tip1", tip);
     }
 
     static GameObject ItemCell(string name, CarItemsView.ItemType type)

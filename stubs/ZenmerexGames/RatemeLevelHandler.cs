@@ -1,4 +1,4 @@
-// Stand-in for Zenmerex Games' rate-me level counter: the number of played levels, kept in PlayerPrefs.
+// Replacement for Zenmerex Games' rate-me level counter: the number of played levels, kept in PlayerPrefs.
 using UnityEngine;
 
 namespace ZenmerexGames.Rateme
@@ -12,10 +12,10 @@ namespace ZenmerexGames.Rateme
             return PlayerPrefs.GetInt(PlayedLevelsKey, 0);
         }
 
-        /// <summary>stand-in API: sets the number of played levels.</summary>
-        public static void SetPlayedLevelCount(int count)
+        /// <summary>Counts one more played level.</summary>
+        public static void CountPlayedLevel()
         {
-            PlayerPrefs.SetInt(PlayedLevelsKey, count);
+            PlayerPrefs.SetInt(PlayedLevelsKey, PlayedLevelCount() + 1);
             PlayerPrefs.Save();
         }
     }

@@ -4,7 +4,6 @@ using GameDataEditor;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
-using ZenmerexGames.Rateme;
 using EW = eeGames.Widget;
 using MW = milaTor.Widget;
 
@@ -467,7 +466,7 @@ public class GarageTests : GameTest
     [Fact]
     public void G18_FirstPurchaseTip()
     {
-        RatemeLevelHandler.SetPlayedLevelCount(3);
+        PurchaseTests.Levels(3);
         var prefab = Add<GarageTip>("Tip");
         prefab.targetButton = Tab("Target", prefab.transform);
         Resources.Register("Garege_Tip1", prefab.gameObject);

@@ -5,7 +5,6 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
-using ZenmerexGames.Rateme;
 using Kind = FirstPurchaseButtonStateCheck.PurchaseType;
 
 public class PurchaseTests : GameTest
@@ -15,7 +14,7 @@ public class PurchaseTests : GameTest
     static ZallalinSDK Sdk => ZallalinSDK.Instance();
     static bool AdsOn => Sdk.isAdmobInterstitialOpen;
     static bool Pay() => Sdk.CompletePendingPurchase();
-    static void Levels(int n) => RatemeLevelHandler.SetPlayedLevelCount(n);
+    internal static void Levels(int n) { for (int i = 0; i < n; i++) Add<CarParkGameRule>("Rule").OnResult(); }
 
     static BuyCashButton Coins(int add, bool removeAd = false)
     {
@@ -110,8 +109,13 @@ public class PurchaseTests : GameTest
     [Fact]
     public void P6_OfferShownFromThirdPlayedLevel()
     {
-        Levels(3);
-        Assert.True(Add<FirstPurchaseSingleton>("FP").CheckButtonState());
+        var s = Add<FirstPurchaseSingleton>("FP");
+        for (int i = 0; i < 3; i++)
+        {
+            Assert.False(s.CheckButtonState());
+            var r = LevelTests.Level(); r.iswin = i == 0; r.OnResult(); r.OnResult();
+        }
+        Assert.True(s.CheckButtonState());
     }
 
     [Fact]
