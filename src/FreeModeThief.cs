@@ -89,6 +89,7 @@ public class FreeModeThief : MonoBehaviour
             {
                 isInCheck = true;
                 state = ThiefState.walk;
+                StopCoroutine("think");
                 StartCoroutine("think");
             }
         }

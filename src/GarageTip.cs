@@ -11,10 +11,11 @@ public class GarageTip : MonoBehaviour
 
     /// <summary>
     /// Marks the button chosen, opens the offer through TopBarW (which must be in the scene), then
-    /// destroys the tip so it only works once.
+    /// leaves the button and destroys the tip so it only works once.
     /// </summary>
     public void OnClick()
     {
+        targetButton._button.onClick.RemoveListener(OnClick);
         targetButton.SetChoosed(true);
         GameObject.FindObjectOfType<TopBarW>().OnFirstPuechaseClick();
         Destroy(this.gameObject);

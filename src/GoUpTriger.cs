@@ -2,8 +2,8 @@ using UnityEngine;
 using System.Collections;
 
 /// <summary>
-/// Switches between riding and leaving the car on the V and C keys, fading the screen before each
-/// switch takes effect.
+/// Switches between riding and leaving the car on the V and C keys (V only while someone is in the
+/// trigger), fading the screen before each switch takes effect.
 /// </summary>
 public class GoUpTriger : MonoBehaviour {
 	public GameObject car;
@@ -16,7 +16,7 @@ public class GoUpTriger : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		if(Input.GetKeyDown(KeyCode.V))
+		if(havePeople && Input.GetKeyDown(KeyCode.V))
 		{
 			// DoRide runs from the fade callback, so the car is enabled only after the fade
 			// reaches its midpoint.

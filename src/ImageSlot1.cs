@@ -103,8 +103,8 @@ public class ImageSlot1 : MonoBehaviour {
             // max must be nonzero; a target of 30 with max 120 fills 0.25.
             targetImage.fillAmount = targetSlot / maxSlot;
         }
-        if (currentPoleImage != null)
-            currentPoleImage.rectTransform.localPosition = Vector3.Lerp(targetPoleStartLocalPosition, targetPoleEndLocalPosition, targetSlot / maxSlot);
+        if (targetPoleImage != null)
+            targetPoleImage.rectTransform.localPosition = Vector3.Lerp(targetPoleStartLocalPosition, targetPoleEndLocalPosition, targetSlot / maxSlot);
 
     }
 

@@ -92,7 +92,9 @@ public class Loading : MonoBehaviour
     void Update()
     {
 
-        if (ModeInfo.GetSington().IsInFreeMode() && loadName == "ingameDay")
+        // Free mode's day scene follows the async load; without async loading it takes the timed
+        // branch below.
+        if (ModeInfo.GetSington().IsInFreeMode() && loadName == "ingameDay" && isAsync)
         {
 
             if (async != null)

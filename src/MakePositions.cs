@@ -97,7 +97,7 @@ public class MakePositions : MonoBehaviour {
 
 	[ContextMenu("清空随机点")] 
 	public void clearPositions(){
-		for (int i = 0; i < num; i++) {
+		for (int i = 0; i < positions.Count; i++) {
 			DestroyImmediate(positions[i].gameObject);
 		}
 		positions.Clear();

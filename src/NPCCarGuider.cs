@@ -128,9 +128,9 @@ public class NPCCarGuider : MonoBehaviour {
                 {
                     if (target.GetComponent<TrafficPointInfo>() != null)
                     {
-                        // GetNextTarget is random, so the point tested here may differ from the
-                        // one assigned two lines later.
-                        if(target.GetComponent<TrafficPointInfo>().GetNextTarget().IsLastControlPoint)
+                        // GetNextTarget is random, so one draw is both tested and assigned.
+                        CurvySplineSegment next = target.GetComponent<TrafficPointInfo>().GetNextTarget();
+                        if(next.IsLastControlPoint)
                         {
                             getNextPoint = false;
                         }
@@ -138,7 +138,7 @@ public class NPCCarGuider : MonoBehaviour {
                         {
                             getNextPoint = true;
                         }
-                        target = target.GetComponent<TrafficPointInfo>().GetNextTarget();
+                        target = next;
                     }
                     else
                     {
@@ -157,7 +157,8 @@ public class NPCCarGuider : MonoBehaviour {
                 {      
                     if (target.GetComponent<TrafficPointInfo>() != null)
                     {
-                        if (target.GetComponent<TrafficPointInfo>().GetNextTarget().IsLastControlPoint)
+                        CurvySplineSegment next = target.GetComponent<TrafficPointInfo>().GetNextTarget();
+                        if (next.IsLastControlPoint)
                         {
                             getNextPoint = false;
                         }
@@ -165,7 +166,7 @@ public class NPCCarGuider : MonoBehaviour {
                         {
                             getNextPoint = true;
                         }
-                        target = target.GetComponent<TrafficPointInfo>().GetNextTarget();
+                        target = next;
                     }
                     else
                     {

@@ -205,6 +205,7 @@ public class NewRoadCreater2 : MonoBehaviour
     {
         nowIndex = 0;
         usedMapIndex.Clear();
+        mapIndex.Clear();
         resourceMapList.Clear();
         loadMapList.Clear();
         nowVec = Vector2.zero;

@@ -18,6 +18,12 @@ public class NumberShowWithAnim : MonoBehaviour
 	public virtual void OnDisable()
 	{
 		StopUpdate();
+		// Disabling also stops a running count; the next refresh counts on from the shown value.
+		if (FreshFlag == false)
+		{
+			FreshFlag = true;
+			money = int.Parse(text.text);
+		}
 	}
 
 	void Start ()

@@ -15,7 +15,7 @@ public class RideTriger : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		if(Input.GetKeyDown(KeyCode.V))
+		if(havePeople && Input.GetKeyDown(KeyCode.V))
 		{
 			FadeEffect.DoFade(1,gameObject,"DoRide",0);
 			MasterAudio.PlaySound("Ride");

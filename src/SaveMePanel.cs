@@ -46,8 +46,7 @@ public class SaveMePanel : MonoBehaviour
 
     public void OnCashBuy()
     {
-        // Strict comparison: a balance exactly equal to the price is refused.
-        if (Main.Sington().GetUserData().money > coinPrice)
+        if (Main.Sington().GetUserData().money >= coinPrice)
         {
             Main.Sington().GetUserData().money -= coinPrice;
             SucceedSaveMe();

@@ -143,12 +143,12 @@ public class SelectType2 : PageSelect, UnityEngine.EventSystems.IPointerUpHandle
 		UnityEngine.Vector2 anchoredPosition = this.rectTransfrom.anchoredPosition - this.oldAnchoredPosition;
 		if (this.moveX)
 		{
-			// The page comes from the position before this event's delta is applied.
-			this.nowPage = this.RoundToInt(-this.rectTransfrom.anchoredPosition.x / this.pageDistance);
+			// The page comes from the offset from rest before this event's delta is applied.
+			this.nowPage = this.RoundToInt(-anchoredPosition.x / this.pageDistance);
 		}
 		if (this.moveY)
 		{
-			this.nowPage = this.RoundToInt(-this.rectTransfrom.anchoredPosition.y / this.pageDistance);
+			this.nowPage = this.RoundToInt(-anchoredPosition.y / this.pageDistance);
 		}
 		this.ClampNowPage();
 		anchoredPosition = eventData.delta * this.moveScale * this.screenScale;
@@ -234,11 +234,11 @@ public class SelectType2 : PageSelect, UnityEngine.EventSystems.IPointerUpHandle
 		{
 			// Truncated page plus a fraction quantized to 1/offsetValueUnit. With unit 50, 2.37
 			// pages gives page 2 and offset 0.36.
-			this.currentPointOffsetPage = this.RoundToIntPoint(-this.rectTransfrom.anchoredPosition.x / this.pageDistance, out this.offsetValue);
+			this.currentPointOffsetPage = this.RoundToIntPoint(-(this.rectTransfrom.anchoredPosition.x - this.oldAnchoredPosition.x) / this.pageDistance, out this.offsetValue);
 		}
 		if (this.moveY)
 		{
-			this.currentPointOffsetPage = this.RoundToIntPoint(-this.rectTransfrom.anchoredPosition.y / this.pageDistance, out this.offsetValue);
+			this.currentPointOffsetPage = this.RoundToIntPoint(-(this.rectTransfrom.anchoredPosition.y - this.oldAnchoredPosition.y) / this.pageDistance, out this.offsetValue);
 		}
 		// Taken before ignoreOffset overrides the values, so pageValue still follows the drag.
 		this.pageValue = (float)this.currentPointOffsetPage + this.offsetValue;
@@ -291,7 +291,8 @@ public class SelectType2 : PageSelect, UnityEngine.EventSystems.IPointerUpHandle
 			// next point.
 			return UnityEngine.Vector3.Lerp(this.itemTransformTargetPoints[pointIndex % this.itemTransformTargetPoints.Count].position, this.itemTransformTargetPoints[(pointIndex + 1) % this.itemTransformTargetPoints.Count].position, targetOffset);
 		}
-		return UnityEngine.Vector3.Lerp(this.itemTransformTargetPoints[pointIndex % this.itemTransformTargetPoints.Count].position, this.itemTransformTargetPoints[(pointIndex - 1 + this.itemTransformTargetPoints.Count) % this.itemTransformTargetPoints.Count].position, targetOffset);
+		// A negative offset blends toward the previous point by its size.
+		return UnityEngine.Vector3.Lerp(this.itemTransformTargetPoints[pointIndex % this.itemTransformTargetPoints.Count].position, this.itemTransformTargetPoints[(pointIndex - 1 + this.itemTransformTargetPoints.Count) % this.itemTransformTargetPoints.Count].position, -targetOffset);
 	}
 
 	/// <summary>

@@ -20,8 +20,10 @@ public class SkyBoxRotation : MonoBehaviour {
 		// material asset outlast play mode.
 		oldRotation = skyBoxMaterial.GetFloat( "_Rotation" );
 		currentRotation = oldRotation;
-		// The start angle is always random, whatever startWithRangeRotation is set to.
-		currentRotation = Random.Range( 0 , 360 );
+		// With startWithRangeRotation the start angle is random, else the material's own.
+		if( startWithRangeRotation ) {
+			currentRotation = Random.Range( 0 , 360 );
+		}
 	}
 	
 	// Update is called once per frame

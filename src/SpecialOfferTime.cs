@@ -42,10 +42,10 @@ public class SpecialOfferTime : MonoBehaviour
         {
             PlayerPrefs.SetInt("fristStart_SpecialOffer", 1);
             PlayerPrefs.SetInt(SpecialOfferShowFlag, 0);
-            // Times are stored as seconds since the start of the year (DayOfYear*86400 + time of
-            // day), so the cycle resets wrongly across a year change.
-            PlayerPrefs.SetString(lastRemainTime, ((DateTime.Now.DayOfYear) * 86400 + DateTime.Now.TimeOfDay.TotalSeconds + waitTime).ToString());
-            PlayerPrefs.SetString(futureTime_30min, ((DateTime.Now.DayOfYear) * 86400 + DateTime.Now.TimeOfDay.TotalSeconds + showTime).ToString());
+            // Times are stored as seconds since DateTime.MinValue, so the cycle holds across a year
+            // change.
+            PlayerPrefs.SetString(lastRemainTime, ((DateTime.Now - DateTime.MinValue).TotalSeconds + waitTime).ToString());
+            PlayerPrefs.SetString(futureTime_30min, ((DateTime.Now - DateTime.MinValue).TotalSeconds + showTime).ToString());
         }
 
 
@@ -63,7 +63,7 @@ public class SpecialOfferTime : MonoBehaviour
         {
             hideSpecialOffer();
             // Seconds until the offer next appears.
-            float remainTimeSpam = (float)(_lastRemainTime - (DateTime.Now.DayOfYear) * 86400 - DateTime.Now.TimeOfDay.TotalSeconds);
+            float remainTimeSpam = (float)(_lastRemainTime - (DateTime.Now - DateTime.MinValue).TotalSeconds);
 
             if (remainShowTime != null)
             {
@@ -75,9 +75,9 @@ public class SpecialOfferTime : MonoBehaviour
             if (remainTimeSpam <= 0)
             {
                 PlayerPrefs.SetInt(SpecialOfferShowFlag, 1);
-                PlayerPrefs.SetString(lastRemainTime, ((DateTime.Now.DayOfYear) * 86400 + DateTime.Now.TimeOfDay.TotalSeconds + showTime + waitTime).ToString());
+                PlayerPrefs.SetString(lastRemainTime, ((DateTime.Now - DateTime.MinValue).TotalSeconds + showTime + waitTime).ToString());
                 _lastRemainTime = double.Parse(PlayerPrefs.GetString(lastRemainTime));
-                PlayerPrefs.SetString(futureTime_30min, ((DateTime.Now.DayOfYear) * 86400 + DateTime.Now.TimeOfDay.TotalSeconds + showTime).ToString());
+                PlayerPrefs.SetString(futureTime_30min, ((DateTime.Now - DateTime.MinValue).TotalSeconds + showTime).ToString());
 
             }
         }
@@ -85,7 +85,7 @@ public class SpecialOfferTime : MonoBehaviour
         {
             showSpecialOffer();
             // Seconds left in the current show window.
-            float remainTimeSpam = (float)(double.Parse(PlayerPrefs.GetString(futureTime_30min)) - ((DateTime.Now.DayOfYear) * 86400 + DateTime.Now.TimeOfDay.TotalSeconds));
+            float remainTimeSpam = (float)(double.Parse(PlayerPrefs.GetString(futureTime_30min)) - ((DateTime.Now - DateTime.MinValue).TotalSeconds));
             SetTime(remainTime, remainTimeSpam);
             SetTime(remainTime2, remainTimeSpam);
             if (remainTimeSpam <= 0)

@@ -83,8 +83,8 @@ public class SplashScreen : MonoBehaviour
 
         imgseq.PlayForward();
         scaleseq.PlayForward();
-        // ChangeScene runs on completion; if this fires before Load_Scene has run, async is still
-        // null.
+        // ChangeScene runs on completion; if this fires before Load_Scene has run, the load
+        // activates as soon as it starts.
         imgseq.OnComplete(() =>
         {
             if (_callBack != null)
@@ -120,8 +120,8 @@ public class SplashScreen : MonoBehaviour
     {
         async = Application.LoadLevelAsync(1);
         // Holding activation keeps progress at 0.9 once loading is done, hence the 0.9 threshold
-        // below.
-        async.allowSceneActivation = false;
+        // below; it is held only while the logos still play.
+        async.allowSceneActivation = showLogoAnimOver;
         while (async.progress<0.9f)
         {
             yield return new WaitForEndOfFrame();
@@ -134,7 +134,9 @@ public class SplashScreen : MonoBehaviour
 
     public void ChangeScene()
     {
-        async.allowSceneActivation = true;
+        showLogoAnimOver = true;
+        if (async != null)
+            async.allowSceneActivation = true;
     }
 
 

@@ -28,8 +28,9 @@ public class TerrainChange : MonoBehaviour
 				if (hit.collider.name != Terrain.activeTerrain.name) {
 					return;
 				}
-				float terrainHeight = Terrain.activeTerrain.SampleHeight(hit.point);
-				// A hit at or below the sampled height plus 0.01 is the ground itself. Only hits
+				// SampleHeight is measured from the terrain's own height, so that is added back.
+				float terrainHeight = Terrain.activeTerrain.SampleHeight(hit.point) + Terrain.activeTerrain.transform.position.y;
+				// A hit at or below the ground height plus 0.01 is the ground itself. Only hits
 				// above it are taken as a tree.
 				if (hit.point.y <= terrainHeight+0.01f) {
 					return;

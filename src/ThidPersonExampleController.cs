@@ -21,7 +21,7 @@ public class ThidPersonExampleController : MonoBehaviour
 
     public void Update()
     {
-        var movementVector = new Vector3(CnControls.CnInputManager.GetAxis("Horizontal"),
+        var movementVector = new Vector3(CnControls.CnInputManager.GetAxis("Horizontal"), 0f,
             CnControls.CnInputManager.GetAxis("Vertical"));
         var direction = Vector3.zero;
 
@@ -42,8 +42,8 @@ public class ThidPersonExampleController : MonoBehaviour
         }
 
         // Gravity is added every frame, so the controller is always pushed down. Horizontal
-        // movement is 1 unit per second.
-        direction += Physics.gravity;
+        // movement is MovementSpeed units per second.
+        direction = direction * MovementSpeed + Physics.gravity;
 
         _characterController.Move(direction * Time.deltaTime); 
     }

@@ -91,9 +91,11 @@ public class playCrashAnim : MonoBehaviour {
 	}
 
 	public void FixPosition(){//在碰撞瞬间将自己的坐标校准到被撞击的Road上
-		// RoadPointsIndex must be at least 1, or the previous-point lookup goes out of range.
-		StartPosition = CrashThief.RoadPoints [CrashThief.RoadPointsIndex - 1].transform.position;
-		EndPosition = CrashThief.RoadPoints [CrashThief.RoadPointsIndex].transform.position;
+		// Before its first waypoint or past its last, the thief is taken to be on the nearest road
+		// segment.
+		int pointIndex = Mathf.Clamp (CrashThief.RoadPointsIndex, 1, CrashThief.RoadPoints.Count - 1);
+		StartPosition = CrashThief.RoadPoints [pointIndex - 1].transform.position;
+		EndPosition = CrashThief.RoadPoints [pointIndex].transform.position;
 		roadVector3 = EndPosition - StartPosition;
 		carVector3 = transform.position - StartPosition;
 		// cos times distance is the car's projection on the road; if the car sits on

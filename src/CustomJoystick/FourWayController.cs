@@ -49,8 +49,8 @@ namespace CustomJoystick
                 highestDotProduct = rightDot;
             }
 
-            // InverseTransformDirection maps from world to camera-local space.
-            var movementDirection = _mainCameraTransform.InverseTransformDirection(bestMatchingVector);
+            // TransformDirection maps the stick from camera-local to world space.
+            var movementDirection = _mainCameraTransform.TransformDirection(bestMatchingVector);
             movementDirection.y = 0;
             // Flattening and normalizing gives a length of 1, so the speed is 1 unit per second
             // whatever the stick strength.

@@ -216,6 +216,9 @@ public class AnimalTests : GameTest
         Engine.Run(0.6f);
         Assert.True(a.Inwater);
         Assert.Equal("swim", a.animation.playing);
+        a.state = DinosaurStates.escape;
+        Engine.Step();
+        Assert.Equal("swim", a.animation.playing);
     }
 
     [Fact]

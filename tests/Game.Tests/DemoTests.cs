@@ -37,13 +37,13 @@ public class DemoTests : GameTest
     }
 
     [Fact]
-    public void X1_TurnedCameraMapsStickThroughItsInverse()
+    public void X1_TurnedCameraMapsStickToItsView()
     {
         Cam(Vector3.zero, 90f);
         var t = Add<FourWayController>("Hero").transform;
         CnInputManager.SetAxis("Vertical", 1f);
         Engine.Run(1f);
-        Near(new Vector3(-1, 0, 0), t.position);
+        Near(new Vector3(1, 0, 0), t.position);
     }
 
     [Fact]
@@ -61,14 +61,19 @@ public class DemoTests : GameTest
     {
         Cam(Vector3.zero, 90f);
         var t = Add<ThidPersonExampleController>("Hero").transform;
+        t.GetComponent<ThidPersonExampleController>().MovementSpeed = 2;
         CnInputManager.SetAxis("Horizontal", 1f);
         Engine.Run(1f);
-        Near(new Vector3(0, -9.81f, -1), t.position);
+        Near(new Vector3(0, -9.81f, -2), t.position);
         Near(Vector3.back, t.forward);
         CnInputManager.SetAxis("Horizontal", 0f);
         Engine.Run(1f);
-        Near(new Vector3(0, -19.62f, -1), t.position);
+        Near(new Vector3(0, -19.62f, -2), t.position);
         Near(Vector3.back, t.forward);
+        CnInputManager.SetAxis("Vertical", 1f);
+        Engine.Run(1f);
+        Near(new Vector3(2, -29.43f, -2), t.position);
+        Near(Vector3.right, t.forward);
     }
 
     [Fact]
@@ -150,6 +155,10 @@ public class DemoTests : GameTest
         cam.transform.eulerAngles = Vector3.zero;
         cam.transform.position = new Vector3(5, 1, -3);
         Add<BoxCollider>("Rock").transform.position = new Vector3(5, 1, 0);
+        Click();
+        t.transform.position = new Vector3(0, 2, 0);
+        cam.transform.position = new Vector3(5, 7, 5);
+        cam.transform.eulerAngles = new Vector3(90, 0, 0);
         Click();
         Assert.Null(GameObject.Find("Falling(Clone)"));
         Assert.Equal(0, t.terrainData.treeInstances[0].prototypeIndex + t.terrainData.treeInstances[1].prototypeIndex);

@@ -411,7 +411,13 @@ public class DrivingTests : GameTest
         var car = Add<VehicleController>("Car");
         var t = Add<GoUpTriger>("Door");
         t.car = car.gameObject;
+        t.gameObject.AddComponent<BoxCollider>().isTrigger = true;
         var r = Listen();
+        Input.PressKey(KeyCode.V);
+        Engine.Step();
+        Assert.Empty(MasterAudio.PlayedSounds);
+        Add<BoxCollider>("Man");
+        Engine.Step();
         Input.PressKey(KeyCode.V);
         Engine.Step();
         Assert.Contains("Ride", MasterAudio.PlayedSounds);
@@ -440,6 +446,9 @@ public class DrivingTests : GameTest
         man.transform.position = new Vector3(9, 0, 0);
         Engine.Step();
         Assert.False(t.havePeople);
+        Input.PressKey(KeyCode.V);
+        Engine.Run(0.6f);
+        Assert.Empty(MasterAudio.PlayedSounds);
         Input.PressKey(KeyCode.C);
         Engine.Run(0.6f);
         Assert.Equal("unride", r.got);

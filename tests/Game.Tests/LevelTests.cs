@@ -585,15 +585,15 @@ public class LevelTests : GameTest
     {
         int ok = 0;
         var p = SaveMe();
-        p.SetWaitSaveMe(2000, () => ok++);
+        p.SetWaitSaveMe(2001, () => ok++);
         p.OnCashBuy();
         Assert.Equal(0, ok);
         Assert.Equal(2000, User.money);
         Assert.True(SaveMeShown);
-        p.coinPrice = 300;
+        p.coinPrice = 2000;
         p.OnCashBuy();
         Assert.Equal(1, ok);
-        Assert.Equal(1700, User.money);
+        Assert.Equal(0, User.money);
         Assert.Equal(1f, Time.timeScale);
         Assert.False(SaveMeShown);
     }

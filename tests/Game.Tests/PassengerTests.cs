@@ -93,6 +93,17 @@ public class PassengerTests : GameTest
     }
 
     [Fact]
+    public void B2_SinglePassengerBoardsThenCompletes()
+    {
+        var n = Stop(1);
+        n.MissionInit();
+        n.MissionStart();
+        Engine.Run(8f);
+        Assert.Equal(n.getInList, BusContainer.sington.inbusPersons);
+        Assert.True(CarParkGameRule.single.userCar.canControl && n.nextNodes[0].isActive);
+    }
+
+    [Fact]
     public void B3_BoardingMissionCompleteGivesControlBack()
     {
         var n = Stop(1);

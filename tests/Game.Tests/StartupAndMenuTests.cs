@@ -57,6 +57,17 @@ public class StartupAndMenuTests : GameTest
     }
 
     [Fact]
+    public void S1_LogosDoneBeforeLoadStartsStillOpenFirstScene()
+    {
+        Engine.SetBuildScenes("Splash", "Cover");
+        var tpl = Add<Image>("Logo", Make("Canvas").transform); tpl.gameObject.SetActive(false);
+        var s = Add<SplashScreen>("Splash"); s.splashImage = tpl;
+        s.splashAnims = new[] { new SplashScreen.SplashImage { showDuration = 0.1f, keepDuration = 0.1f, hideDuration = 0.1f } };
+        Engine.Run(1.2f);
+        Assert.Empty(Engine.errors); Assert.Equal("Cover", Scene);
+    }
+
+    [Fact]
     public void S2_MainIsOnePersistentObjectWithData()
     {
         var m = Main.Sington();
@@ -151,6 +162,8 @@ public class StartupAndMenuTests : GameTest
         l = Ld(false, 2); Engine.Run(1f);
         Assert.Equal(0.5f, l.loading.fillAmount, 1); Assert.Equal("ingameDay", Scene);
         Engine.Run(1.4f); Assert.Equal("Garage", Scene);
+        Loading.loadName = "ingameDay";
+        Ld(false, 1); Engine.Run(1.6f); Assert.Equal("ingameDay", Scene);
     }
 
     [Fact]

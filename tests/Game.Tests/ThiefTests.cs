@@ -133,6 +133,16 @@ public class ThiefTests : GameTest
     }
 
     [Fact]
+    public void C3_RammingAThiefBeforeItsFirstWaypointCatchesIt()
+    {
+        var (m, rule, car) = Chase();
+        m.RoadPointsIndex = 0;
+        Engine.Run(4f);
+        Assert.Equal(new Vector3(-5, 0, 5), car.transform.position);
+        Assert.Equal(1, rule.ThiefCatch);
+    }
+
+    [Fact]
     public void C3_CatchAfterAnEscapeEndsLost()
     {
         var other = Thief(30, 0, At("Q", 30, 9));

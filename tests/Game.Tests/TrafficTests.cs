@@ -81,6 +81,29 @@ public class TrafficTests : GameTest
     }
 
     [Fact]
+    public void T1_LinkedSplineDirectionFollowsTheDrawnPoint()
+    {
+        var a = Spline("A", 0, 0, 40);
+        var b = Spline("B", 10, 45, 80);
+        var c = Spline("C", 20, 45, 80);
+        var end = a[1].gameObject.AddComponent<TrafficPointInfo>();
+        var start = a[0].gameObject.AddComponent<TrafficPointInfo>();
+        Engine.Step();
+        end.nextSegments = start.nextSegments = new System.Collections.Generic.List<CurvySplineSegment> { b[0], c[1] };
+        var cars = new System.Collections.Generic.List<NPCCarGuider>();
+        for (int i = 0; i < 20; i++)
+        {
+            cars.Add(Npc(38, a[1], "Ahead" + i));
+            var back = Npc(2, a[0], "Back" + i);
+            back.getNextPoint = false;
+            cars.Add(back);
+        }
+        Engine.Step();
+        foreach (var car in cars)
+            Assert.Equal(car.target == b[0], car.getNextPoint);
+    }
+
+    [Fact]
     public void T2_StartRunPicksSegmentTowardEndPoint()
     {
         var p = Spline("Road", 0, 0, 20, 40, 60);

@@ -56,6 +56,9 @@ public class UiTests : GameTest
         Assert.Equal(1f, Sc(s.warningImage)); Assert.Equal(0f, Sc(s.warningTween));
         Engine.Run(0.5f);
         Assert.Equal(1f, Sc(s.warningTween));
+        s.targetPoleImage = Add<Image>("TargetPole"); s.currentPoleImage = Add<Image>("Pole"); s.targetPoleEndLocalPosition = new Vector3(100, 0, 0);
+        s.Init(100, 80);
+        Assert.Equal(80f, s.targetPoleImage.rectTransform.localPosition.x, 3); Assert.Equal(0f, s.currentPoleImage.rectTransform.localPosition.x, 3);
     }
 
     [Fact]
@@ -76,7 +79,9 @@ public class UiTests : GameTest
     {
         var s = Add<ImageSlot1>("Gauge"); s.text = Add<Text>("T"); s.currentImage = Add<Image>("Fill"); s.integeter = true;
         s.warningImage = Add<Image>("Warn"); s.warningFillValue = new Vector2(0.8f, 1f);
+        s.targetPoleImage = Add<Image>("TargetPole"); s.currentPoleImage = Add<Image>("Pole"); s.targetPoleEndLocalPosition = new Vector3(120, 0, 0);
         s.Init(120, 30); Assert.Equal("0/30t", s.text.text); Assert.Equal(0f, s.currentPercent);
+        Assert.Equal(30f, s.targetPoleImage.rectTransform.localPosition.x, 3); Assert.Equal(0f, s.currentPoleImage.rectTransform.localPosition.x, 3);
         s.FreshInfo(12.7f);
         Assert.Equal("12/30t", s.text.text); Assert.Equal(12.7f / 120, s.currentImage.fillAmount, 4);
         Engine.Step(); Assert.Equal(0f, Sc(s.warningImage));
@@ -129,6 +134,9 @@ public class UiTests : GameTest
         Assert.InRange(int.Parse(m.text.text), a + 1, a + 999);
         Engine.Run(0.7f);
         Assert.Equal((a + 1000).ToString(), m.text.text); Assert.Equal(new[] { "GetReward" }, MasterAudio.PlayedSounds);
+        User.money = a; Engine.Run(0.7f);
+        m.gameObject.SetActive(false); Engine.Step(); m.gameObject.SetActive(true); Engine.Run(1.2f);
+        Assert.Equal(a.ToString(), m.text.text);
     }
 
     [Fact]
@@ -206,6 +214,8 @@ public class UiTests : GameTest
         s.OnEndDrag(Ev(-100)); Assert.Equal(1, s.nowPage);
         Engine.Run(2f);
         Assert.Equal(-1280f, s.rectTransfrom.anchoredPosition.x, 1); Assert.Equal(200f, s.itemTransforms[0].position.x, 1);
+        s.draging = true; s.rectTransfrom.anchoredPosition = new Vector2(384, 0); Engine.Step();
+        Assert.Equal(60f, s.itemTransforms[0].position.x, 1);
     }
 
     [Fact]
@@ -216,6 +226,9 @@ public class UiTests : GameTest
         Flick(s, -10); Assert.Equal(0, s.nowPage);
         var l = Carousel(true); Engine.Step();
         Flick(l, 100); Assert.Equal(-1, l.nowPage);
+        var r = Off<SelectType2>("Pages"); r.rectTransfrom = Make("Content").AddComponent<RectTransform>(); r.maxPage = 3;
+        r.rectTransfrom.anchoredPosition = new Vector2(-1000, 0); On(r); Engine.Step();
+        Flick(r, -10); Assert.Equal(0, r.nowPage);
     }
 
     [Fact]
