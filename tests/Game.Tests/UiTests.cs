@@ -196,9 +196,10 @@ public class UiTests : GameTest
         Assert.Equal("offoffon", string.Concat(p.points.ConvertAll(i => i.sprite.name)));
     }
 
-    static SelectType2 Carousel(bool loop = false)
+    static SelectType2 Carousel(bool loop = false, float restX = 0)
     {
         var s = Off<SelectType2>("Pages"); s.rectTransfrom = Make("Content").AddComponent<RectTransform>(); s.maxPage = 3; s.isLoop = loop;
+        s.rectTransfrom.anchoredPosition = new Vector2(restX, 0);
         return On(s);
     }
     static void Flick(SelectType2 s, float dx) { s.OnPointerDown(Ev(dx)); s.OnDrag(Ev(dx)); s.OnEndDrag(Ev(dx)); }
@@ -226,8 +227,7 @@ public class UiTests : GameTest
         Flick(s, -10); Assert.Equal(0, s.nowPage);
         var l = Carousel(true); Engine.Step();
         Flick(l, 100); Assert.Equal(-1, l.nowPage);
-        var r = Off<SelectType2>("Pages"); r.rectTransfrom = Make("Content").AddComponent<RectTransform>(); r.maxPage = 3;
-        r.rectTransfrom.anchoredPosition = new Vector2(-1000, 0); On(r); Engine.Step();
+        var r = Carousel(false, -1000); Engine.Step();
         Flick(r, -10); Assert.Equal(0, r.nowPage);
     }
 
