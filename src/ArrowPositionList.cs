@@ -9,7 +9,6 @@ public class ArrowPositionList : MonoBehaviour
 
   public bool CheckArrowPosiitonList(ParkingLotArrow arrow,string targetName)
   {
-    bool inFlag = false;
-    return inFlag;
+    return false;
   }
 }
