@@ -22,8 +22,8 @@ public class BusContainer : MonoBehaviour {
 	public NPCPersonControl GetRandomInBusPerson()
 	{
 		int index = Random.Range(0, inbusPersons.Count);
-		NPCPersonControl nP = inbusPersons[index];
+		NPCPersonControl person = inbusPersons[index];
 		inbusPersons.RemoveAt(index);
-		return nP;
+		return person;
 	}
 }

@@ -21,8 +21,8 @@ public class FreeModeSucceedTrigger : MonoBehaviour
         {
             doOnce = false;
             milaTor.Widget.WidgetManager.Instance.Push(milaTor.Widget.WidgetName.FreeModeEndReewardPanel, true);
-            FreeModeEndRewardPanelW w = milaTor.Widget.WidgetManager.Instance.GetWidget(milaTor.Widget.WidgetName.FreeModeEndReewardPanel) as FreeModeEndRewardPanelW;
-            w.PlayAnim(delegate ()
+            FreeModeEndRewardPanelW panel = milaTor.Widget.WidgetManager.Instance.GetWidget(milaTor.Widget.WidgetName.FreeModeEndReewardPanel) as FreeModeEndRewardPanelW;
+            panel.PlayAnim(delegate ()
             {
             // The result shows only after the panel's animation ends.
             CarParkGameRule.single.OnResult();
