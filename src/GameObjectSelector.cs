@@ -72,17 +72,17 @@ public class GameObjectSelector : MonoBehaviour
     {
       if (results[i].transform.parent != null)
       {
-        bool tempFlag = true;
+        bool noMatch = true;
         for (int n = 0; n < parentWords.Length; n++)
         {
           if (results[i].transform.parent.name.Contains(parentWords[n]) == true)
           {
-            tempFlag = false;
+            noMatch = false;
             break;
           }
         }
 
-        if (tempFlag)
+        if (noMatch)
         {
           results.RemoveAt(i);
           i--;
@@ -98,17 +98,17 @@ public class GameObjectSelector : MonoBehaviour
   {
     for (int i = 0; i < results.Count; i++)
     {
-      bool tempFlag = true;
+      bool noMatch = true;
       for (int j = 0; j < expectWords.Length; j++)
       {
         if (results[i].name.Contains(expectWords[j]))
         {
-          tempFlag = false;
+          noMatch = false;
           break;
         }
       }
 
-      if (tempFlag)
+      if (noMatch)
       {
         results.RemoveAt(i);
         i--;
