@@ -133,8 +133,8 @@ public class FreeModeThief : MonoBehaviour
     void turn()
     {
         // Gives an integer angle from -90 to 90. The turn lasts one frame before walking resumes.
-        int randomTrun = Random.Range(-90, 91);
-        transform.Rotate(Vector3.up, randomTrun);
+        int randomTurn = Random.Range(-90, 91);
+        transform.Rotate(Vector3.up, randomTurn);
         state = ThiefState.walk;
     }
 
