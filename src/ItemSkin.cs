@@ -33,9 +33,9 @@ public class ItemSkin : MonoBehaviour
         {
             // The new item copies the placeholder's position, rotation, parent and local scale
             // before the placeholder is destroyed.
-            GameObject temp = (GameObject)Instantiate(loadSkinItem.skinList[index].GetNewItem(), transform.position, transform.rotation);
-            temp.transform.parent = transform.parent;
-            temp.transform.localScale = transform.localScale;
+            GameObject newItem = (GameObject)Instantiate(loadSkinItem.skinList[index].GetNewItem(), transform.position, transform.rotation);
+            newItem.transform.parent = transform.parent;
+            newItem.transform.localScale = transform.localScale;
             Destroy(gameObject);
         }
     }
