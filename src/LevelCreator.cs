@@ -30,10 +30,10 @@ public class LevelCreator : MonoBehaviour {
 			missionlist.RemoveAt(UnityEngine.Random.Range(0,missionlist.Count));
 		}
 
-		int temp = UnityEngine.Random.Range(0,missionlist.Count);
+		int startIndex = UnityEngine.Random.Range(0,missionlist.Count);
 
-		startpoint.position = missionlist[temp].transform.position;
-		startpoint.rotation = missionlist[temp].transform.rotation;
+		startpoint.position = missionlist[startIndex].transform.position;
+		startpoint.rotation = missionlist[startIndex].transform.rotation;
 		finallist.RemoveAt(UnityEngine.Random.Range(0,finallist.Count));
 
 		// Raises the start point 2.5 units above the chosen mission point.
