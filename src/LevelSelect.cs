@@ -10,27 +10,27 @@ public class LevelSelect : MonoBehaviour {
 	void Start () 
 	{
 		//decide the level list
-		List<string> test = Main.Sington().GetKeysBySchema("LevelData");
+		List<string> levelKeys = Main.Sington().GetKeysBySchema("LevelData");
 
-		List<GameObject> objs = maker.MakeList(test.Count);
+		List<GameObject> icons = maker.MakeList(levelKeys.Count);
 
-		for (int i = 0 ; i < objs.Count ; i ++)
+		for (int i = 0 ; i < icons.Count ; i ++)
 		{
-			GDELevelDataData temp;
-			Main.Sington().GetGameDate().TryGetCustom(test[i], out temp);
+			GDELevelDataData levelData;
+			Main.Sington().GetGameDate().TryGetCustom(levelKeys[i], out levelData);
 
 			// Drops the first five characters of the key and parses the rest, so keys need a
 			// five-character prefix followed by a number.
-			objs[i].GetComponent<LevelIcon>().level = int.Parse(temp.Key.Remove(0,5));
-			objs[i].GetComponent<LevelIcon>().starCount = temp.nowStars;
+			icons[i].GetComponent<LevelIcon>().level = int.Parse(levelData.Key.Remove(0,5));
+			icons[i].GetComponent<LevelIcon>().starCount = levelData.nowStars;
 
-			if(temp.isunlcok == false)
+			if(levelData.isunlcok == false)
 			{
-				objs[i].GetComponent<LevelIcon>().SetLock();
+				icons[i].GetComponent<LevelIcon>().SetLock();
 			}
 			else
 			{
-				objs[i].GetComponent<LevelIcon>().SetUnLock();
+				icons[i].GetComponent<LevelIcon>().SetUnLock();
 			}
 		}
 	}
