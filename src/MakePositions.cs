@@ -56,15 +56,13 @@ public class MakePositions : MonoBehaviour {
 		// Either hit leaves the object 0.5 above the hit point.
 		Ray ray = new Ray(transform.position,new Vector3(0,-1,0));
 		RaycastHit hitInfo ;
-		bool result = Physics.Raycast(ray,out hitInfo,100,layer);
-		if(result){
+		if(Physics.Raycast(ray,out hitInfo,100,layer)){
 			transform.position = new Vector3(hitInfo.point.x,hitInfo.point.y+0.5f,hitInfo.point.z);
 		
 		}else {
 			Ray ray1 = new Ray(transform.position,new Vector3(0,1,0));
 			RaycastHit hitInfo1 ;
-			bool result1 = Physics.Raycast(ray1,out hitInfo1,100,layer);
-			if(result1){
+			if(Physics.Raycast(ray1,out hitInfo1,100,layer)){
 				transform.position = new Vector3(hitInfo1.point.x,hitInfo1.point.y+0.5f,hitInfo1.point.z);
 			}else {
 				Debug.LogError("生成物体错误！！！");
@@ -139,9 +137,9 @@ public class MakePositions : MonoBehaviour {
 		hasCreate = true;
 	}
 
-	public void copyLists(List<Transform> list1,List<Transform> list2){
-		for (int i = 0; i < list2.Count; i++) {
-			list1.Add(list2[i]);	
+	public void copyLists(List<Transform> target,List<Transform> source){
+		for (int i = 0; i < source.Count; i++) {
+			target.Add(source[i]);	
 		}
 
 	}

@@ -16,8 +16,7 @@ public class OnGround : MonoBehaviour {
 	public void setGround(){
 		Ray ray = new Ray(transform.position,Vector3.down);
 		RaycastHit hitInfo;
-		bool result = Physics.Raycast(ray,out hitInfo,100,layer);
-		if(result){
+		if(Physics.Raycast(ray,out hitInfo,100,layer)){
 			Vector3 up = hitInfo.normal;
 			// Aligning up to the normal also changes the heading, so the yaw is turned back by the
 			// difference.

@@ -24,15 +24,13 @@ public class OnTerrain : MonoBehaviour {
 	public void setOnTerrain(){
 		Ray ray = new Ray(transform.position,new Vector3(0,-1,0));
 		RaycastHit hitInfo ;
-		bool result = Physics.Raycast(ray,out hitInfo,100,layer);
-		if(result){
+		if(Physics.Raycast(ray,out hitInfo,100,layer)){
 			transform.position = new Vector3(hitInfo.point.x,hitInfo.point.y+0.5f,hitInfo.point.z);
 			
 		}else {
 			Ray ray1 = new Ray(transform.position,new Vector3(0,1,0));
 			RaycastHit hitInfo1 ;
-			bool result1 = Physics.Raycast(ray1,out hitInfo1,100,layer);
-			if(result1){
+			if(Physics.Raycast(ray1,out hitInfo1,100,layer)){
 				transform.position = new Vector3(hitInfo1.point.x,hitInfo1.point.y+0.5f,hitInfo1.point.z);
 			}else {
 				Debug.LogError("生成物体错误！！！");
