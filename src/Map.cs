@@ -10,7 +10,7 @@ public class Map : MonoBehaviour {
     public bool easy = false;
     public bool medium = false;
     public bool hard = false;
-    Renderer[] list;
+    Renderer[] renderers;
     public MapData[] mapDatas;
     public bool is90;
     public Vector2 outMapVec;
@@ -19,7 +19,7 @@ public class Map : MonoBehaviour {
 
     void Awake()
     {
-        list = transform.GetComponentsInChildren<Renderer>();
+        renderers = transform.GetComponentsInChildren<Renderer>();
         // Batching waits a moment so child objects added or removed at start are in place when the
         // meshes are combined.
         Invoke("BatchObj", 0.1f);
@@ -69,11 +69,11 @@ public class Map : MonoBehaviour {
         StaticBatchingUtility.Combine(gameObject);
     }
 
-    void SetDisVisibal()
+    void SetInvisible()
     {
-        for(int i=0;i<list.Length;i++)
+        for(int i=0;i<renderers.Length;i++)
         {
-            list[i].enabled = false;
+            renderers[i].enabled = false;
         }
     }
 
@@ -99,20 +99,20 @@ public class Map : MonoBehaviour {
             {
                 // outRotate and outMap are parallel, so the same index gives the rotation and the
                 // exit direction it produces.
-                int rd = Random.Range(0, mapDatas[i].outMap.Length);
-                transform.eulerAngles = new Vector3(0,mapDatas[i].outRotate[rd],0);
-                outMapVec = mapDatas[i].outMap[rd];
+                int exitIndex = Random.Range(0, mapDatas[i].outMap.Length);
+                transform.eulerAngles = new Vector3(0,mapDatas[i].outRotate[exitIndex],0);
+                outMapVec = mapDatas[i].outMap[exitIndex];
                 // If no entry matches, rotation and outMapVec are left unchanged.
                 return;
             }
         }
     }
 
-    void SetVisibal()
+    void SetVisible()
     {
-        for (int i = 0; i < list.Length; i++)
+        for (int i = 0; i < renderers.Length; i++)
         {
-            list[i].enabled = true;
+            renderers[i].enabled = true;
         }
     }
 }
