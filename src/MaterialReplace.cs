@@ -61,11 +61,11 @@ public class MaterialReplace : MonoBehaviour
 		{
 				for (int i = 0; i < target.childCount; i++) {
 						Transform tempChild = target.GetChild (i);
-						Light tempMeshRenderer = tempChild.gameObject.GetComponent<Light> ();
+						Light tempLight = tempChild.gameObject.GetComponent<Light> ();
 						// Only point lights are collected; other light types are ignored.
-						if (tempMeshRenderer != null && tempMeshRenderer.type == LightType.Point) {
+						if (tempLight != null && tempLight.type == LightType.Point) {
 								if (target.name.Contains (parentKeyStr) || string.IsNullOrEmpty (parentKeyStr)) {
-										resultList.Add (tempMeshRenderer);
+										resultList.Add (tempLight);
 								}
 						}
 						SearchChildrenPointLightTargetType (tempChild, ref resultList);
