@@ -68,13 +68,13 @@ public class MissionArrow : MonoBehaviour
         point2.y = 0;
         point2 = point2.normalized;
 
-        // Angle is 0 to 180 between target heading and arrow, so an runs -90 to 90 and temp 0 to
+        // Angle is 0 to 180 between target heading and arrow, so angle runs -90 to 90 and blend 0 to
         // 1.
-        float an = Vector3.Angle(point, point2)-90;
-        float temp = Mathf.Abs(an) / 90.0f;
-        // At 90 degrees apart temp is 0, giving x 0 and z value2; facing the same way temp is 1,
+        float angle = Vector3.Angle(point, point2)-90;
+        float blend = Mathf.Abs(angle) / 90.0f;
+        // At 90 degrees apart blend is 0, giving x 0 and z value2; facing the same way blend is 1,
         // giving x value1 and z 0.
-        angleOffset.x = temp *value1;
-        angleOffset.z = (1 - temp)*value2;
+        angleOffset.x = blend *value1;
+        angleOffset.z = (1 - blend)*value2;
     }
 }
