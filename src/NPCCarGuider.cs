@@ -107,11 +107,11 @@ public class NPCCarGuider : MonoBehaviour {
         {
             // Aligns up to the ground normal while keeping the yaw, then blends from the old
             // rotation so slopes are eased into.
-            float k = transform.eulerAngles.y;             
+            float yaw = transform.eulerAngles.y;             
             Quaternion old = transform.rotation;       
             transform.up = hit.normal;          
             transform.position = hit.point;             
-            transform.Rotate(0, k, 0);            
+            transform.Rotate(0, yaw, 0);            
             Quaternion newQ = transform.rotation;              
             transform.rotation = old;          
             transform.rotation = Quaternion.Lerp(transform.rotation, newQ, 5 * Time.deltaTime);  
@@ -276,7 +276,7 @@ public class NPCCarGuider : MonoBehaviour {
     [ContextMenu("AutoGetNextTarget")]
     public void GetNearstTarget()
     {
-        var targetTemp = GameObject.Find("EndPoint").transform;
+        var endPoint = GameObject.Find("EndPoint").transform;
         float distance;
         float distance2;
         List<CurvySplineSegment> allTargets = new List<CurvySplineSegment>();
@@ -284,8 +284,8 @@ public class NPCCarGuider : MonoBehaviour {
         // Of the two nearest points, picks whichever lies closer to EndPoint, then sets direction
         // by which neighbour is closer to it.
         allTargets.Sort((x, y) => Vector3.Distance(x.transform.position, transform.position).CompareTo(Vector3.Distance(y.transform.position, transform.position)));
-        distance = Vector3.Distance(targetTemp.position, allTargets[0].transform.position);
-        distance2 = Vector3.Distance(targetTemp.position, allTargets[1].transform.position);
+        distance = Vector3.Distance(endPoint.position, allTargets[0].transform.position);
+        distance2 = Vector3.Distance(endPoint.position, allTargets[1].transform.position);
         if (distance < distance2)
         {
             target = allTargets[0];
@@ -303,13 +303,13 @@ public class NPCCarGuider : MonoBehaviour {
                 if(target.IsLastControlPoint || target.IsFirstSegment)
                 {
                     target = target.GetComponent<TrafficPointInfo>().GetNextTarget();
-                    distance = Vector3.Distance(targetTemp.position, target.NextControlPoint.transform.position);
-                    distance2 = Vector3.Distance(targetTemp.position, target.PreviousControlPoint.transform.position);
+                    distance = Vector3.Distance(endPoint.position, target.NextControlPoint.transform.position);
+                    distance2 = Vector3.Distance(endPoint.position, target.PreviousControlPoint.transform.position);
                 }
                 else
                 {
-                    distance = Vector3.Distance(targetTemp.position, target.NextControlPoint.transform.position);
-                    distance2 = Vector3.Distance(targetTemp.position, target.PreviousControlPoint.transform.position);
+                    distance = Vector3.Distance(endPoint.position, target.NextControlPoint.transform.position);
+                    distance2 = Vector3.Distance(endPoint.position, target.PreviousControlPoint.transform.position);
                 }
             }
             else
@@ -321,8 +321,8 @@ public class NPCCarGuider : MonoBehaviour {
         }
         else
         {
-            distance = Vector3.Distance(targetTemp.position, target.NextControlPoint.transform.position);
-            distance2 = Vector3.Distance(targetTemp.position, target.PreviousControlPoint.transform.position);
+            distance = Vector3.Distance(endPoint.position, target.NextControlPoint.transform.position);
+            distance2 = Vector3.Distance(endPoint.position, target.PreviousControlPoint.transform.position);
         }
 
         if (distance < distance2)
