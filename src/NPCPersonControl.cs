@@ -71,14 +71,14 @@ public class NPCPersonControl : MonoBehaviour {
     /// Restarts from the first point and runs the start callback at once; a new call replaces any
     /// pending end callback.
     /// </summary>
-    public void WalkToTarget(Transform[] points,System.Action _satrtWalk = null,System.Action _endWalk = null)
+    public void WalkToTarget(Transform[] points,System.Action _startWalk = null,System.Action _endWalk = null)
     {
         state = NPCPersonState.Walk;
         walkPoints = points;
         walkToTarget = true;
 		PlayAnimation(walkAnimName,0.1f);
         nowPoint = 0;
-        startWalkEvent = _satrtWalk;
+        startWalkEvent = _startWalk;
         endWalkEvent = _endWalk;
         if (startWalkEvent != null)
             startWalkEvent();
