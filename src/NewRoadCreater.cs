@@ -22,7 +22,7 @@ public class NewRoadCreater : MonoBehaviour
     public int nowIndex = 0;
     public List<Vector2> mapIndex = new List<Vector2>();
     public Vector2 nowVec = Vector2.zero;
-    private int earaCount = 12;
+    private int areaCount = 12;
     public bool hasCreatLevel = true;
     //地图关卡名排列
     public List<string> mapsName;
@@ -101,9 +101,9 @@ public class NewRoadCreater : MonoBehaviour
     {
         CreatStart();
 
-        for (int a = 0; a < 4; a++)
+        for (int season = 0; season < 4; season++)
         {
-            GetMapResource(a);
+            GetMapResource(season);
 
             // This is reset per season because the indices point into resourceMapList, which was
             // just refilled.

@@ -43,7 +43,7 @@ public class NewRoadCreater2 : MonoBehaviour
     /// <summary>
     /// 生成的数量
     /// </summary>
-    private int earaCount=12;
+    private int areaCount=12;
     /// <summary>
     /// 是否自动生成
     /// </summary>
@@ -221,36 +221,36 @@ public class NewRoadCreater2 : MonoBehaviour
     /// </summary>
     private void Creatone(int sceneIndex=0)
     {
-        int inedex;
+        int index;
   
         // Draws until an index not used in this pass turns up; it never ends if every index is
         // already used.
         do {
-            inedex = Random.Range(0, resourceMapList.Count);
-        } while (usedMapIndex.Contains(inedex));
+            index = Random.Range(0, resourceMapList.Count);
+        } while (usedMapIndex.Contains(index));
 
-        Vector2 temp;
+        Vector2 lastVec;
         // The first tile after a clear always enters heading +y, so it lands at (0, 0, 130) beside
         // the start lot at the origin.
         if (nowIndex == 0)
         {
-            temp = new Vector2(0, 1);
+            lastVec = new Vector2(0, 1);
         }
         else
         {
-            temp = loadMapList[loadMapList.Count - 1].outMapVec;
+            lastVec = loadMapList[loadMapList.Count - 1].outMapVec;
         }
 
-        nowVec += temp;
-        Map map = (Map)Instantiate(resourceMapList[inedex],
+        nowVec += lastVec;
+        Map map = (Map)Instantiate(resourceMapList[index],
             new Vector3(nowVec.x * 130, 0,nowVec.y * 130
             ), Quaternion.Euler(0, 0, 0));
         // Copies the prefab name so the clone carries no "(Clone)" suffix.
-        map.gameObject.name = resourceMapList[inedex].gameObject.name;
-        map.ChooseRotateRandom(temp);
+        map.gameObject.name = resourceMapList[index].gameObject.name;
+        map.ChooseRotateRandom(lastVec);
         map.transform.parent = transform;     
         loadMapList.Add(map);
-        usedMapIndex.Add(inedex);
+        usedMapIndex.Add(index);
         // Records the grid cell of each placed tile.
         mapIndex.Add(nowVec);
         nowIndex++;
