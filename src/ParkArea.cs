@@ -40,11 +40,11 @@ public class ParkArea : MonoBehaviour {
 
 		if (center.hitCount > 0 && !succeed)
 		{
-			Vector3 temp = center.target.parent.GetComponent<Rigidbody>().velocity;
+			Vector3 velocity = center.target.parent.GetComponent<Rigidbody>().velocity;
 			// Vertical motion is ignored so suspension bounce does not reset the timer.
-			temp.y = 0;
+			velocity.y = 0;
 
-			targetSpeed = temp.magnitude;
+			targetSpeed = velocity.magnitude;
 			if (Sides[0].hitCount == 0 && Sides[1].hitCount == 0 && Sides[2].hitCount == 0 && Sides[3].hitCount == 0 && center.hitCount > 0 && targetSpeed < 0.1f)
 			{
 				// No progress bar is shown for preview mission points.
