@@ -47,14 +47,14 @@ public class PartyBus : MonoBehaviour {
 		
 		if (data != null)
 		{
-			Texture paintcolor = (Texture)Resources.Load("CarTex/" + data.nowpaint.resouce);
+			Texture paintTexture = (Texture)Resources.Load("CarTex/" + data.nowpaint.resouce);
 			// These materials are assets shared by every car that uses them.
-			body.SetTexture("_MainTex", paintcolor);
+			body.SetTexture("_MainTex", paintTexture);
 
-			Texture wheeltu = (Texture)Resources.Load("CarTex/" + data.nowwheel.resouce);
+			Texture wheelTexture = (Texture)Resources.Load("CarTex/" + data.nowwheel.resouce);
 			
 			
-			wheel.SetTexture("_MainTex", wheeltu);
+			wheel.SetTexture("_MainTex", wheelTexture);
 			
 			if (gameObject.GetComponent<RCCCarControllerV2>() != null)
 			{
@@ -83,10 +83,10 @@ public class PartyBus : MonoBehaviour {
 		{
 			
 			
-			Texture wheeltu = (Texture)Resources.Load("CarTex/" + data.tempwheel.resouce);
+			Texture wheelTexture = (Texture)Resources.Load("CarTex/" + data.tempwheel.resouce);
 			
 			
-			wheel.SetTexture("_MainTex", wheeltu);
+			wheel.SetTexture("_MainTex", wheelTexture);
 			
 		}
 		
@@ -110,8 +110,8 @@ public class PartyBus : MonoBehaviour {
 		{
 			
 			
-			Texture paintcolor = (Texture)Resources.Load("CarTex/" + data.temppaint.resouce);
-			body.SetTexture("_MainTex", paintcolor);
+			Texture paintTexture = (Texture)Resources.Load("CarTex/" + data.temppaint.resouce);
+			body.SetTexture("_MainTex", paintTexture);
 
 		}
 		
