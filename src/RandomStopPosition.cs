@@ -31,14 +31,14 @@ public class RandomStopPosition : MonoBehaviour {
         if (stopPoints.Count > 0)
         {
             // The int Random.Range leaves out its upper bound, so any point can be chosen.
-            int num = Random.Range(0, stopPoints.Count);
-            GameObject good = (GameObject)stopPoints[num];
-            good.name = "CarStartPoint";
+            int index = Random.Range(0, stopPoints.Count);
+            GameObject chosenPoint = stopPoints[index];
+            chosenPoint.name = "CarStartPoint";
             // Detached from this hierarchy so it survives deleting the other points and moves
             // independently.
-            good.transform.parent = transform.root.parent;
-            good.SetActive(true);
-            stopPoints.RemoveAt(num);
+            chosenPoint.transform.parent = transform.root.parent;
+            chosenPoint.SetActive(true);
+            stopPoints.RemoveAt(index);
 
             for (int i = 0; i < stopPoints.Count; i++)
 			{
