@@ -10,8 +10,8 @@ public class Replace : MonoBehaviour {
 	// Use this for initialization
 	void Awake () {
 		Debug.Log("xdcfds");
-		GameObject fuck = (GameObject)Instantiate(replaceObj,transform.position,transform.rotation);
-		fuck.transform.parent = transform.parent;
+		GameObject replacement = (GameObject)Instantiate(replaceObj,transform.position,transform.rotation);
+		replacement.transform.parent = transform.parent;
 		Destroy(gameObject);
 	}
 }

@@ -10,7 +10,7 @@ public class ReplacePrefab : MonoBehaviour {
   public void ReplaceObj()
     {      
       // Adds a copy at this pose under the same parent; this object stays.
-      GameObject gameObject= (GameObject)Instantiate(prefab, transform.position, transform.rotation);
-        gameObject.transform.SetParent(transform.parent);
+      GameObject copy= (GameObject)Instantiate(prefab, transform.position, transform.rotation);
+        copy.transform.SetParent(transform.parent);
     }
 }
