@@ -100,13 +100,13 @@ public class RoadMapCreator : MonoBehaviour
                 // mapLoader.maps.
                 if (mapsName[i] == mapLoader.maps[j].name)
                 {
-                    GameObject temp = (GameObject)Instantiate(mapLoader.maps[j], mapsPosition[i], Quaternion.Euler(mapsAnlge[i]));
-                    loadmap.Add(temp.GetComponent<Map>());
-                    temp.transform.parent = transform;
+                    GameObject tile = (GameObject)Instantiate(mapLoader.maps[j], mapsPosition[i], Quaternion.Euler(mapsAnlge[i]));
+                    loadmap.Add(tile.GetComponent<Map>());
+                    tile.transform.parent = transform;
                     // stopsActive must hold at least as many entries as mapsName.
                     if(!stopsActive[i])
                     {
-                        temp.GetComponent<Map>().DestoryBusStop();
+                        tile.GetComponent<Map>().DestoryBusStop();
                     }
                     else
                     {
@@ -116,14 +116,14 @@ public class RoadMapCreator : MonoBehaviour
             }
         }
         
-        GameObject temp1 = (GameObject)Instantiate(mapLoader.startMap, startMapPosition, Quaternion.Euler(startMapAngle));
-        temp1.transform.parent = transform;
+        GameObject startTile = (GameObject)Instantiate(mapLoader.startMap, startMapPosition, Quaternion.Euler(startMapAngle));
+        startTile.transform.parent = transform;
         // The start tile goes first and the end tile last, so loadmap is in road order.
-        loadmap.Insert(0,temp1.GetComponent<Map>());
+        loadmap.Insert(0,startTile.GetComponent<Map>());
 
-        GameObject temp2 = (GameObject)Instantiate(mapLoader.endMap, endMapPosition, Quaternion.Euler(endMapAngle));
-        temp2.transform.parent = transform;
-        loadmap.Add(temp2.GetComponent<Map>());
+        GameObject endTile = (GameObject)Instantiate(mapLoader.endMap, endMapPosition, Quaternion.Euler(endMapAngle));
+        endTile.transform.parent = transform;
+        loadmap.Add(endTile.GetComponent<Map>());
     }
 
     [ContextMenu("ClearInstantiateLevel")]
@@ -140,14 +140,14 @@ public class RoadMapCreator : MonoBehaviour
         mediumCountSave = mediumCount;
         hardCountSave = hardCount;
         // Caps attempts at 1000 so the loop ends even if rolls keep hitting exhausted quotas.
-        int m = 1000;
+        int attemptsLeft = 1000;
         // Stops once any quota would fall below zero, which cannot happen from CreatOne as it
         // never decrements past 0, so in practice the 1000 cap ends the loop.
         while(easyCountSave>=0 && mediumCountSave>=0 && hardCountSave>=0)
         {
             CreatOne();
-            m--;
-            if(m<=0)
+            attemptsLeft--;
+            if(attemptsLeft<=0)
             {
                 break;
             }
@@ -214,11 +214,11 @@ public class RoadMapCreator : MonoBehaviour
 
     void CreatOne()
     {
-        int rd = Random.Range(0, mapLoader.maps.Length);
+        int tileIndex = Random.Range(0, mapLoader.maps.Length);
 
         // A tile whose difficulty quota is spent is skipped without placing anything; the caller
         // simply rolls again.
-        if (mapLoader.maps[rd].GetComponent<Map>().easy)
+        if (mapLoader.maps[tileIndex].GetComponent<Map>().easy)
         {
             if (easyCountSave > 0)
             {
@@ -229,7 +229,7 @@ public class RoadMapCreator : MonoBehaviour
                 return;
             }
         }
-        if (mapLoader.maps[rd].GetComponent<Map>().medium)
+        if (mapLoader.maps[tileIndex].GetComponent<Map>().medium)
         {
             if (mediumCountSave >0)
             {
@@ -240,7 +240,7 @@ public class RoadMapCreator : MonoBehaviour
                 return;
             }
         }
-        if (mapLoader.maps[rd].GetComponent<Map>().hard)
+        if (mapLoader.maps[tileIndex].GetComponent<Map>().hard)
         {
             if (hardCountSave > 0)
             {
@@ -266,22 +266,22 @@ public class RoadMapCreator : MonoBehaviour
         
         nowVec += vec;
         // Grid cells are 130 units; cell (2,5) sits at (260,0,650).
-        Map temp = ((GameObject)Instantiate(mapLoader.maps[rd], new Vector3(nowVec.x * 130, 0, nowVec.y * 130), Quaternion.Euler(0, 0, 0))).GetComponent<Map>();
-        temp.name = mapLoader.maps[rd].name;
+        Map tile = ((GameObject)Instantiate(mapLoader.maps[tileIndex], new Vector3(nowVec.x * 130, 0, nowVec.y * 130), Quaternion.Euler(0, 0, 0))).GetComponent<Map>();
+        tile.name = mapLoader.maps[tileIndex].name;
         // The tile is rotated so its entrance meets the incoming direction, which also sets its
         // outMapVec for the next tile.
-        temp.ChooseRotateRandom(vec);
+        tile.ChooseRotateRandom(vec);
 
-        temp.transform.parent = transform;
-        loadmap.Add(temp);
+        tile.transform.parent = transform;
+        loadmap.Add(tile);
 
         mapIndex.Add(nowVec);
         // Bus stops default to off for every generated tile.
         stopsActive.Add(false);
 
-        mapsName.Add(temp.name);
-        mapsPosition.Add(temp.transform.position);
-        mapsAnlge.Add(temp.transform.eulerAngles);
+        mapsName.Add(tile.name);
+        mapsPosition.Add(tile.transform.position);
+        mapsAnlge.Add(tile.transform.eulerAngles);
         
 
         nowIndex++;
