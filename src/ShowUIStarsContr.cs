@@ -93,9 +93,9 @@ public class ShowUIStarsContr : MonoBehaviour
     {
 
         // Fractions are dropped, so 125.9 shows as "02:05".
-        int minute = (int)((float)time / 60);
-        int seconde = (int)(time - minute * 60);
-        text.text = minute.ToString("00") + ":" + seconde.ToString("00");
+        int minute = (int)(time / 60);
+        int second = (int)(time - minute * 60);
+        text.text = minute.ToString("00") + ":" + second.ToString("00");
     }
 
 }
