@@ -30,10 +30,10 @@ class SetGroundPosition : MonoBehaviour {
 
 	[ContextMenu( "SetTOGround" )]
 	public void SetTOGround() {
-		SetToGroundPosiiton( gameObject , upOffset );
+		SetToGroundPosition( gameObject , upOffset );
 	}
 
-	void SetToGroundPosiiton( GameObject targetObject , float targetUpOffset ) {
+	void SetToGroundPosition( GameObject targetObject , float targetUpOffset ) {
 		// The object is switched off during the raycast so its own colliders cannot be hit, and it
 		// is switched back on afterwards.
 		targetObject.SetActive( false );
