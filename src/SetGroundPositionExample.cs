@@ -108,11 +108,11 @@ class SetGroundPositionExample : MonoBehaviour {
 		var retPosition = GetGroundPosition (sourcePosition, groundDetectOffset, groundLayer,ref normal,out groundCollider, targetPositionType);
 		// Tilts to the ground normal while rotating back any heading change, so the yaw is kept.
 		if(setUpDirection){
-			var tempy =transform.rotation.eulerAngles.y;
+			var oldYaw =transform.rotation.eulerAngles.y;
 
 			transform.up = normal;
 
-			transform.Rotate(0,-(transform.rotation.eulerAngles.y-tempy),0,Space.World);
+			transform.Rotate(0,-(transform.rotation.eulerAngles.y-oldYaw),0,Space.World);
 		}
 
 		return retPosition;
@@ -124,7 +124,7 @@ class SetGroundPositionExample : MonoBehaviour {
 	}
 
 	public static Vector3 GetGroundPosition(Vector3 sourcePosition,float detectOffset,int layerMask,ref Vector3 normal,out Collider hitCollider,GroundPositionType targetPositionType = GroundPositionType.Both){
-		var temp =sourcePosition;
+		var result =sourcePosition;
 		// The ray starts detectOffset above the source and runs 2*detectOffset down, so only
 		// ground within ±detectOffset is found. With the default 1, that is y+1 down to y-1.
 		var stepHitInfoList = Physics.RaycastAll (sourcePosition+Vector3.up*detectOffset,-Vector3.up,2*detectOffset,layerMask);
@@ -147,7 +147,7 @@ class SetGroundPositionExample : MonoBehaviour {
 			}
 			// Keeps the highest accepted hit; because of >=, a tie goes to the later hit.
 			if(stepHitInfo.point.y >= curY){
-				temp = stepHitInfo.point;
+				result = stepHitInfo.point;
 				normal = stepHitInfo.normal;
 				retCollider = stepHitInfo.collider;
 				curY = stepHitInfo.point.y;
@@ -156,7 +156,7 @@ class SetGroundPositionExample : MonoBehaviour {
 
 		hitCollider = retCollider;
 		// With no accepted hit, the source position comes back unchanged and hitCollider is null.
-		return temp;
+		return result;
 	}
 
 
