@@ -48,9 +48,9 @@ public class ThiefRoadContorller : MonoBehaviour {
             Robbers[i].moveSpeed = 0;
             SkinnedMeshRenderer[] meshRender;
             meshRender = Robbers[i].GetComponentsInChildren<SkinnedMeshRenderer>();
-            foreach (SkinnedMeshRenderer temp in meshRender)  
+            foreach (SkinnedMeshRenderer skinnedMesh in meshRender)  
             {
-                temp.enabled = false;
+                skinnedMesh.enabled = false;
             }
         }
     }
@@ -60,9 +60,9 @@ public class ThiefRoadContorller : MonoBehaviour {
         {
             Robbers[i].moveSpeed = Robbers[i].oldSpeed;
             var meshRender = Robbers[i].GetComponentsInChildren<SkinnedMeshRenderer>();
-            foreach (SkinnedMeshRenderer temp in meshRender)
+            foreach (SkinnedMeshRenderer skinnedMesh in meshRender)
             {
-                temp.enabled = true;
+                skinnedMesh.enabled = true;
             }
         }
     }
