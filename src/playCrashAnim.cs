@@ -102,10 +102,10 @@ public class playCrashAnim : MonoBehaviour {
 		// StartPosition, cos is 0 and the target is StartPosition.
 		cosNum = Vector3.Dot (roadVector3.normalized, carVector3.normalized);
 		float distance = Vector3.Distance (transform.position, StartPosition);
-		float hypotenuse = distance * cosNum;
+		float projection = distance * cosNum;
 		// Example: start (0,0,0), end (10,0,0), car (3,0,4): distance 5, cos 0.6, projection 3,
 		// target (3,0,0).
-		targetVector3 = roadVector3.normalized * hypotenuse;
+		targetVector3 = roadVector3.normalized * projection;
 		targetPosition = targetVector3 + StartPosition;
 		// fixRate is always taken off world x, whatever the road direction, and the car keeps its
 		// height; with fixRate 5 the example ends at x = -2.
