@@ -143,10 +143,10 @@ public class Screenshot : MonoBehaviour
 
     public static string GetSceneName() {
 
-        string fileName = string.Empty;
-        fileName += Application.loadedLevelName;
+        string sceneName = string.Empty;
+        sceneName += Application.loadedLevelName;
 
-        return fileName;
+        return sceneName;
     }
 
 }
