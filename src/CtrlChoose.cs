@@ -12,10 +12,10 @@ public class CtrlChoose : MonoBehaviour
     void Start()
     {
         nowChoose = PlayerPrefs.GetInt("CtrlType", 0);
-        Freash();
+        Fresh();
     }
 
-    void Freash()
+    void Fresh()
     {
         for (int i = 0; i < yess.Length; i++)
         {
@@ -29,18 +29,18 @@ public class CtrlChoose : MonoBehaviour
     {
         nowChoose = 0;
         PlayerPrefs.SetInt("CtrlType", nowChoose);
-        Freash();
+        Fresh();
     }
     public void Choose2()
     {
         nowChoose = 1;
         PlayerPrefs.SetInt("CtrlType", nowChoose);
-        Freash();
+        Fresh();
     }
     public void Choose3()
     {
         nowChoose = 2;
         PlayerPrefs.SetInt("CtrlType", nowChoose);
-        Freash();
+        Fresh();
     }
 }
