@@ -60,18 +60,18 @@ public class Coins : MonoBehaviour
     {
         string resultString = targetString;
 
-        int FirstIndex = 0;
-        int oldCount = targetString.LastIndexOf(".");
-        if (oldCount == -1)
-            oldCount = targetString.Length;
+        int digitCount = 0;
+        int integerLength = targetString.LastIndexOf(".");
+        if (integerLength == -1)
+            integerLength = targetString.Length;
         // Inserting at i only shifts characters to the right of i, so indices still to be visited,
         // which are all lower, keep pointing at the same digits.
-        for (int i = oldCount-1; i >= 0; i--)
+        for (int i = integerLength-1; i >= 0; i--)
         {
-            FirstIndex++;
-            if (FirstIndex % targetSeparatedCount == 0 && FirstIndex != 0&&i!=0)
+            digitCount++;
+            if (digitCount % targetSeparatedCount == 0 && digitCount != 0&&i!=0)
             {
-                Debug.Log("temp : " + FirstIndex.ToString() + " Index : " + i.ToString());
+                Debug.Log("temp : " + digitCount.ToString() + " Index : " + i.ToString());
                 resultString = resultString.Insert(i, targetSeparatedString);
             }
         }
