@@ -41,15 +41,15 @@ public class BuyCarItemView : EnhancedScrollerCellView
     {
         // Wraps a negative offset by adding NumberOfCells. With dataIndex 1, centerNumber 3 and 15
         // cells, the target is 13.
-        int number = this.dataIndex - parentEnhancedScroller.centerNumber;
-        if (number < 0)
+        int targetIndex = this.dataIndex - parentEnhancedScroller.centerNumber;
+        if (targetIndex < 0)
         {
-            number = this.dataIndex - parentEnhancedScroller.centerNumber + parentEnhancedScroller.NumberOfCells;    
+            targetIndex = this.dataIndex - parentEnhancedScroller.centerNumber + parentEnhancedScroller.NumberOfCells;    
         }
         // The number is copied now because the cell can be recycled and given a new number before
         // the tween ends and JumpOver runs.
         _number = this.number;
-        parentEnhancedScroller.JumpToDataIndex(number, 0, 0, true, EnhancedScroller.TweenType.linear, 0.2f,JumpOver);
+        parentEnhancedScroller.JumpToDataIndex(targetIndex, 0, 0, true, EnhancedScroller.TweenType.linear, 0.2f,JumpOver);
     }
     public void JumpOver()
     {

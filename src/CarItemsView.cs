@@ -113,14 +113,14 @@ public class CarItemsView : EnhancedScrollerCellView
     public void OnClick_Jump()
     {
         // Same wrap as the car cell. A negative offset gets NumberOfCells added to stay in range.
-        int number = this.dataIndex - parentEnhancedScroller.centerNumber;
-        if (number < 0)
+        int targetIndex = this.dataIndex - parentEnhancedScroller.centerNumber;
+        if (targetIndex < 0)
         {
-            number = this.dataIndex - parentEnhancedScroller.centerNumber + parentEnhancedScroller.NumberOfCells;
+            targetIndex = this.dataIndex - parentEnhancedScroller.centerNumber + parentEnhancedScroller.NumberOfCells;
         }
         // Copied before the tween so a recycled cell cannot change the index that JumpOver uses.
         _number = this.number;
-        parentEnhancedScroller.JumpToDataIndex(number, 0, 0, true, EnhancedScroller.TweenType.linear, 0.2f, JumpOver);
+        parentEnhancedScroller.JumpToDataIndex(targetIndex, 0, 0, true, EnhancedScroller.TweenType.linear, 0.2f, JumpOver);
     }
     public void JumpOver()
     {
