@@ -50,10 +50,10 @@ public class Garage : ZallalinComponent
         }
         for(int i = 0;i < cars.Count;i ++)
         {
-            GameObject temp = (GameObject)Instantiate(Resources.Load("ShowBus/"+cars[i].toshow));
-            temp.transform.SetParent(busSpace, false);
+            GameObject carShow = (GameObject)Instantiate(Resources.Load("ShowBus/"+cars[i].toshow));
+            carShow.transform.SetParent(busSpace, false);
             
-            carShows.Add(temp);
+            carShows.Add(carShow);
             if (cars[i].Key == Main.Sington().GetUserData().nowcar)
                 nowCar = i;
         }
@@ -107,7 +107,7 @@ public class Garage : ZallalinComponent
     {
         if (WidgetManager.Instance.nowStackSize == 0)
         {
-            GameObject dailyBonus = (GameObject)Instantiate(Resources.Load("Garege_Tip1"));
+            GameObject garageTip = (GameObject)Instantiate(Resources.Load("Garege_Tip1"));
             PlayerPrefs.SetInt("ShowGarageTip1", PlayerPrefs.GetInt("ShowGarageTip1", 0) + 1);
         }
     }
