@@ -49,14 +49,12 @@ public class Cover : ZallalinComponent {
 
         // These values are nullable, and a null volume compares unequal to 0, so an unset volume
         // leaves the toggles as laid out in the scene.
-        float? v = PersistentAudioSettings.MixerVolume;
-        if (v == 0)
+        if (PersistentAudioSettings.MixerVolume == 0)
         {
             sound.isOn = false;
         }
 
-        float? sv = PersistentAudioSettings.MusicVolume;
-        if (sv == 0)
+        if (PersistentAudioSettings.MusicVolume == 0)
         {
             music.isOn = false;
         }
