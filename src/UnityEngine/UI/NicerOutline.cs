@@ -86,10 +86,10 @@ namespace UnityEngine.UI
 		{
 			// A pass adds at most Count vertices, so doubling the capacity avoids regrowth during
 			// the loop.
-			int num = verts.Count * 2;
-			if (verts.Capacity < num)
+			int neededCapacity = verts.Count * 2;
+			if (verts.Capacity < neededCapacity)
 			{
-				verts.Capacity = num;
+				verts.Capacity = neededCapacity;
 			}
 			for (int i = start; i < end; i++)
 			{
@@ -101,14 +101,14 @@ namespace UnityEngine.UI
 				position.x += x;
 				position.y += y;
 				item.position = position;
-				UnityEngine.Color32 color2 = color;
+				UnityEngine.Color32 shadowColor = color;
 				if (this.m_UseGraphicAlpha)
 				{
 					// verts[i] is read before it is overwritten, so shadow alpha follows the
 					// source. An effect alpha of 128 on a vertex alpha of 128 gives 64.
-					color2.a = (byte)((int)color2.a * (int)verts[i].color.a / 255);
+					shadowColor.a = (byte)(shadowColor.a * verts[i].color.a / 255);
 				}
-				item.color = color2;
+				item.color = shadowColor;
 				verts[i] = item;
 			}
 		}
@@ -119,39 +119,39 @@ namespace UnityEngine.UI
 			{
 				return;
 			}
-			Text component = base.GetComponent<Text>();
-			float num = 1f;
-			if (component && component.resizeTextForBestFit)
+			Text text = base.GetComponent<Text>();
+			float bestFitScale = 1f;
+			if (text && text.resizeTextForBestFit)
 			{
-				num = (float)component.cachedTextGenerator.fontSizeUsedForBestFit / (float)(component.resizeTextMaxSize - 1);
+				bestFitScale = (float)text.cachedTextGenerator.fontSizeUsedForBestFit / (float)(text.resizeTextMaxSize - 1);
 			}
-			float x = this.effectDistance.x * num;
-			float y = this.effectDistance.y * num;
+			float x = this.effectDistance.x * bestFitScale;
+			float y = this.effectDistance.y * bestFitScale;
 			int start = 0;
 			// Each start is the previous count, so a pass shadows only the originals moved by the
 			// last pass. Eight passes leave 9 times the input vertices.
-			int num2 = verts.Count;
+			int nextStart = verts.Count;
 			this.ApplyShadow(verts, this.effectColor, start, verts.Count, x, y);
-			start = num2;
-			num2 = verts.Count;
+			start = nextStart;
+			nextStart = verts.Count;
 			this.ApplyShadow(verts, this.effectColor, start, verts.Count, x, -y);
-			start = num2;
-			num2 = verts.Count;
+			start = nextStart;
+			nextStart = verts.Count;
 			this.ApplyShadow(verts, this.effectColor, start, verts.Count, -x, y);
-			start = num2;
-			num2 = verts.Count;
+			start = nextStart;
+			nextStart = verts.Count;
 			this.ApplyShadow(verts, this.effectColor, start, verts.Count, -x, -y);
-			start = num2;
-			num2 = verts.Count;
+			start = nextStart;
+			nextStart = verts.Count;
 			this.ApplyShadow(verts, this.effectColor, start, verts.Count, x, 0f);
-			start = num2;
-			num2 = verts.Count;
+			start = nextStart;
+			nextStart = verts.Count;
 			this.ApplyShadow(verts, this.effectColor, start, verts.Count, -x, 0f);
-			start = num2;
-			num2 = verts.Count;
+			start = nextStart;
+			nextStart = verts.Count;
 			this.ApplyShadow(verts, this.effectColor, start, verts.Count, 0f, y);
-			start = num2;
-			num2 = verts.Count;
+			start = nextStart;
+			nextStart = verts.Count;
 			this.ApplyShadow(verts, this.effectColor, start, verts.Count, 0f, -y);
 		}
 
