@@ -13,28 +13,28 @@ namespace UnityEngine.UI
 			{
 				return;
 			}
-			Text component = base.GetComponent<Text>();
-			float num = 1f;
-			if (component && component.resizeTextForBestFit)
+			Text text = base.GetComponent<Text>();
+			float bestFitScale = 1f;
+			if (text && text.resizeTextForBestFit)
 			{
 				// Shrinks the outline with best-fit text. Max size 41 and a used size of 20 give
 				// 0.5 of effectDistance.
-				num = (float)component.cachedTextGenerator.fontSizeUsedForBestFit / (float)(component.resizeTextMaxSize - 1);
+				bestFitScale = (float)text.cachedTextGenerator.fontSizeUsedForBestFit / (float)(text.resizeTextMaxSize - 1);
 			}
 			int start = 0;
-			int num2 = verts.Count;
+			int nextStart = verts.Count;
 			// Each pass shadows the range the previous pass appended, so the four offset copies
 			// come first and the glyphs themselves end up last.
-			base.ApplyShadow(verts, this.effectColor, start, verts.Count, this.effectDistance.x * num, this.effectDistance.y * num);
-			start = num2;
-			num2 = verts.Count;
-			base.ApplyShadow(verts, this.effectColor, start, verts.Count, this.effectDistance.x * num, -this.effectDistance.y * num);
-			start = num2;
-			num2 = verts.Count;
-			base.ApplyShadow(verts, this.effectColor, start, verts.Count, -this.effectDistance.x * num, this.effectDistance.y * num);
-			start = num2;
-			num2 = verts.Count;
-			base.ApplyShadow(verts, this.effectColor, start, verts.Count, -this.effectDistance.x * num, -this.effectDistance.y * num);
+			base.ApplyShadow(verts, this.effectColor, start, verts.Count, this.effectDistance.x * bestFitScale, this.effectDistance.y * bestFitScale);
+			start = nextStart;
+			nextStart = verts.Count;
+			base.ApplyShadow(verts, this.effectColor, start, verts.Count, this.effectDistance.x * bestFitScale, -this.effectDistance.y * bestFitScale);
+			start = nextStart;
+			nextStart = verts.Count;
+			base.ApplyShadow(verts, this.effectColor, start, verts.Count, -this.effectDistance.x * bestFitScale, this.effectDistance.y * bestFitScale);
+			start = nextStart;
+			nextStart = verts.Count;
+			base.ApplyShadow(verts, this.effectColor, start, verts.Count, -this.effectDistance.x * bestFitScale, -this.effectDistance.y * bestFitScale);
 		}
 	}
 }
