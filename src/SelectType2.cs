@@ -47,7 +47,7 @@ public class SelectType2 : PageSelect, UnityEngine.EventSystems.IPointerUpHandle
 
 	public float lerpValue = 0.5f;
 
-	private UnityEngine.Vector2 vec = UnityEngine.Vector2.zero;
+	private UnityEngine.Vector2 lastDragDelta = UnityEngine.Vector2.zero;
 
 	public System.Collections.Generic.List<UnityEngine.RectTransform> itemTransforms = new System.Collections.Generic.List<UnityEngine.RectTransform>();
 
@@ -91,24 +91,24 @@ public class SelectType2 : PageSelect, UnityEngine.EventSystems.IPointerUpHandle
 		}
 		if (this.moveX)
 		{
-			// vec is the last drag delta, so a fast flick right or up steps back one page and a
+			// lastDragDelta is the last drag delta, so a fast flick right or up steps back one page and a
 			// fast flick left or down steps forward one.
-			if (this.vec.x > this.movePageByDragSpeed)
+			if (this.lastDragDelta.x > this.movePageByDragSpeed)
 			{
 				this.nowPage--;
 			}
-			if (this.vec.x < -this.movePageByDragSpeed)
+			if (this.lastDragDelta.x < -this.movePageByDragSpeed)
 			{
 				this.nowPage++;
 			}
 		}
 		if (this.moveY)
 		{
-			if (this.vec.y > this.movePageByDragSpeed)
+			if (this.lastDragDelta.y > this.movePageByDragSpeed)
 			{
 				this.nowPage--;
 			}
-			if (this.vec.y < -this.movePageByDragSpeed)
+			if (this.lastDragDelta.y < -this.movePageByDragSpeed)
 			{
 				this.nowPage++;
 			}
@@ -197,7 +197,7 @@ public class SelectType2 : PageSelect, UnityEngine.EventSystems.IPointerUpHandle
 			}
 		}
 		this.draging = eventData.dragging;
-		this.vec = eventData.delta;
+		this.lastDragDelta = eventData.delta;
 	}
 
 	private void Update()
@@ -263,11 +263,10 @@ public class SelectType2 : PageSelect, UnityEngine.EventSystems.IPointerUpHandle
 		this.preOffsetValue = this.offsetValue;
 		for (int i = 0; i < this.itemTransforms.Count; i++)
 		{
-			UnityEngine.Transform transform = this.itemTransforms[i];
 			// Adding a multiple of the point count keeps the sum non-negative before %, because C#
 			// % keeps the sign. With 8 points, showPointIndex 4 and page 10, item 0 goes to (4 -
 			// 10 + 16) % 8 = 2. An empty point list throws on division by zero.
-			transform.position = this.GetPointLerp((this.showPointIndex - this.currentPointOffsetPage + i + this.itemTransformTargetPoints.Count * (UnityEngine.Mathf.Abs(this.currentPointOffsetPage / this.itemTransformTargetPoints.Count) + 1)) % this.itemTransformTargetPoints.Count, this.offsetValue);
+			this.itemTransforms[i].position = this.GetPointLerp((this.showPointIndex - this.currentPointOffsetPage + i + this.itemTransformTargetPoints.Count * (UnityEngine.Mathf.Abs(this.currentPointOffsetPage / this.itemTransformTargetPoints.Count) + 1)) % this.itemTransformTargetPoints.Count, this.offsetValue);
 		}
 	}
 
@@ -299,26 +298,26 @@ public class SelectType2 : PageSelect, UnityEngine.EventSystems.IPointerUpHandle
 	/// Moves away from zero only past .5, while exactly .5 truncates: 1.5 gives 1, 1.6 gives 2,
 	/// -1.6 gives -2.
 	/// </summary>
-	public int RoundToInt(float oldInt)
+	public int RoundToInt(float value)
 	{
-		int num = (int)oldInt;
-		if (oldInt > 0f && oldInt - (float)num > 0.5f)
+		int rounded = (int)value;
+		if (value > 0f && value - (float)rounded > 0.5f)
 		{
-			num++;
+			rounded++;
 		}
-		if (oldInt < 0f && oldInt - (float)num < -0.5f)
+		if (value < 0f && value - (float)rounded < -0.5f)
 		{
-			num--;
+			rounded--;
 		}
-		return num;
+		return rounded;
 	}
 
-	public int RoundToIntPoint(float oldInt, out float offset)
+	public int RoundToIntPoint(float value, out float offset)
 	{
 		// The cast truncates toward zero, so -1.3 gives page -1 with an offset of about -0.3.
-		int num = (int)oldInt;
-		offset = oldInt - (float)num;
+		int whole = (int)value;
+		offset = value - (float)whole;
 		offset = (float)(int)(offset * this.offsetValueUnit) / this.offsetValueUnit;
-		return num;
+		return whole;
 	}
 }
