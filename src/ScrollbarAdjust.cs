@@ -193,9 +193,7 @@ public class ScrollbarAdjust : MonoBehaviour ,IPointerUpHandler,IPointerDownHand
     /// </summary>
     public float OffsetPercent()
     {
-        float offsetValue = 0;
-        offsetValue = (scrollbar.value - 0.5f) * (1 - scrollbar.size);
-        return offsetValue;
+        return (scrollbar.value - 0.5f) * (1 - scrollbar.size);
     }
 
     /// <summary>
@@ -204,11 +202,7 @@ public class ScrollbarAdjust : MonoBehaviour ,IPointerUpHandler,IPointerDownHand
     /// </summary>
     public float OffsetValue(float offset, float length)
     {
-        float value = 0;
-
-        value = offset / length / (1 - scrollbar.size) + 0.5f;
-
-        return value;
+        return offset / length / (1 - scrollbar.size) + 0.5f;
     }
 
     /// <summary>
@@ -217,11 +211,7 @@ public class ScrollbarAdjust : MonoBehaviour ,IPointerUpHandler,IPointerDownHand
     /// </summary>
     public float MaxOffsetValue()
     {
-        float maxValue = 0;
-
-        maxValue = (1 - scrollbar.size) * 0.5f;
-
-        return maxValue;
+        return (1 - scrollbar.size) * 0.5f;
     }
 
     public void UpDateScrollRect()
