@@ -16,7 +16,7 @@ public class Loading : MonoBehaviour
     public float value = 0f;
 
     public float keepTime = 0f;
-    private float totleTime;
+    private float totalTime;
     public bool isAsync = true;
     private bool isStart = false;
     public bool HasStart { get { return isStart; } }
@@ -53,7 +53,7 @@ public class Loading : MonoBehaviour
         }
 
         TimeManager.scale = 1;
-        totleTime = keepTime;
+        totalTime = keepTime;
         // Loading starts one second after Start. Until then async is null and isStart is false, so
         // Update leaves the bar alone.
         if (isAsync)
@@ -183,7 +183,7 @@ public class Loading : MonoBehaviour
                 else
                 {
                     keepTime -= Time.deltaTime;
-                    value = 1-(keepTime / totleTime);
+                    value = 1-(keepTime / totalTime);
                 }
             }
         }
