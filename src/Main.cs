@@ -9,7 +9,7 @@ using GameDataEditor;
 public class Main : MonoBehaviour 
 {
 
-	private static Main mainSington;
+	private static Main mainSingleton;
 
 	public GDELevelDataData level;
 	public GDEUserDataData data;
@@ -70,15 +70,15 @@ public class Main : MonoBehaviour
 
 	public static Main Sington()
 	{
-		if (mainSington == null)
+		if (mainSingleton == null)
 		{
 			GameObject go = new GameObject();
 			go.name = "Main";
 			DontDestroyOnLoad(go);
-			mainSington = go.AddComponent<Main>();
-			return mainSington;
+			mainSingleton = go.AddComponent<Main>();
+			return mainSingleton;
 		}
-		return mainSington;
+		return mainSingleton;
 	}
 
 }

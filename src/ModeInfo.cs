@@ -8,7 +8,7 @@ using GameDataEditor;
 /// </summary>
 public class ModeInfo
 {
-    private static ModeInfo sington;
+    private static ModeInfo singleton;
 
     // PlayerPrefs keys, 1 = yes
     public readonly string IsFreeMode = "IsFreeMode";
@@ -17,9 +17,9 @@ public class ModeInfo
 
     public static ModeInfo GetSington()
     {
-        if (sington == null)
-            sington = new ModeInfo();
-        return sington;
+        if (singleton == null)
+            singleton = new ModeInfo();
+        return singleton;
     }
 
     public bool IsInFreeMode()
