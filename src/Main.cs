@@ -33,9 +33,9 @@ public class Main : MonoBehaviour
 	//use list to access the datas
 	public List<string> GetKeysBySchema(string schemaName)
 	{
-		List<string> temp;
-		GDEDataManager.GetAllDataKeysBySchema(schemaName,out temp);
-		return temp;
+		List<string> keys;
+		GDEDataManager.GetAllDataKeysBySchema(schemaName,out keys);
+		return keys;
 	}
 	
 	//get a level data just to use
