@@ -29,14 +29,14 @@ public class ItemListCtrl : MonoBehaviour
 
 		for (int i = 0; i < datas.Count; i++)
 		{
-			GameObject obj = (GameObject)Instantiate(copyobj);
-			obj.transform.SetParent(plane);
+			GameObject item = (GameObject)Instantiate(copyobj);
+			item.transform.SetParent(plane);
 			// Parenting under a scaled canvas can change the scale, so it is reset to one.
-			obj.transform.localScale = Vector3.one;
-			obj.SetActive(true);
+			item.transform.localScale = Vector3.one;
+			item.SetActive(true);
 
-			obj.GetComponent<ItemBuyButton>().LoadData(datas[i]);
-			list.Add(obj);
+			item.GetComponent<ItemBuyButton>().LoadData(datas[i]);
+			list.Add(item);
 		}
 
 	}

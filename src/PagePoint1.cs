@@ -48,14 +48,14 @@ public class PagePoint1 : MonoBehaviour
 		
 		for (int i = 0; i < selector.maxPage; i++)
 		{
-			GameObject obj = new GameObject();
+			GameObject dot = new GameObject();
 			// The zero size is replaced when SetNativeSize runs in FreashPoint.
-			obj.AddComponent<Image>().rectTransform.sizeDelta = Vector2.zero;
-			obj.name = "point" + i;
-			obj.transform.SetParent(transform);
-			obj.transform.localScale = Vector3.one;
+			dot.AddComponent<Image>().rectTransform.sizeDelta = Vector2.zero;
+			dot.name = "point" + i;
+			dot.transform.SetParent(transform);
+			dot.transform.localScale = Vector3.one;
 			
-			points.Add(obj.GetComponent<Image>());
+			points.Add(dot.GetComponent<Image>());
 		}
 		
 		FreashPosition();

@@ -143,16 +143,16 @@ public class SplashScreen : MonoBehaviour
     public GameObject CopyObj(GameObject _Prefab, Transform _parent)
     {
 
-        GameObject obj = (GameObject)Instantiate(_Prefab);
+        GameObject copy = (GameObject)Instantiate(_Prefab);
         
-        obj.transform.SetParent(_parent);
+        copy.transform.SetParent(_parent);
 
-        obj.SetActive(true);
+        copy.SetActive(true);
 
 
-        obj.transform.localScale = _Prefab.transform.localScale;
-        obj.transform.localPosition = _Prefab.transform.localPosition;
-        return obj;
+        copy.transform.localScale = _Prefab.transform.localScale;
+        copy.transform.localPosition = _Prefab.transform.localPosition;
+        return copy;
 
     }
 }
