@@ -133,12 +133,12 @@ public class ItemBuyButton : MonoBehaviour {
 	{
 		// Half of the paint colour, for example (1,0,0,1) becomes (0.5,0,0,0.5); alpha is set back
 		// to 1 afterwards.
-		Color tempturecolor = data.paintcolor*0.5f;
+		Color dimColor = data.paintcolor*0.5f;
 
 		if(type == ItemType.paint)
 		{
-			tempturecolor.a = 1;
-			paintColor.color = tempturecolor;
+			dimColor.a = 1;
+			paintColor.color = dimColor;
 			// The next assignment overwrites the darkened colour, so the swatch shows its full
 			// paint colour.
 			paintColor.color = data.paintcolor;
@@ -146,22 +146,22 @@ public class ItemBuyButton : MonoBehaviour {
 
 		if (type == ItemType.wheel)
 		{
-			tempturecolor = Color.white *0.5f;
-			tempturecolor.a = 1;
+			dimColor = Color.white *0.5f;
+			dimColor.a = 1;
 			paintColor.sprite = Resources.Load<Sprite>("Icon/" + data.icon);
 			paintColor.SetNativeSize();
 		}
 		
 		if (type == ItemType.board)
 		{
-			tempturecolor = Color.white *0.5f;
-			tempturecolor.a = 1;
+			dimColor = Color.white *0.5f;
+			dimColor.a = 1;
 			paintColor.SetNativeSize();
 		}
 		// Every type ends with the button tinted mid grey at full alpha.
-		tempturecolor = Color.white *0.5f;
-		tempturecolor.a = 1;
-		button.color = tempturecolor;
+		dimColor = Color.white *0.5f;
+		dimColor.a = 1;
+		button.color = dimColor;
 		carlock.gameObject.SetActive(true);
 		needmoney.text = "" + data.money;
 	}
