@@ -5,16 +5,16 @@ public class UnlockAnimate : MonoBehaviour {
 
 	public Transform[] list;
 
-	Vector3 s1,s2,s3;
+	Vector3 startScale1,startScale2,startScale3;
 
 	/// <summary>
 	/// list needs at least two entries; a third is optional.
 	/// </summary>
 	void Start () {
-		s1 = list [0].transform.localScale;
-		s2 = list [1].transform.localScale;
+		startScale1 = list [0].transform.localScale;
+		startScale2 = list [1].transform.localScale;
 		if(list.Length >= 3)
-			s3 = list [2].transform.localScale;
+			startScale3 = list [2].transform.localScale;
 	}
 
 	public void shake(){
@@ -27,17 +27,17 @@ public class UnlockAnimate : MonoBehaviour {
 	}
 
 	void Play1(){
-		list [0].transform.localScale = s1 * 0.5f;
-		list [0].DOScale(s1, 0.5f).SetEase (Ease.OutElastic);
+		list [0].transform.localScale = startScale1 * 0.5f;
+		list [0].DOScale(startScale1, 0.5f).SetEase (Ease.OutElastic);
 	}
 
 	void Play2(){
-		list [1].transform.localScale = s2 * 0.5f;
-		list [1].DOScale(s2, 0.5f).SetEase (Ease.OutElastic);
+		list [1].transform.localScale = startScale2 * 0.5f;
+		list [1].DOScale(startScale2, 0.5f).SetEase (Ease.OutElastic);
 	}
 
 	void Play3(){
-		list [2].transform.localScale = s3 * 0.5f;
-		list [2].DOScale(s3, 0.5f).SetEase (Ease.OutElastic);
+		list [2].transform.localScale = startScale3 * 0.5f;
+		list [2].DOScale(startScale3, 0.5f).SetEase (Ease.OutElastic);
 	}
 }
