@@ -61,7 +61,7 @@ public class AnimalTests : GameTest
     }
 
     [Fact]
-    public void A1_CarWakesAreaAnimals()
+    public void CarWakesAreaAnimals()
     {
         Level();
         var mp = Area(2, Prefab("Dino"));
@@ -83,7 +83,7 @@ public class AnimalTests : GameTest
     }
 
     [Fact]
-    public void A1_WaterAreaSpawnsWaterAnimals()
+    public void WaterAreaSpawnsWaterAnimals()
     {
         var mp = Area(1, Prefab("Dino"));
         mp.isWaterNpc = true;
@@ -93,7 +93,7 @@ public class AnimalTests : GameTest
     }
 
     [Fact]
-    public void A2_FlyingAnimalsSpawnAtStart()
+    public void FlyingAnimalsSpawnAtStart()
     {
         Level();
         var dino = Prefab("Dino");
@@ -107,7 +107,7 @@ public class AnimalTests : GameTest
     }
 
     [Fact]
-    public void A3_FlyTriggerSwitchesAi()
+    public void FlyTriggerSwitchesAi()
     {
         Level();
         var ai = Beast<DinosaurAINpc>(Make("Bird"), 40);
@@ -125,7 +125,7 @@ public class AnimalTests : GameTest
     }
 
     [Fact]
-    public void A4_AnimalWalksThenRunsToWaypoint()
+    public void AnimalWalksThenRunsToWaypoint()
     {
         Level();
         var a = Beast<DinosaurAINpc>(Make("Dino"), 50, 60);
@@ -141,7 +141,7 @@ public class AnimalTests : GameTest
     }
 
     [Fact]
-    public void A4_ThinkPicksStatesOrIdlesWithOneWaypoint()
+    public void ThinkPicksStatesOrIdlesWithOneWaypoint()
     {
         Level();
         var a = Beast<DinosaurAINpc>(Make("Dino"), 50, 60);
@@ -161,7 +161,7 @@ public class AnimalTests : GameTest
     }
 
     [Fact]
-    public void A5_AnimalFleesFromPlayer()
+    public void AnimalFleesFromPlayer()
     {
         Level();
         GameObject.Find("UserCar").AddComponent<BoxCollider>().isTrigger = true;
@@ -179,7 +179,7 @@ public class AnimalTests : GameTest
     }
 
     [Fact]
-    public void A6_AnimalPlaysClipPerState()
+    public void AnimalPlaysClipPerState()
     {
         Level();
         var a = Animal<AnimalAINpc>(50, 60);
@@ -209,7 +209,7 @@ public class AnimalTests : GameTest
     }
 
     [Fact]
-    public void A7_RunningAnimalSwimsInWater()
+    public void RunningAnimalSwimsInWater()
     {
         var a = Swimmer(out _);
         a.state = DinosaurStates.run;
@@ -222,7 +222,7 @@ public class AnimalTests : GameTest
     }
 
     [Fact]
-    public void A7_WaterProbeRules()
+    public void WaterProbeRules()
     {
         var a = Swimmer(out var water);
         Engine.Run(0.6f);
@@ -242,7 +242,7 @@ public class AnimalTests : GameTest
     }
 
     [Fact]
-    public void A8_StandaloneDinosaurRunsThenIdles()
+    public void StandaloneDinosaurRunsThenIdles()
     {
         var d = Make("Rex");
         var ai = d.AddComponent<DinosaurAI>();
@@ -264,7 +264,7 @@ public class AnimalTests : GameTest
     }
 
     [Fact]
-    public void A9_AnimalAlignsToSlopeKeepingYaw()
+    public void AnimalAlignsToSlopeKeepingYaw()
     {
         var a = Animal<AnimalAINpc>();
         a.layer = 1 << 8;

@@ -19,7 +19,7 @@ public class DemoTests : GameTest
     static void Near(Vector3 want, Vector3 got) => Assert.True((want - got).magnitude < 0.01f, got.ToString());
 
     [Fact]
-    public void X1_FourWayMovesOneUnitPerSecond()
+    public void FourWayMovesOneUnitPerSecond()
     {
         Cam(Vector3.zero);
         var t = Add<FourWayController>("Hero").transform;
@@ -37,7 +37,7 @@ public class DemoTests : GameTest
     }
 
     [Fact]
-    public void X1_TurnedCameraMapsStickToItsView()
+    public void TurnedCameraMapsStickToItsView()
     {
         Cam(Vector3.zero, 90f);
         var t = Add<FourWayController>("Hero").transform;
@@ -47,7 +47,7 @@ public class DemoTests : GameTest
     }
 
     [Fact]
-    public void X2_TouchpadRotatesOrigin()
+    public void TouchpadRotatesOrigin()
     {
         var o = Make("Origin").transform;
         Add<RotateCamera>("Pad").OriginTransform = o;
@@ -57,7 +57,7 @@ public class DemoTests : GameTest
     }
 
     [Fact]
-    public void X3_ThirdPersonMovesCameraRelativeWithGravity()
+    public void ThirdPersonMovesCameraRelativeWithGravity()
     {
         Cam(Vector3.zero, 90f);
         var t = Add<ThidPersonExampleController>("Hero").transform;
@@ -77,7 +77,7 @@ public class DemoTests : GameTest
     }
 
     [Fact]
-    public void X4_JumpIsLatchedForOneFixedStep()
+    public void JumpIsLatchedForOneFixedStep()
     {
         var ch = Make("Hero").AddComponent<PlatformerCharacter2D>();
         ch.gameObject.AddComponent<Platformer2DUserControl>();
@@ -93,7 +93,7 @@ public class DemoTests : GameTest
     }
 
     [Fact]
-    public void X5_KillZoneReloadsScene()
+    public void KillZoneReloadsScene()
     {
         int built = 0;
         Engine.RegisterScene("Level", () => { built++; Add<Restarter>("Zone"); });
@@ -111,7 +111,7 @@ public class DemoTests : GameTest
     }
 
     [Fact]
-    public void X6_ClickFellsNearestTree()
+    public void ClickFellsNearestTree()
     {
         var terrain = Land(new Vector3(5, 1.5f, 5), new Vector3(1, 3, 1));
         var cam = Cam(new Vector3(5, 1, -6));
@@ -146,7 +146,7 @@ public class DemoTests : GameTest
     }
 
     [Fact]
-    public void X6_GroundOrOtherObjectClicksFellNothing()
+    public void GroundOrOtherObjectClicksFellNothing()
     {
         var t = Land(new Vector3(5, -0.5f, 5), new Vector3(10, 1, 10));
         var cam = Cam(new Vector3(5, 5, 5));
@@ -165,7 +165,7 @@ public class DemoTests : GameTest
     }
 
     [Fact]
-    public void X7_FindsComponentsByTypeName()
+    public void FindsComponentsByTypeName()
     {
         var d = Add<DemoScript1>("Root");
         d.targetTypeName = "BoxCollider";

@@ -62,7 +62,7 @@ public class DrivingTests : GameTest
     }
 
     [Fact]
-    public void D1_PedalSwitchesForwardAndReverse()
+    public void PedalSwitchesForwardAndReverse()
     {
         var c = Add<DirCtrl>("Dir");
         c.button = Add<AxisTouchButton>("Pedal");
@@ -79,7 +79,7 @@ public class DrivingTests : GameTest
     }
 
     [Fact]
-    public void D2_BrakeLightsUpThenFadesToNightDark()
+    public void BrakeLightsUpThenFadesToNightDark()
     {
         User.isDayTime = false;
         var l = Lamp(Add<RCCCarControllerV2>("Car").transform, false);
@@ -95,7 +95,7 @@ public class DrivingTests : GameTest
     }
 
     [Fact]
-    public void D2_TurnSideLightsAndUncontrollableCarStaysDark()
+    public void TurnSideLightsAndUncontrollableCarStaysDark()
     {
         var car = Add<RCCCarControllerV2>("Car");
         var left = Lamp(car.transform, false);
@@ -118,7 +118,7 @@ public class DrivingTests : GameTest
     }
 
     [Fact]
-    public void D3_DriverTurnsWithSteering()
+    public void DriverTurnsWithSteering()
     {
         var a = Add<Animator>("Driver");
         a.gameObject.AddComponent<DriverMan>();
@@ -134,7 +134,7 @@ public class DrivingTests : GameTest
     }
 
     [Fact]
-    public void D4_GaugesShowSpeedAndCappedReverseRpm()
+    public void GaugesShowSpeedAndCappedReverseRpm()
     {
         var car = Level();
         var f = Add<FirstRPMInfo>("Rpm");
@@ -153,7 +153,7 @@ public class DrivingTests : GameTest
     }
 
     [Fact]
-    public void D5_InitSetsUpDashboardForUserCar()
+    public void InitSetsUpDashboardForUserCar()
     {
         PlayerPrefs.SetInt("OpenLight", 1);
         User.isDayTime = false;
@@ -172,7 +172,7 @@ public class DrivingTests : GameTest
     }
 
     [Fact]
-    public void D6_GaugesWheelAndSignalSoundAfterWin()
+    public void GaugesWheelAndSignalSoundAfterWin()
     {
         var d = Dash();
         d.vehicleSteeringWheel = Make("Wheel", d.transform).transform;
@@ -195,7 +195,7 @@ public class DrivingTests : GameTest
     }
 
     [Fact]
-    public void D7_HornOfCurrentCarLoopsWhileHeld()
+    public void HornOfCurrentCarLoopsWhileHeld()
     {
         User.nowcar = "car2";
         var d = Dash();
@@ -212,7 +212,7 @@ public class DrivingTests : GameTest
     }
 
     [Fact]
-    public void D7_HornIndexClampedAndReadAgainOnInit()
+    public void HornIndexClampedAndReadAgainOnInit()
     {
         User.nowcar = "car9";
         var d = Dash();
@@ -230,7 +230,7 @@ public class DrivingTests : GameTest
     }
 
     [Fact]
-    public void D8_LeftSignalBlinksThenSameButtonTurnsOff()
+    public void LeftSignalBlinksThenSameButtonTurnsOff()
     {
         var d = Dash();
         Level();
@@ -250,7 +250,7 @@ public class DrivingTests : GameTest
     }
 
     [Fact]
-    public void D8_HazardsAndRightFollowedByEveryDashboard()
+    public void HazardsAndRightFollowedByEveryDashboard()
     {
         var a = Dash();
         var b = Dash();
@@ -268,7 +268,7 @@ public class DrivingTests : GameTest
     }
 
     [Fact]
-    public void D9_HeadlightsCycleNoneLowHigh()
+    public void HeadlightsCycleNoneLowHigh()
     {
         var d = Dash();
         Level();
@@ -283,7 +283,7 @@ public class DrivingTests : GameTest
     }
 
     [Fact]
-    public void D9_NightForcesLowBeamOnlyWhenRequired()
+    public void NightForcesLowBeamOnlyWhenRequired()
     {
         User.isDayTime = false;
         var d = Dash();
@@ -296,7 +296,7 @@ public class DrivingTests : GameTest
     }
 
     [Fact]
-    public void D10_CabinViewHidesBody()
+    public void CabinViewHidesBody()
     {
         var d = Add<VehicleDetailControl>("Dash");
         var body = Add<MeshRenderer>("Body");
@@ -312,7 +312,7 @@ public class DrivingTests : GameTest
     }
 
     [Fact]
-    public void D11_TouchPedalRampsAndClamps()
+    public void TouchPedalRampsAndClamps()
     {
         var p = Add<RCCUIController>("Gas");
         Engine.Step();
@@ -329,7 +329,7 @@ public class DrivingTests : GameTest
     }
 
     [Fact]
-    public void D12_DashboardTextShowsRpmSpeedAndGear()
+    public void DashboardTextShowsRpmSpeedAndGear()
     {
         var s = Add<RCCUIDashboardDisplay>("Board");
         var i = s.GetComponent<RCCDashboardInputs>();
@@ -359,7 +359,7 @@ public class DrivingTests : GameTest
     }
 
     [Fact]
-    public void D13_CarWearsSavedPaintWheelsAndUpgrades()
+    public void CarWearsSavedPaintWheelsAndUpgrades()
     {
         var c = Rec<GDECarData>("car1");
         c.nowLevel = 2;
@@ -380,7 +380,7 @@ public class DrivingTests : GameTest
     }
 
     [Fact]
-    public void D13_CanFreshOffLeavesCarAlone()
+    public void CanFreshOffLeavesCarAlone()
     {
         Tex("car1_Paint1"); Tex("car1_Wheel1");
         var b = Bus(false);
@@ -392,7 +392,7 @@ public class DrivingTests : GameTest
     }
 
     [Fact]
-    public void D14_FollowDistanceRaisedToMinimum()
+    public void FollowDistanceRaisedToMinimum()
     {
         var cam = Add<CarFollowCamera>("Cam");
         cam.distanceScale = 0.5f;
@@ -406,7 +406,7 @@ public class DrivingTests : GameTest
     }
 
     [Fact]
-    public void D15_KeysRideAndLeaveAfterFade()
+    public void KeysRideAndLeaveAfterFade()
     {
         var car = Add<VehicleController>("Car");
         var t = Add<GoUpTriger>("Door");
@@ -434,7 +434,7 @@ public class DrivingTests : GameTest
     }
 
     [Fact]
-    public void D15_RideTrigerSeatsAndLeavesCarWithoutController()
+    public void RideTrigerSeatsAndLeavesCarWithoutController()
     {
         var t = Add<RideTriger>("Seat");
         t.car = Make("Car");

@@ -28,7 +28,7 @@ public class EditorToolTests : GameTest
     static List<Sprite> Icons(int n) => Enumerable.Range(0, n).Select(i => Sprite.Create(null, new Rect(0, 0, 64, 32), Vector2.zero)).ToList();
 
     [Fact]
-    public void E1_ScalesLocalPositionChildrenStay()
+    public void ScalesLocalPositionChildrenStay()
     {
         var a = Add<AnchorLocalPosition>("a", At(1, 1)); a.transform.localPosition = new Vector3(2, 3, 4); a.anchorValue = new Vector3(1, 0, 0.5f);
         var c = Make("c", a.transform).transform; c.position = new Vector3(5, 5, 5);
@@ -37,7 +37,7 @@ public class EditorToolTests : GameTest
     }
 
     [Fact]
-    public void E2_FillsCoinButtonLabels()
+    public void FillsCoinButtonLabels()
     {
         var b = Btn<BuyCashButton>(null); b.AddCoin = 500; b.price = 0.99f;
         b.FillInfo();
@@ -45,7 +45,7 @@ public class EditorToolTests : GameTest
     }
 
     [Fact]
-    public void E3_FillsShopButtons()
+    public void FillsShopButtons()
     {
         var s = Add<Shop>("shop"); var bs = Enumerable.Range(0, 3).Select(i => Btn<BuyCashButton>(s.transform)).ToList();
         bs[2].transform.SetAsFirstSibling();
@@ -59,7 +59,7 @@ public class EditorToolTests : GameTest
     }
 
     [Fact]
-    public void E4_FillsFirstPurchaseButtons()
+    public void FillsFirstPurchaseButtons()
     {
         var f = Add<FirstPurchaseFill>("f"); var it = Enumerable.Range(0, 2).Select(i => Btn<FirstPurchaseItem>(f.transform)).ToList();
         it[1].transform.SetAsFirstSibling();
@@ -71,7 +71,7 @@ public class EditorToolTests : GameTest
     }
 
     [Fact]
-    public void E5_PaintsTextureRed()
+    public void PaintsTextureRed()
     {
         var c = Add<ChnageTexture>("c"); c.texture = new Texture2D(2, 3);
         c.setPix();
@@ -80,7 +80,7 @@ public class EditorToolTests : GameTest
     }
 
     [Fact]
-    public void E6_DeletesAllTrees()
+    public void DeletesAllTrees()
     {
         Make("Tree"); Make("Tree", Make("forest").transform); Make("Rock");
         Menu(Add<Dontde>("d"), "sas");
@@ -88,7 +88,7 @@ public class EditorToolTests : GameTest
     }
 
     [Fact]
-    public void E7_FindsComponentsAndFiltersNames()
+    public void FindsComponentsAndFiltersNames()
     {
         var root = Make("root").transform; var road = Make("RoadA", root).transform;
         foreach (var n in new[] { "LampX", "LampBroken", "Pole" }) Add<Light>(n, road);
@@ -102,7 +102,7 @@ public class EditorToolTests : GameTest
     }
 
     [Fact]
-    public void E7_NoRootKeepsResultsAndParentlessItemsStay()
+    public void NoRootKeepsResultsAndParentlessItemsStay()
     {
         var s = Add<GameObjectSelector>("s"); s.results.Add(Add<Light>("Lamp"));
         s.SearchType();
@@ -112,7 +112,7 @@ public class EditorToolTests : GameTest
     }
 
     [Fact]
-    public void E8_RecordsChangedColour()
+    public void RecordsChangedColour()
     {
         var g = Add<GetColorData>("c"); g.nowColor = new Color(1, 0.5f, 0);
         g.GetColor(); g.GetColor();
@@ -129,7 +129,7 @@ public class EditorToolTests : GameTest
     }
 
     [Fact]
-    public void E9_LaysChildrenOnGrid()
+    public void LaysChildrenOnGrid()
     {
         Grid(out var root); Engine.Step();
         Near(new Vector3(11, 0, 0), root.GetChild(1).localPosition);
@@ -140,7 +140,7 @@ public class EditorToolTests : GameTest
     }
 
     [Fact]
-    public void E9_FlagOffOrNoRootLaysNothing()
+    public void FlagOffOrNoRootLaysNothing()
     {
         var g = Grid(out var root); g.executeInEditModeFlag = false; Engine.Step();
         Near(Vector3.zero, root.GetChild(1).localPosition);
@@ -148,7 +148,7 @@ public class EditorToolTests : GameTest
     }
 
     [Fact]
-    public void E10_FitsLayoutElementToImage()
+    public void FitsLayoutElementToImage()
     {
         var g = Make("e"); g.AddComponent<Image>().rectTransform.sizeDelta = new Vector2(100.7f, 50);
         var le = g.AddComponent<LayoutElement>(); var a = g.AddComponent<LayoutElementAdjust>(); a.rectAdjustValue = new Vector2(10, 5);
@@ -160,7 +160,7 @@ public class EditorToolTests : GameTest
     }
 
     [Fact]
-    public void E11_CutsRandomLevel()
+    public void CutsRandomLevel()
     {
         var lc = Add<LevelCreator>("lc"); lc.number = 4; lc.startpoint = Make("start").transform;
         var ms = Enumerable.Range(0, 6).Select(i => At(i * 10, 0).gameObject).ToList(); var fs = Enumerable.Range(0, 3).Select(i => Make("f")).ToList();
@@ -173,7 +173,7 @@ public class EditorToolTests : GameTest
     }
 
     [Fact]
-    public void E12_PlacesSpawnMarkersOnTerrain()
+    public void PlacesSpawnMarkersOnTerrain()
     {
         Ground(0.5f);
         var mp = Add<MakePositions>("mp"); mp.transform.position = new Vector3(0, 10, 0); mp.layer = 1; mp.num = 3; mp.region = 4;
@@ -190,7 +190,7 @@ public class EditorToolTests : GameTest
     }
 
     [Fact]
-    public void E12_E14_BelowGroundLiftsAndNoGroundLeavesObject()
+    public void BelowGroundLiftsAndNoGroundLeavesObject()
     {
         Ground(0.5f);
         var o = Add<OnTerrain>("o"); o.layer = 1; o.transform.position = new Vector3(0, -5, 0);
@@ -205,7 +205,7 @@ public class EditorToolTests : GameTest
     }
 
     [Fact]
-    public void E13_SwapsMaterialsAndLampsDayNight()
+    public void SwapsMaterialsAndLampsDayNight()
     {
         Material day = new Material(), night = new Material(), other = new Material();
         var root = Make("root").transform; var road = Make("MapRoad", root).transform;
@@ -222,7 +222,7 @@ public class EditorToolTests : GameTest
     }
 
     [Fact]
-    public void E14_AlignsToGroundKeepingYaw()
+    public void AlignsToGroundKeepingYaw()
     {
         Ground(0.5f);
         var o = Add<OnGround>("o"); o.layer = 1; o.transform.position = new Vector3(0, 3, 0); o.transform.rotation = Quaternion.Euler(30, 45, 0);
@@ -244,7 +244,7 @@ public class EditorToolTests : GameTest
     }
 
     [Fact]
-    public void E15_DesignsRandomRoadLevel()
+    public void DesignsRandomRoadLevel()
     {
         var c = Designer();
         Menu(c, "CrearWorld");
@@ -256,7 +256,7 @@ public class EditorToolTests : GameTest
     }
 
     [Fact]
-    public void E15_SavesEndPointAndClearsBuiltLevel()
+    public void SavesEndPointAndClearsBuiltLevel()
     {
         var c = Designer();
         var f = Make("FinalPointLoad").transform; f.position = new Vector3(5, 0, 6); f.rotation = Quaternion.Euler(0, 90, 0);
@@ -267,7 +267,7 @@ public class EditorToolTests : GameTest
     }
 
     [Fact]
-    public void E16_LogsWhetherTestPointIsInLot()
+    public void LogsWhetherTestPointIsInLot()
     {
         var p = Off<ParkingLotControl>(c => { c.entrance = c.exit = c.transform; c.rangeLimit = new[] { At(0, 0), At(10, 10) }; c.testRange = At(5, 5).gameObject; });
         p.TestParkingAreaRange();
@@ -276,7 +276,7 @@ public class EditorToolTests : GameTest
     }
 
     [Fact]
-    public void E17_CollectsAndStepsFrames()
+    public void CollectsAndStepsFrames()
     {
         var a = Add<FrameImageAnimation>("a"); a.framesParent = Make("f").transform;
         for (int i = 0; i < 3; i++) Make("k" + i, a.framesParent);
@@ -288,7 +288,7 @@ public class EditorToolTests : GameTest
     }
 
     [Fact]
-    public void E18_SetsUpDigitSlots()
+    public void SetsUpDigitSlots()
     {
         var d = Add<ImageNumberFontData>("d"); d.numberSpriteArray = "5307214968".Select(ch => new Sprite { name = ch + "" }).ToList();
         d.SortNumberSprite();
@@ -301,7 +301,7 @@ public class EditorToolTests : GameTest
     }
 
     [Fact]
-    public void E19_SnapsPassengerToGround()
+    public void SnapsPassengerToGround()
     {
         Ground(0.3f); Ground(0.8f, 0).isTrigger = true;
         var n = Add<NPCPersonControl>("n"); n.groundLayer = 1; n.transform.position = new Vector3(0, 1, 0);
@@ -310,7 +310,7 @@ public class EditorToolTests : GameTest
     }
 
     [Fact]
-    public void E20_ResetFillsReferences()
+    public void ResetFillsReferences()
     {
         var b = Make("btn"); var button = b.AddComponent<Button>(); var rp = Add<Image>("RedPoint", b.transform); var sel = Make("SelectedImage", b.transform);
         var t = b.AddComponent<ThreeStateButton>(); t.Reset();
@@ -330,7 +330,7 @@ public class EditorToolTests : GameTest
     }
 
     [Fact]
-    public void E21_HidesObjectsForOneFrame()
+    public void HidesObjectsForOneFrame()
     {
         var s = Add<Screenshot>("shot"); GameObject a = Make("hud"), b = Make("off"); b.SetActive(false);
         s.disableGameObject = new List<GameObject> { a, b, null };
@@ -341,7 +341,7 @@ public class EditorToolTests : GameTest
     }
 
     [Fact]
-    public void E21_OneKeptScreenshotFileNameAndLocation()
+    public void OneKeptScreenshotFileNameAndLocation()
     {
         var s1 = Add<Screenshot>("one"); var s2 = Add<Screenshot>("two");
         Engine.RegisterScene("Lot", () => { }); Application.LoadLevel("Lot"); Engine.Step(); Engine.Step();

@@ -19,7 +19,7 @@ public class FreeModeTests : GameTest
     }
 
     [Fact]
-    public void F1_LockedShowsStarProgress()
+    public void LockedShowsStarProgress()
     {
         Main.Sington().GetNowLevelData(1).nowStars = 3;
         var i = Lock();
@@ -32,7 +32,7 @@ public class FreeModeTests : GameTest
     }
 
     [Fact]
-    public void F1_UnlockedTipOnlyUntilEntered()
+    public void UnlockedTipOnlyUntilEntered()
     {
         PlayerPrefs.SetInt("FreeModeIsUnLock", 1);
         var i = Lock();
@@ -61,7 +61,7 @@ public class FreeModeTests : GameTest
     }
 
     [Fact]
-    public void F2_FinishPaysRewardThenResult()
+    public void FinishPaysRewardThenResult()
     {
         Finish();
         Add<BoxCollider>("Car");
@@ -78,7 +78,7 @@ public class FreeModeTests : GameTest
     }
 
     [Fact]
-    public void F2_OnlyFirstPlayerEntryFinishes()
+    public void OnlyFirstPlayerEntryFinishes()
     {
         Finish();
         var npc = Make("NPC");
@@ -116,7 +116,7 @@ public class FreeModeTests : GameTest
     }
 
     [Fact]
-    public void F3_ThiefWandersAndWalksBackIntoItsArea()
+    public void ThiefWandersAndWalksBackIntoItsArea()
     {
         var t = Wanderer(20);
         Engine.Run(1f);
@@ -131,7 +131,7 @@ public class FreeModeTests : GameTest
     }
 
     [Fact]
-    public void F4_RunningDownThiefPaysCash()
+    public void RunningDownThiefPaysCash()
     {
         Add<CarParkGameRule>("GameRule");
         var g = Make("UI");
@@ -171,7 +171,7 @@ public class FreeModeTests : GameTest
     }
 
     [Fact]
-    public void F5_FreeModeCheckpointCountedAndPoseStored()
+    public void FreeModeCheckpointCountedAndPoseStored()
     {
         var (g, s) = Nodes(true);
         Assert.Equal(1, Rule.freeModeCheckPointNumber);
@@ -183,7 +183,7 @@ public class FreeModeTests : GameTest
     }
 
     [Fact]
-    public void F5_StoryModeStoresNothing()
+    public void StoryModeStoresNothing()
     {
         var (g, s) = Nodes(false);
         s.MissionComplete();

@@ -134,7 +134,7 @@ public class GarageTests : GameTest
     static bool Widget(EW.WidgetName n) => EW.WidgetManager.Instance.GetWidget(n) != null;
 
     [Fact]
-    public void G1_OpensOnSavedCar()
+    public void OpensOnSavedCar()
     {
         User.nowcar = "car3";
         var g = Build();
@@ -149,7 +149,7 @@ public class GarageTests : GameTest
     }
 
     [Fact]
-    public void G1_UnknownSavedCarFallsBackToFirst()
+    public void UnknownSavedCarFallsBackToFirst()
     {
         User.nowcar = "nosuch";
         var g = Build();
@@ -158,7 +158,7 @@ public class GarageTests : GameTest
     }
 
     [Fact]
-    public void G2_FillsLoopingCarousels()
+    public void FillsLoopingCarousels()
     {
         var g = Build();
         Engine.Run(0.2f);
@@ -178,7 +178,7 @@ public class GarageTests : GameTest
     }
 
     [Fact]
-    public void G3_PicksCarFromCarousel()
+    public void PicksCarFromCarousel()
     {
         var g = Build();
         Engine.Run(0.2f);
@@ -194,7 +194,7 @@ public class GarageTests : GameTest
     }
 
     [Fact]
-    public void G4_ShowsSelectedCarPage()
+    public void ShowsSelectedCarPage()
     {
         var g = Build();
         Engine.Run(0.2f);
@@ -216,7 +216,7 @@ public class GarageTests : GameTest
     }
 
     [Fact]
-    public void G5_BuysCarWithCoins()
+    public void BuysCarWithCoins()
     {
         var g = Build();
         User.money = 5000;
@@ -228,7 +228,7 @@ public class GarageTests : GameTest
     }
 
     [Fact]
-    public void G5_ShortOfCashPromptsShop()
+    public void ShortOfCashPromptsShop()
     {
         var g = Build();
         User.money = 100;
@@ -254,7 +254,7 @@ public class GarageTests : GameTest
     }
 
     [Fact]
-    public void G6_BuysCarWithRealMoney()
+    public void BuysCarWithRealMoney()
     {
         var g = Build();
         g.BuyCarDragEnd(1);
@@ -271,7 +271,7 @@ public class GarageTests : GameTest
     }
 
     [Fact]
-    public void G7_GiftCarClaimOpensOffer()
+    public void GiftCarClaimOpensOffer()
     {
         var g = Build();
         g.BuyCarDragEnd(6);
@@ -281,7 +281,7 @@ public class GarageTests : GameTest
     }
 
     [Fact]
-    public void G8_UpgradesWithCoins()
+    public void UpgradesWithCoins()
     {
         var g = Build();
         g.OnClickUpdate();
@@ -293,7 +293,7 @@ public class GarageTests : GameTest
     }
 
     [Fact]
-    public void G9_FreeUpgradeStep()
+    public void FreeUpgradeStep()
     {
         var g = Build();
         g.OnUpgarde();
@@ -303,7 +303,7 @@ public class GarageTests : GameTest
     }
 
     [Fact]
-    public void G9_CapAtFive_CoinPathUnchecked()
+    public void CapAtFive_CoinPathUnchecked()
     {
         var g = Build();
         g.cars[0].nowLevel = 4;
@@ -318,7 +318,7 @@ public class GarageTests : GameTest
     }
 
     [Fact]
-    public void G10_FullUpgradeAdGrantsNothing()
+    public void FullUpgradeAdGrantsNothing()
     {
         var g = Build();
         g.OnFullUpdate();
@@ -329,7 +329,7 @@ public class GarageTests : GameTest
     }
 
     [Fact]
-    public void G11_SwitchesTabs()
+    public void SwitchesTabs()
     {
         var g = Build();
         var p3 = g.cars[0].paint_list[2];
@@ -351,7 +351,7 @@ public class GarageTests : GameTest
     }
 
     [Fact]
-    public void G12_PreviewsPaintAndWheel()
+    public void PreviewsPaintAndWheel()
     {
         var g = Build();
         var r = Observe("FreashPartyBusSurface");
@@ -372,7 +372,7 @@ public class GarageTests : GameTest
     }
 
     [Fact]
-    public void G13_UnlocksPaintWithCoins()
+    public void UnlocksPaintWithCoins()
     {
         var g = Build();
         var c = Cell(g.paintScroller, 1);
@@ -384,7 +384,7 @@ public class GarageTests : GameTest
     }
 
     [Fact]
-    public void G14_UnlocksPaintByAd()
+    public void UnlocksPaintByAd()
     {
         var g = Build();
         var c = Cell(g.paintScroller, 1);
@@ -404,7 +404,7 @@ public class GarageTests : GameTest
     }
 
     [Fact]
-    public void G15_UnlockDialogAnswersLatestRequest()
+    public void UnlockDialogAnswersLatestRequest()
     {
         var d = Dialog();
         d.GetComponent<UITween>().SetHide();
@@ -427,7 +427,7 @@ public class GarageTests : GameTest
     }
 
     [Fact]
-    public void G16_DrivesChosenCar()
+    public void DrivesChosenCar()
     {
         Loading.loadName = null;
         var g = Build();
@@ -450,7 +450,7 @@ public class GarageTests : GameTest
     }
 
     [Fact]
-    public void G17_DailyBonusOnFirstVisitOfDay()
+    public void DailyBonusOnFirstVisitOfDay()
     {
         Build();
         Engine.Run(1.9f);
@@ -464,7 +464,7 @@ public class GarageTests : GameTest
     }
 
     [Fact]
-    public void G18_FirstPurchaseTip()
+    public void FirstPurchaseTip()
     {
         PurchaseTests.Levels(3);
         var prefab = Add<GarageTip>("Tip");
@@ -484,7 +484,7 @@ public class GarageTests : GameTest
     }
 
     [Fact]
-    public void G18_TipNeedsOfferAndEmptyStack()
+    public void TipNeedsOfferAndEmptyStack()
     {
         var g = Build();
         Engine.Run(1.1f);
@@ -495,7 +495,7 @@ public class GarageTests : GameTest
     }
 
     [Fact]
-    public void G19_FirstPurchaseUnlocksFirstTwoCars()
+    public void FirstPurchaseUnlocksFirstTwoCars()
     {
         var g = Build();
         var offer = Add<FirstPurchaseItem>("Offer");
@@ -511,7 +511,7 @@ public class GarageTests : GameTest
     }
 
     [Fact]
-    public void G20_BuildsLegacyItemList()
+    public void BuildsLegacyItemList()
     {
         var list = Add<ItemListCtrl>("List");
         list.plane = Make("Plane", list.transform).AddComponent<RectTransform>();
@@ -534,7 +534,7 @@ public class GarageTests : GameTest
     }
 
     [Fact]
-    public void G21_BuysLegacyItemWithCoins()
+    public void BuysLegacyItemWithCoins()
     {
         var t = Tile(ItemBuyButton.ItemType.paint, "car1_Paint2");
         var r = Observe("ChangeColor");
@@ -548,7 +548,7 @@ public class GarageTests : GameTest
     }
 
     [Fact]
-    public void G21_ShortOfCoinsGoesToShop_AdUnlocksFree()
+    public void ShortOfCoinsGoesToShop_AdUnlocksFree()
     {
         User.money = 100;
         var w = Tile(ItemBuyButton.ItemType.wheel, "car1_Wheel2");
@@ -569,7 +569,7 @@ public class GarageTests : GameTest
     }
 
     [Fact]
-    public void G22_ShowsCoinsAndOpensShop()
+    public void ShowsCoinsAndOpensShop()
     {
         User.money = 1234567;
         Engine.RegisterScene("Shop", () => CoinBar());
@@ -591,7 +591,7 @@ public class GarageTests : GameTest
     }
 
     [Fact]
-    public void G23_LeavesShop()
+    public void LeavesShop()
     {
         ChangeScene.lastSceneName = "Garage";
         Add<Shop>("Shop").Back();

@@ -107,7 +107,7 @@ public class LevelTests : GameTest
     static bool SaveMeShown => WidgetManager.Instance.GetWidget(WidgetName.SaveMePanel) != null;
 
     [Fact]
-    public void L1_PanelShowsAndHides()
+    public void PanelShowsAndHides()
     {
         var p = Add<LevelAndScenePanelControl>("Panel");
         p.uitween = new UITween[0];
@@ -127,7 +127,7 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void L2_LevelListShowsLocksAndStars()
+    public void LevelListShowsLocksAndStars()
     {
         Lv(1).nowStars = 2;
         var pf = Engine.MakePrefab("Icon");
@@ -154,7 +154,7 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void L3_IconStartsUnlockedLevelOnly()
+    public void IconStartsUnlockedLevelOnly()
     {
         Loading.loadName = "x";
         var ic = Add<LevelIcon>("Icon");
@@ -171,7 +171,7 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void L4_BackGoesToGarage()
+    public void BackGoesToGarage()
     {
         Loading.loadName = "x";
         Add<LevelSelect>("Select").Back();
@@ -179,7 +179,7 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void L5_ChainRunsNodesInTurnToSuccess()
+    public void ChainRunsNodesInTurnToSuccess()
     {
         var rule = Level();
         var win = Node<SuccessNode>(Vector3.zero);
@@ -202,7 +202,7 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void L6_SuccessNodeWinsLevel()
+    public void SuccessNodeWinsLevel()
     {
         var rule = Level(2);
         Node<SuccessNode>(Vector3.zero).MissionStart();
@@ -212,7 +212,7 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void L6_TimeRunOutLosesAndLateWinIgnored()
+    public void TimeRunOutLosesAndLateWinIgnored()
     {
         var rule = Level();
         Assert.Equal(125f, rule.time);
@@ -226,7 +226,7 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void L6_StarsKeptBestThievesAndFreeModeCash()
+    public void StarsKeptBestThievesAndFreeModeCash()
     {
         var a = Level();
         a.time = 60;
@@ -255,7 +255,7 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void L7_CheckpointShownAsNextTarget()
+    public void CheckpointShownAsNextTarget()
     {
         var rule = Level();
         var g = Make("CP");
@@ -277,7 +277,7 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void L8_ReachCheckpointRewardsOnceWhenActive()
+    public void ReachCheckpointRewardsOnceWhenActive()
     {
         PlayerPrefs.SetInt("IsFreeMode", 1);
         var rule = Level();
@@ -306,7 +306,7 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void L9_PlacesPlayerCarAtNode()
+    public void PlacesPlayerCarAtNode()
     {
         var rule = Level();
         var w = Add<WheelCollider>("Wheel", rule.userCar.transform);
@@ -328,7 +328,7 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void L9_NpcCarPlacedAndFreeModePoseStored()
+    public void NpcCarPlacedAndFreeModePoseStored()
     {
         PlayerPrefs.SetInt("IsFreeMode", 1);
         var rule = Level();
@@ -349,7 +349,7 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void L10_NearestTargetByFlatDistance()
+    public void NearestTargetByFlatDistance()
     {
         var m = Add<InGameMission>("Mission");
         var self = Make("Car").transform;
@@ -365,7 +365,7 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void L11_HitsCountOnlyInNoHitZone()
+    public void HitsCountOnlyInNoHitZone()
     {
         var m = Add<InGameMission>("Mission");
         m.AddHit();
@@ -380,7 +380,7 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void L12_TaskMessageText()
+    public void TaskMessageText()
     {
         var m = Add<InGameMission>("Mission");
         m.missionInfos = new List<string> { "Park", "Go" };
@@ -389,7 +389,7 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void L13_ArrowPointsToTargetOrHides()
+    public void ArrowPointsToTargetOrHides()
     {
         var a = Add<MissionArrow>("Arrow");
         a.target = Make("Car").transform;
@@ -419,7 +419,7 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void L14_PassCheckpointChecksMission()
+    public void PassCheckpointChecksMission()
     {
         var rule = Level();
         rule.ThiefNum = 1;
@@ -435,7 +435,7 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void L15_FinishWinsLevel()
+    public void FinishWinsLevel()
     {
         var rule = Level();
         Trig<EndTriger>(new Vector3(0, 0, 20));
@@ -446,7 +446,7 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void L16_LeavingAreaPostsOutSide()
+    public void LeavingAreaPostsOutSide()
     {
         var rx = Listen("OutSide");
         var rule = Level();
@@ -458,7 +458,7 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void L17_ParkStillInSpotForTwoSeconds()
+    public void ParkStillInSpotForTwoSeconds()
     {
         var rule = Level();
         var area = Add<ParkArea>("Area", Make("Lot").transform);
@@ -490,7 +490,7 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void L17_PreviewSpotHasNoBar()
+    public void PreviewSpotHasNoBar()
     {
         Level();
         var area = Add<ParkArea>("Area", Make("MissionPointLoad(Clone)").transform);
@@ -504,7 +504,7 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void L18_NotifyingSpotPostsParkComplete()
+    public void NotifyingSpotPostsParkComplete()
     {
         var rule = Level();
         var area = Add<ParkArea2>("Area", Make("Lot").transform);
@@ -527,7 +527,7 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void L19_StarTargetsFollowTimeLeft()
+    public void StarTargetsFollowTimeLeft()
     {
         var rule = Level();
         rule.decreaseTime = false;
@@ -560,7 +560,7 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void L20_ReviveCountdownPopsPanelThenCallsBack()
+    public void ReviveCountdownPopsPanelThenCallsBack()
     {
         int over = 0;
         var p = SaveMe();
@@ -581,7 +581,7 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void L21_ReviveWithCoinsOnlyWhenAffordable()
+    public void ReviveWithCoinsOnlyWhenAffordable()
     {
         int ok = 0;
         var p = SaveMe();
@@ -599,7 +599,7 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void L22_TipPausesUntilClickAfterOneSecond()
+    public void TipPausesUntilClickAfterOneSecond()
     {
         var tip = Add<Tip>("Tip");
         Engine.Step();

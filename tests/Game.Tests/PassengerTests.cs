@@ -58,7 +58,7 @@ public class PassengerTests : GameTest
     }
 
     [Fact]
-    public void B1_StopPlacesPassengersAndShowsParkArea()
+    public void StopPlacesPassengersAndShowsParkArea()
     {
         var n = Stop(2);
         n.MissionInit();
@@ -73,7 +73,7 @@ public class PassengerTests : GameTest
     }
 
     [Fact]
-    public void B2_ParkedBusBoardsEveryPassengerThenCompletes()
+    public void ParkedBusBoardsEveryPassengerThenCompletes()
     {
         var n = Stop(2);
         var rule = CarParkGameRule.single;
@@ -93,7 +93,7 @@ public class PassengerTests : GameTest
     }
 
     [Fact]
-    public void B2_SinglePassengerBoardsThenCompletes()
+    public void SinglePassengerBoardsThenCompletes()
     {
         var n = Stop(1);
         n.MissionInit();
@@ -104,7 +104,7 @@ public class PassengerTests : GameTest
     }
 
     [Fact]
-    public void B3_BoardingMissionCompleteGivesControlBack()
+    public void BoardingMissionCompleteGivesControlBack()
     {
         var n = Stop(1);
         var rule = CarParkGameRule.single;
@@ -125,7 +125,7 @@ public class PassengerTests : GameTest
     }
 
     [Fact]
-    public void B4_PassengerWalksPathThenIdles()
+    public void PassengerWalksPathThenIdles()
     {
         var p = Person();
         int s = 0, e = 0;
@@ -144,7 +144,7 @@ public class PassengerTests : GameTest
     }
 
     [Fact]
-    public void B5_PassengerBoardsOrLeavesBus()
+    public void PassengerBoardsOrLeavesBus()
     {
         LevelTests.Level().userCar.transform.position = new Vector3(5, 0, 0);
         var p = Person();
@@ -164,7 +164,7 @@ public class PassengerTests : GameTest
     }
 
     [Fact]
-    public void B6_PassengerGreetsByChance()
+    public void PassengerGreetsByChance()
     {
         var p = Person();
         p.playAudioRate = 1;
@@ -182,7 +182,7 @@ public class PassengerTests : GameTest
     }
 
     [Fact]
-    public void B7_StopAndResumePassenger()
+    public void StopAndResumePassenger()
     {
         var p = Person();
         p.WalkToTarget(new[] { P(0, 0, 10) });
@@ -201,7 +201,7 @@ public class PassengerTests : GameTest
     }
 
     [Fact]
-    public void B8_SpotsHandedOutOnce()
+    public void SpotsHandedOutOnce()
     {
         var pp = Add<PeoplePositions>("Spots");
         var a = P(1, 0, 0);
@@ -216,7 +216,7 @@ public class PassengerTests : GameTest
     }
 
     [Fact]
-    public void B9_BusHandsOutRandomPassenger()
+    public void BusHandsOutRandomPassenger()
     {
         var bus = Add<BusContainer>("Bus");
         Assert.Same(bus, BusContainer.sington);
@@ -228,7 +228,7 @@ public class PassengerTests : GameTest
     }
 
     [Fact]
-    public void B10_ParkedStopWalksRigThenEnds()
+    public void ParkedStopWalksRigThenEnds()
     {
         var rx = LevelTests.Listen("GoodAdd", "BusPeopleGoInOver");
         var door = Tw("OpenBusDoor");
@@ -260,7 +260,7 @@ public class PassengerTests : GameTest
     }
 
     [Fact]
-    public void B11_RigWalksToDoorAndBoards()
+    public void RigWalksToDoorAndBoards()
     {
         var rx = LevelTests.Listen("BusPeopleGoInOver");
         var d = Rig();
@@ -283,7 +283,7 @@ public class PassengerTests : GameTest
     }
 
     [Fact]
-    public void B12_CargoCountedInAndOut()
+    public void CargoCountedInAndOut()
     {
         var rx = LevelTests.Listen("GoodChange");
         var g = LevelTests.Trig<GoodTriger>(Vector3.zero);
@@ -304,7 +304,7 @@ public class PassengerTests : GameTest
     }
 
     [Fact]
-    public void B13_PlaceholderBecomesRandomModel()
+    public void PlaceholderBecomesRandomModel()
     {
         var ld = Add<CharacterLoader>("Loader");
         var cop = Engine.MakePrefab("Cop");
@@ -335,7 +335,7 @@ public class PassengerTests : GameTest
     }
 
     [Fact]
-    public void B14_PlaysFixedAnimation()
+    public void PlaysFixedAnimation()
     {
         var g = Make("Cop");
         var a = g.AddComponent<Animator>();

@@ -22,7 +22,7 @@ public class PurchaseTests : GameTest
     }
 
     [Fact]
-    public void P1_CoinPackPaysOutOnlyAfterPurchase()
+    public void CoinPackPaysOutOnlyAfterPurchase()
     {
         int m = User.money;
         Coins(500, true).ClickBuy(); Engine.Step();
@@ -32,7 +32,7 @@ public class PurchaseTests : GameTest
     }
 
     [Fact]
-    public void P1_CoinPackWithoutRemoveAdFlagKeepsInterstitialAds()
+    public void CoinPackWithoutRemoveAdFlagKeepsInterstitialAds()
     {
         int m = User.money;
         Coins(100).ClickBuy(); Pay();
@@ -40,7 +40,7 @@ public class PurchaseTests : GameTest
     }
 
     [Fact]
-    public void P2_FreeModeUnlockBoughtSwapsLockAndHidesPanel()
+    public void FreeModeUnlockBoughtSwapsLockAndHidesPanel()
     {
         var c = Off<Cover>("Cover"); c.LockFreemodeImage = Make("Lock"); c.nomalFreemodeImage = Make("Normal");
         c.roadPrefabs = new GameObject[0]; On(c);
@@ -54,7 +54,7 @@ public class PurchaseTests : GameTest
     }
 
     [Fact]
-    public void P3_OfferItemRewardsOnlyAfterPurchase()
+    public void OfferItemRewardsOnlyAfterPurchase()
     {
         var it = Add<Button>("Offer").gameObject.AddComponent<FirstPurchaseItem>(); it.purchaseId = "first_purchase_1";
         int n = 0; it.purchaseReward.AddListener(() => n++); Engine.Step();
@@ -74,7 +74,7 @@ public class PurchaseTests : GameTest
     static Color Col(Button b) => b.GetComponent<Image>().color;
 
     [Fact]
-    public void P4_RewardsGrantCoinsCarAndMap()
+    public void RewardsGrantCoinsCarAndMap()
     {
         var sel = Add<SceneSelect>("Maps"); sel.sceneLocks = new[] { Make("L1"), Make("L2") };
         var p = Add<Probe>("Page"); NotificationCenter.DefaultCenter.AddObserver(p, "FreashPage");
@@ -86,7 +86,7 @@ public class PurchaseTests : GameTest
     }
 
     [Fact]
-    public void P5_RightButtonTurnsOfferPage()
+    public void RightButtonTurnsOfferPage()
     {
         var f = Control(); f.leftButton.GetComponent<Image>().color = Color.black;
         f.rightButton.onClick.Invoke();
@@ -94,7 +94,7 @@ public class PurchaseTests : GameTest
     }
 
     [Fact]
-    public void P5_OfferPagesStopAtLimitsAndHookOncePerEnable()
+    public void OfferPagesStopAtLimitsAndHookOncePerEnable()
     {
         var f = Control();
         f.leftButton.onClick.Invoke();
@@ -107,7 +107,7 @@ public class PurchaseTests : GameTest
     }
 
     [Fact]
-    public void P6_OfferShownFromThirdPlayedLevel()
+    public void OfferShownFromThirdPlayedLevel()
     {
         var s = Add<FirstPurchaseSingleton>("FP");
         for (int i = 0; i < 3; i++)
@@ -119,7 +119,7 @@ public class PurchaseTests : GameTest
     }
 
     [Fact]
-    public void P6_OfferHiddenBeforeThreeLevelsOrAfterAnyPurchase_SingleInstance()
+    public void OfferHiddenBeforeThreeLevelsOrAfterAnyPurchase_SingleInstance()
     {
         var s = Add<FirstPurchaseSingleton>("FP"); Engine.Step();
         Levels(2); Assert.False(s.CheckButtonState());
@@ -132,7 +132,7 @@ public class PurchaseTests : GameTest
     static Widget Tip => WidgetManager.Instance.GetWidget(WidgetName.FirstPuechaseTipPanel);
 
     [Fact]
-    public void P7_FirstPurchaseShowsBonusTipOnce()
+    public void FirstPurchaseShowsBonusTipOnce()
     {
         var pf = Engine.MakePrefab("Tip"); pf.AddComponent<FirstPurchaseTipW>(); pf.transform.localScale = Vector3.one * 2;
         Resources.Register("Widgets/FirstPuechaseTipPanel", pf);
@@ -153,7 +153,7 @@ public class PurchaseTests : GameTest
     }
 
     [Fact]
-    public void P8_OfferButtonHiddenHalfSecondAfterStartWhenOfferClosed()
+    public void OfferButtonHiddenHalfSecondAfterStartWhenOfferClosed()
     {
         Add<FirstPurchaseSingleton>("FP");
         var b = Add<FirstPurchaseCheckButton>("Btn"); Engine.Run(0.4f);
@@ -172,7 +172,7 @@ public class PurchaseTests : GameTest
     static bool Live(Component e) => e.GetComponent<Button>().enabled;
 
     [Fact]
-    public void P9_OwnedCarEntryLosesBuyControls()
+    public void OwnedCarEntryLosesBuyControls()
     {
         var e = Entry(Kind.Car, 0); Engine.Run(1.9f);
         Assert.True(Shown(e, "BuyButton")); Assert.True(Live(e));
@@ -181,7 +181,7 @@ public class PurchaseTests : GameTest
     }
 
     [Fact]
-    public void P9_OwnedMapHidesSpecial_NotOwnedUnchanged()
+    public void OwnedMapHidesSpecial_NotOwnedUnchanged()
     {
         var car = Entry(Kind.Car, 1); var map = Entry(Kind.Map, 0); var map2 = Entry(Kind.Map, 1); Engine.Run(2.1f);
         Assert.True(Shown(car, "BuyButton")); Assert.True(Live(car)); Assert.True(Shown(map2, "Special")); Assert.True(Live(map2));
@@ -189,7 +189,7 @@ public class PurchaseTests : GameTest
     }
 
     [Fact]
-    public void P10_SpecialOfferPaysThenDisappears()
+    public void SpecialOfferPaysThenDisappears()
     {
         var o = Add<SpecialOffer>("Offer"); o.key = "special_offer"; o.AddCoin = 300; o.removeAd = true;
         int m = User.money; o.ClickBuy(); Engine.Step();
@@ -199,7 +199,7 @@ public class PurchaseTests : GameTest
     }
 
     [Fact]
-    public void P11_SpecialOfferButtonPaysAndHidesPanel()
+    public void SpecialOfferButtonPaysAndHidesPanel()
     {
         var p = Tw("SpecialPanel"); var b = Add<SpecialOfferButton>("Buy"); b.key = "special_offer"; b.AddCoin = 300; b.removeAd = true;
         int m = User.money; b.ClickBuy(); Engine.Run(0.5f);
@@ -217,7 +217,7 @@ public class PurchaseTests : GameTest
     }
 
     [Fact]
-    public void P12_BadgeShowsWithCountdownThenHides()
+    public void BadgeShowsWithCountdownThenHides()
     {
         var t = Clock(0); Engine.Step(); Engine.Step();
         Assert.Equal(1f, Sc(t)); Assert.Equal(1, PlayerPrefs.GetInt("SpecialOfferShowFlag"));
@@ -229,7 +229,7 @@ public class PurchaseTests : GameTest
     }
 
     [Fact]
-    public void P12_HiddenWhileWaiting_TimersSetOnFirstStartOnly()
+    public void HiddenWhileWaiting_TimersSetOnFirstStartOnly()
     {
         var t = Clock(7200); Engine.Step();
         Assert.Equal(0f, Sc(t)); Assert.Matches("^(01:59:59|02:00:00)$", t.remainShowTime.text);
@@ -238,7 +238,7 @@ public class PurchaseTests : GameTest
     }
 
     [Fact]
-    public void P13_LoaderPlacesOfferItemOnce()
+    public void LoaderPlacesOfferItemOnce()
     {
         var l = Off<SpecialOfferLoader>("Slot"); var img = l.gameObject.AddComponent<Image>();
         l.specialOfferStoreItemPrefab = Engine.MakePrefab(new GameObject("Item", typeof(RectTransform)));
@@ -254,7 +254,7 @@ public class PurchaseTests : GameTest
     static int Logged => GoogleAnalyticsV4.instance.LoggedEvents.Count;
 
     [Fact]
-    public void P14_RemoveAdsButtonOpensShop()
+    public void RemoveAdsButtonOpensShop()
     {
         var p = Add<Probe>("Tabs"); NotificationCenter.DefaultCenter.AddObserver(p, "SetAllUnchoosed");
         Up(NoAds());
@@ -262,7 +262,7 @@ public class PurchaseTests : GameTest
     }
 
     [Fact]
-    public void P14_SlidesShopInGame_DoesNothingOnceAdsRemoved()
+    public void SlidesShopInGame_DoesNothingOnceAdsRemoved()
     {
         Application.LoadLevel("ingameDay"); Engine.Step();
         var move = Tw("Shopmove"); move.SetHide();
@@ -275,7 +275,7 @@ public class PurchaseTests : GameTest
     }
 
     [Fact]
-    public void P15_BillingForwardsStoreResults()
+    public void BillingForwardsStoreResults()
     {
         Add<UnibillDemo>("Billing"); Add<UnibillDemo>("Billing2"); Engine.Step();
         Assert.Single(Object.FindObjectsOfType<UnibillDemo>());
@@ -286,7 +286,7 @@ public class PurchaseTests : GameTest
     }
 
     [Fact]
-    public void P15_WithoutInventoryDeactivates()
+    public void WithoutInventoryDeactivates()
     {
         string f = Path.Combine(Path.GetDirectoryName(typeof(Resources).Assembly.Location), "Resources", "unibillInventory.json.txt");
         File.Move(f, f + ".off");
@@ -307,7 +307,7 @@ public class PurchaseTests : GameTest
     static void Press(WatchADsToSkipLevel w) => w.watchADToSkipLevel.GetComponent<Button>().onClick.Invoke();
 
     [Fact]
-    public void P16_RewardedAdSkipsToNextLevel()
+    public void RewardedAdSkipsToNextLevel()
     {
         Application.LoadLevel("ingameDay"); Engine.Step(); Loading.loadName = null;
         var w = Skipper(); Time.timeScale = 0;
@@ -323,7 +323,7 @@ public class PurchaseTests : GameTest
     }
 
     [Fact]
-    public void P16_HiddenWhenNextOpenOrLast_LastGoesToCover()
+    public void HiddenWhenNextOpenOrLast_LastGoesToCover()
     {
         var w = Skipper(); Main.Sington().GetNowLevelData(2).isunlcok = true; Engine.Step();
         Assert.Equal(0f, Sc(w));

@@ -33,7 +33,7 @@ public class RoadTests : GameTest
     }
 
     [Fact]
-    public void R1_BuildsFourSeasonsTenSecondsApart()
+    public void BuildsFourSeasonsTenSecondsApart()
     {
         Table("0Road", D(N, 0, N));
         var lot = Tile("S"); var pl = lot.gameObject.AddComponent<ParkingLotControl>(); pl.entrance = pl.exit = lot.transform;
@@ -64,7 +64,7 @@ public class RoadTests : GameTest
     });
 
     [Fact]
-    public void R2_BuildsRouteAtOnce()
+    public void BuildsRouteAtOnce()
     {
         Table("0Road", D(N, 90, E), D(E, 90, E));
         var l = Road2().loadMapList;
@@ -76,7 +76,7 @@ public class RoadTests : GameTest
     }
 
     [Fact]
-    public void R3_ClearRoadRemovesTilesAndResetsGrid()
+    public void ClearRoadRemovesTilesAndResetsGrid()
     {
         Table("0Road", D(N, 0, N));
         var r = Road2();
@@ -104,7 +104,7 @@ public class RoadTests : GameTest
     }
 
     [Fact]
-    public void R4_BuildsSavedLevel()
+    public void BuildsSavedLevel()
     {
         var l = Level(true).loadmap;
         Engine.Step();
@@ -117,7 +117,7 @@ public class RoadTests : GameTest
     }
 
     [Fact]
-    public void R4_BuildsOnlyOnceInPlay()
+    public void BuildsOnlyOnceInPlay()
     {
         var c = Level(false);
         Assert.Empty(c.loadmap);
@@ -127,7 +127,7 @@ public class RoadTests : GameTest
     }
 
     [Fact]
-    public void R5_TileKeepsOnlyTheSeasonVariant()
+    public void TileKeepsOnlyTheSeasonVariant()
     {
         SceneChanger.index = 2;
         var m = Scene<Map>(c => { for (int i = 0; i < 4; i++) Make(i + "", c.transform); });
@@ -138,7 +138,7 @@ public class RoadTests : GameTest
     }
 
     [Fact]
-    public void R6_TurnsTileToARandomExit()
+    public void TurnsTileToARandomExit()
     {
         Table("0Road", new MapData { inMap = N, outRotate = new[] { 0f, 90f }, outMap = new[] { N, E } });
         var m = Add<Map>("t"); var seen = new HashSet<float>();
@@ -152,7 +152,7 @@ public class RoadTests : GameTest
     }
 
     [Fact]
-    public void R6_UnknownEntryKeepsTileAnd90TilesUseTheirTable()
+    public void UnknownEntryKeepsTileAnd90TilesUseTheirTable()
     {
         Table("0Road", D(N, 90, E)); Table("90Road", D(N, 270, -E));
         var m = Add<Map>("t"); m.outMapVec = N;
@@ -163,7 +163,7 @@ public class RoadTests : GameTest
     }
 
     [Fact]
-    public void R7_RemovesBusStop()
+    public void RemovesBusStop()
     {
         var m = Add<Map>("t"); m.busStop = Make("stop", m.transform).transform;
         m.DestoryBusStop(); Engine.Step();
@@ -180,7 +180,7 @@ public class RoadTests : GameTest
     });
 
     [Fact]
-    public void R8_IconsHiddenThenRemovedWhenGateOpens()
+    public void IconsHiddenThenRemovedWhenGateOpens()
     {
         var c = Lot(); var ip = c.entrance.GetComponent<MiniMapPoint>(); var op = c.exit.GetComponent<MiniMapPoint>();
         Assert.False(ip.enabled || op.enabled);
@@ -192,7 +192,7 @@ public class RoadTests : GameTest
     }
 
     [Fact]
-    public void R8_ToggleOffDisablesGatesAndRangeUsesCornerPairs()
+    public void ToggleOffDisablesGatesAndRangeUsesCornerPairs()
     {
         var c = Lot(); var ip = c.entrance.GetComponent<MiniMapPoint>();
         c.ToggleDoorTrigger(false); Engine.Step();
@@ -220,7 +220,7 @@ public class RoadTests : GameTest
     static void Drive(Component car, float x) { car.transform.position = new Vector3(x, 0, 0); Engine.Step(); }
 
     [Fact]
-    public void R9_OpensForCarAndCapsSpeed()
+    public void OpensForCarAndCapsSpeed()
     {
         var (d, car, tw) = Gate();
         Drive(car, 0);
@@ -231,7 +231,7 @@ public class RoadTests : GameTest
     }
 
     [Fact]
-    public void R9_IgnoresDisabledGateAndOtherObjects()
+    public void IgnoresDisabledGateAndOtherObjects()
     {
         var (d, car, tw) = Gate();
         bool Opens() { Drive(car, 0); bool o = d.inOpenFlag || tw.isShow; Drive(car, 50); return o; }
@@ -249,7 +249,7 @@ public class RoadTests : GameTest
     static List<GameObject> Points(Transform p, int n) => Enumerable.Range(0, n).Select(i => { var g = Make("p" + i, p); g.SetActive(false); return g; }).ToList();
 
     [Fact]
-    public void R10_PicksOneStopPoint()
+    public void PicksOneStopPoint()
     {
         var r = Scene<RandomStopPosition>(c => c.stopPoints = Points(c.transform, 3), Make("level").transform);
         Engine.Step();
@@ -259,7 +259,7 @@ public class RoadTests : GameTest
     }
 
     [Fact]
-    public void R10_LastPointCanBePickedAndAwakeFlag()
+    public void LastPointCanBePickedAndAwakeFlag()
     {
         int last = 0;
         for (int s = 0; s < 10; s++)
@@ -275,7 +275,7 @@ public class RoadTests : GameTest
     }
 
     [Fact]
-    public void R11_KeepsRandomSubset()
+    public void KeepsRandomSubset()
     {
         var r = Scene<RandomDestroy>(c => { c.keepCount = 2; c.targetList = Enumerable.Range(0, 5).Select(i => Make("x" + i)).ToList(); });
         var all = r.targetList.ToList();
@@ -291,7 +291,7 @@ public class RoadTests : GameTest
     });
 
     [Fact]
-    public void R12_SwapsSourceForRandomMaterial()
+    public void SwapsSourceForRandomMaterial()
     {
         Material src = new Material(), keep = new Material(), a = new Material(), b = new Material();
         var rd = Add<MeshRenderer>("car"); rd.sharedMaterials = new[] { src, keep };
@@ -301,7 +301,7 @@ public class RoadTests : GameTest
     }
 
     [Fact]
-    public void R12_NextSkinReplacesTheLastUsed()
+    public void NextSkinReplacesTheLastUsed()
     {
         Material src = new Material(), a = new Material(), b = new Material();
         var rd = Add<MeshRenderer>("car"); rd.sharedMaterials = new[] { src };
@@ -320,7 +320,7 @@ public class RoadTests : GameTest
     }
 
     [Fact]
-    public void R13_GarageSwapsPlaceholderForSeasonItem()
+    public void GarageSwapsPlaceholderForSeasonItem()
     {
         TreeSkin(1); SceneChanger.index = 1;
         Engine.RegisterScene("Garage", () =>
@@ -334,7 +334,7 @@ public class RoadTests : GameTest
     }
 
     [Fact]
-    public void R13_ZeroDensityRemovesAndOtherScenesKeepPlaceholder()
+    public void ZeroDensityRemovesAndOtherScenesKeepPlaceholder()
     {
         TreeSkin(0); Random.InitState(1);
         var ph = Add<ItemSkin>("ph"); Engine.Step();
@@ -344,7 +344,7 @@ public class RoadTests : GameTest
     }
 
     [Fact]
-    public void R14_PlaceholderBecomesPrefab()
+    public void PlaceholderBecomesPrefab()
     {
         var p = Make("p").transform;
         Scene<Replace>(c => { c.replaceObj = Engine.MakePrefab("Rock"); c.transform.position = new Vector3(1, 2, 3); }, p);
@@ -354,7 +354,7 @@ public class RoadTests : GameTest
     }
 
     [Fact]
-    public void R15_DropsCopyAndKeepsOriginal()
+    public void DropsCopyAndKeepsOriginal()
     {
         var p = Make("p").transform; var r = Add<ReplacePrefab>("x", p);
         r.prefab = Engine.MakePrefab("Rock"); r.transform.position = new Vector3(1, 2, 3);
@@ -363,14 +363,14 @@ public class RoadTests : GameTest
     }
 
     [Fact]
-    public void R16_PutsObjectAndChildrenOnGround()
+    public void PutsObjectAndChildrenOnGround()
     {
         var s = Scene<SetGameObjectLayer>(c => Make("kid", c.transform));
         Assert.Equal(8, s.gameObject.layer); Assert.Equal(8, s.transform.GetChild(0).gameObject.layer);
     }
 
     [Fact]
-    public void R16_StartFlagAndUnknownLayer()
+    public void StartFlagAndUnknownLayer()
     {
         var s = Scene<SetGameObjectLayer>(c => { c.initInAwake = false; c.targetlayerName = "Water"; });
         Assert.Equal(0, s.gameObject.layer);
@@ -381,7 +381,7 @@ public class RoadTests : GameTest
     }
 
     [Fact]
-    public void R17_SnapsOntoGround()
+    public void SnapsOntoGround()
     {
         Ground(0.3f);
         var g = Make("o"); g.SetActive(false); g.transform.position = new Vector3(1, 1, 1);
@@ -392,7 +392,7 @@ public class RoadTests : GameTest
     }
 
     [Fact]
-    public void R17_TriggersCountOnlyWhenNamedGround()
+    public void TriggersCountOnlyWhenNamedGround()
     {
         var t = Ground(0.8f, "roof"); t.isTrigger = true; Ground(0.2f);
         var get = Type.GetType("SetGroundPosition, Game").GetMethod("GetGroundPosition", new[] { typeof(Vector3), typeof(float), typeof(int) });
@@ -411,7 +411,7 @@ public class RoadTests : GameTest
     }
 
     [Fact]
-    public void R18_SnapsAndAlignsKeepingYaw()
+    public void SnapsAndAlignsKeepingYaw()
     {
         Ground(0.3f);
         var s = Example(0, 1, e => { Set(e, "setUpDirection", true); e.transform.rotation = Quaternion.Euler(30, 45, 0); });
@@ -421,7 +421,7 @@ public class RoadTests : GameTest
     }
 
     [Fact]
-    public void R18_HeightFilterTriggersAndReGroundingUnderneath()
+    public void HeightFilterTriggersAndReGroundingUnderneath()
     {
         Ground(0.2f); Ground(0.8f, "hi", 0.2f); Ground(1.2f, "Ground").isTrigger = true;
         Assert.Equal(0.25f, Example(0, 0.5f, e => Set(e, "positionType", 1)).transform.position.y, 4);
@@ -433,7 +433,7 @@ public class RoadTests : GameTest
     }
 
     [Fact]
-    public void R19_StoresAndRestoresPose()
+    public void StoresAndRestoresPose()
     {
         var t = Make("a").transform; t.position = new Vector3(1, 2, 3); t.rotation = Quaternion.Euler(0, 90, 0);
         var i = new TransformInfo(); i.SaveInfo(t);
@@ -442,7 +442,7 @@ public class RoadTests : GameTest
     }
 
     [Fact]
-    public void R20_LampLitOnlyAtNight()
+    public void LampLitOnlyAtNight()
     {
         User.isDayTime = false;
         var c = Scene<NightPointLightChecker>(n => { n.targetLight = n.gameObject.AddComponent<Light>(); n.targetLight.enabled = false; });

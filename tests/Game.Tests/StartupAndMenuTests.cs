@@ -38,7 +38,7 @@ public class StartupAndMenuTests : GameTest
     }
 
     [Fact]
-    public void S1_SplashFadesLogosThenOpensFirstScene()
+    public void SplashFadesLogosThenOpensFirstScene()
     {
         Engine.SetBuildScenes("Splash", "Cover");
         var p = Make("Canvas").transform;
@@ -57,7 +57,7 @@ public class StartupAndMenuTests : GameTest
     }
 
     [Fact]
-    public void S1_LogosDoneBeforeLoadStartsStillOpenFirstScene()
+    public void LogosDoneBeforeLoadStartsStillOpenFirstScene()
     {
         Engine.SetBuildScenes("Splash", "Cover");
         var tpl = Add<Image>("Logo", Make("Canvas").transform); tpl.gameObject.SetActive(false);
@@ -68,7 +68,7 @@ public class StartupAndMenuTests : GameTest
     }
 
     [Fact]
-    public void S2_MainIsOnePersistentObjectWithData()
+    public void MainIsOnePersistentObjectWithData()
     {
         var m = Main.Sington();
         Assert.Same(m, GameObject.Find("Main").GetComponent<Main>());
@@ -78,7 +78,7 @@ public class StartupAndMenuTests : GameTest
     }
 
     [Fact]
-    public void S3_ReadsRecordsWithSavedValues()
+    public void ReadsRecordsWithSavedValues()
     {
         PlayerPrefs.SetInt("UserData_money", 55); PlayerPrefs.SetInt("level3_nowStars", 2);
         var m = Main.Sington();
@@ -91,7 +91,7 @@ public class StartupAndMenuTests : GameTest
     }
 
     [Fact]
-    public void S3_MissingRecordOrSchema()
+    public void MissingRecordOrSchema()
     {
         var m = Main.Sington();
         var l = m.GetNowLevelData(41);
@@ -100,7 +100,7 @@ public class StartupAndMenuTests : GameTest
     }
 
     [Fact]
-    public void S4_SavedFieldsComeBackAfterRestart()
+    public void SavedFieldsComeBackAfterRestart()
     {
         var f = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".json");
         PlayerPrefs.UseFile(f);
@@ -115,7 +115,7 @@ public class StartupAndMenuTests : GameTest
     }
 
     [Fact]
-    public void S5_ResetRestoresDefaults()
+    public void ResetRestoresDefaults()
     {
         var u = User; u.money = 5; u.Reset_money();
         Assert.Equal(2000, u.money); Assert.Equal(2000, User.money);
@@ -131,7 +131,7 @@ public class StartupAndMenuTests : GameTest
     }
 
     [Fact]
-    public void S6_LoadSceneGoesThroughLoadingScreen()
+    public void LoadSceneGoesThroughLoadingScreen()
     {
         Go("Cover");
         Loading.LoadScene("Garage", "Loading");
@@ -141,7 +141,7 @@ public class StartupAndMenuTests : GameTest
     }
 
     [Fact]
-    public void S7_LoadsTargetWithProgressBar()
+    public void LoadsTargetWithProgressBar()
     {
         Go("Loading"); Time.timeScale = 0; Loading.loadName = "Garage";
         var l = Ld(); Engine.Step();
@@ -152,7 +152,7 @@ public class StartupAndMenuTests : GameTest
     }
 
     [Fact]
-    public void S7_FreeModeTipsAndTimedBar()
+    public void FreeModeTipsAndTimedBar()
     {
         PlayerPrefs.SetInt(Mi.IsFreeMode, 1); Loading.loadName = "ingameDay";
         var l = Ld(); Engine.Step();
@@ -167,7 +167,7 @@ public class StartupAndMenuTests : GameTest
     }
 
     [Fact]
-    public void S8_GaugeFollowsLoadingAfterStart()
+    public void GaugeFollowsLoadingAfterStart()
     {
         Loading.loadName = "Garage";
         var s = Slot(Ld(), 0.5f);
@@ -176,7 +176,7 @@ public class StartupAndMenuTests : GameTest
     }
 
     [Fact]
-    public void S8_DelayHoldsOnlyAsyncGauge()
+    public void DelayHoldsOnlyAsyncGauge()
     {
         Loading.loadName = "Garage";
         var s = Slot(Ld(), 5);
@@ -186,7 +186,7 @@ public class StartupAndMenuTests : GameTest
     }
 
     [Fact]
-    public void S9_PlaysSceneMusicAfterDelay()
+    public void PlaysSceneMusicAfterDelay()
     {
         var pc = MasterAudio.OnlyPlaylistController;
         Add<BGMStayCtrl>("BGM"); Engine.Run(0.06f);
@@ -196,7 +196,7 @@ public class StartupAndMenuTests : GameTest
     }
 
     [Fact]
-    public void S9_OtherPlaylistIsReplaced()
+    public void OtherPlaylistIsReplaced()
     {
         MasterAudio.StartPlaylist("Garage");
         Add<BGMStayCtrl>("BGM").MusicName = "Night"; Engine.Run(0.2f);
@@ -206,14 +206,14 @@ public class StartupAndMenuTests : GameTest
     static void ExitPrefab() { Resources.Register("ExitGame", Add<ExitGame>("ExitGame").gameObject); Main.Sington(); }
 
     [Fact]
-    public void S10_EscapeOpensExitPrompt()
+    public void EscapeOpensExitPrompt()
     {
         ExitPrefab(); Go("Cover"); Esc();
         Assert.NotNull(GameObject.Find("ExitGame").GetComponent<ExitGame>());
     }
 
     [Fact]
-    public void S10_NoPromptInGameOrLoadingOrTwice()
+    public void NoPromptInGameOrLoadingOrTwice()
     {
         ExitPrefab();
         Go("ingameDay"); Esc(); Assert.Null(GameObject.Find("ExitGame"));
@@ -225,7 +225,7 @@ public class StartupAndMenuTests : GameTest
     }
 
     [Fact]
-    public void S11_YesQuitsNoCloses()
+    public void YesQuitsNoCloses()
     {
         var e = Add<ExitGame>("ExitGame");
         e.Yes(); Assert.True(Application.quitRequested);
@@ -233,7 +233,7 @@ public class StartupAndMenuTests : GameTest
     }
 
     [Fact]
-    public void S12_MoreGamesClosesPrompt()
+    public void MoreGamesClosesPrompt()
     {
         var e = Add<ExitGame>("ExitGame");
         e.ShowMoreGame(); Engine.Step();
@@ -241,7 +241,7 @@ public class StartupAndMenuTests : GameTest
     }
 
     [Fact]
-    public void S13_ScreenAwakeOnlyWithFocus()
+    public void ScreenAwakeOnlyWithFocus()
     {
         var a = Add<ScreenSleepManager>("A").gameObject; var b = Add<ScreenSleepManager>("B"); Engine.Step();
         Assert.True(b == null);
@@ -255,7 +255,7 @@ public class StartupAndMenuTests : GameTest
     }
 
     [Fact]
-    public void S14_LowersResolutionToDesignSize()
+    public void LowersResolutionToDesignSize()
     {
         Screen.currentResolution = new Resolution { width = 1920, height = 1080 };
         Add<SetScreen>("Screen");
@@ -263,7 +263,7 @@ public class StartupAndMenuTests : GameTest
     }
 
     [Fact]
-    public void S14_ParityTogglesAndOtherModes()
+    public void ParityTogglesAndOtherModes()
     {
         Screen.currentResolution = new Resolution { width = 1920, height = 1080 };
         Add<SetScreen>("A").Set(); Assert.Equal(1365, Screen.width);
@@ -276,7 +276,7 @@ public class StartupAndMenuTests : GameTest
     }
 
     [Fact]
-    public void S15_KeptAcrossSceneLoad()
+    public void KeptAcrossSceneLoad()
     {
         var d = Add<Dontde>("Keep"); var o = Make("Other"); Engine.Step();
         Go("Garage");
@@ -284,7 +284,7 @@ public class StartupAndMenuTests : GameTest
     }
 
     [Fact]
-    public void S16_HundredBackPressesUnlockAllOnce()
+    public void HundredBackPressesUnlockAllOnce()
     {
         Add<UnlockAll>("Unlock");
         for (int i = 0; i < 99; i++) Esc();
@@ -296,7 +296,7 @@ public class StartupAndMenuTests : GameTest
     }
 
     [Fact]
-    public void M1_CoverShowsMenu()
+    public void CoverShowsMenu()
     {
         PersistentAudioSettings.MixerVolume = 0;
         var c = MakeCover(); Engine.Run(0.5f);
@@ -306,7 +306,7 @@ public class StartupAndMenuTests : GameTest
     }
 
     [Fact]
-    public void M1_FreeModeUnlockByPurchaseOrStars()
+    public void FreeModeUnlockByPurchaseOrStars()
     {
         Main.Sington().isfirstgame = false; PlayerPrefs.SetInt(Mi.FreeModeIsUnLock, 1);
         var c = MakeCover();
@@ -320,7 +320,7 @@ public class StartupAndMenuTests : GameTest
     }
 
     [Fact]
-    public void M2_TogglesSwitchSoundAndMusic()
+    public void TogglesSwitchSoundAndMusic()
     {
         var c = MakeCover();
         c.sound.onValueChanged.AddListener(c.OnSound); c.music.onValueChanged.AddListener(c.OnMusic);
@@ -331,7 +331,7 @@ public class StartupAndMenuTests : GameTest
     }
 
     [Fact]
-    public void M3_SettingPanelOpensAndCloses()
+    public void SettingPanelOpensAndCloses()
     {
         var c = MakeCover();
         c.OnSetting(); Engine.Run(0.5f); Assert.Equal(1f, Sc("Setting"));
@@ -341,14 +341,14 @@ public class StartupAndMenuTests : GameTest
     }
 
     [Fact]
-    public void M4_HelpOpensHelpScene()
+    public void HelpOpensHelpScene()
     {
         Go("Cover"); MakeCover().OnHelp(); Engine.Run(1.1f);
         Assert.Equal("Help", Scene);
     }
 
     [Fact]
-    public void M5_FirstStoryRunGoesToLevelOne()
+    public void FirstStoryRunGoesToLevelOne()
     {
         PlayerPrefs.SetInt(Mi.IsFreeMode, 1); User.nowlevel = 7;
         MakeCover().OnPlayer(); Engine.Run(1.1f);
@@ -357,7 +357,7 @@ public class StartupAndMenuTests : GameTest
     }
 
     [Fact]
-    public void M5_LaterStoryRunGoesToGarage()
+    public void LaterStoryRunGoesToGarage()
     {
         PlayerPrefs.SetInt("FristTime", 1); User.nowlevel = 7;
         MakeCover().OnPlayer();
@@ -365,7 +365,7 @@ public class StartupAndMenuTests : GameTest
     }
 
     [Fact]
-    public void M6_FreeModeEntersGarage()
+    public void FreeModeEntersGarage()
     {
         PlayerPrefs.SetInt(Mi.FreeModeIsUnLock, 1);
         MakeCover().OnFreeMode(); Engine.Run(1.1f);
@@ -375,7 +375,7 @@ public class StartupAndMenuTests : GameTest
     }
 
     [Fact]
-    public void M6_LaterEntryAndLockedPanel()
+    public void LaterEntryAndLockedPanel()
     {
         PlayerPrefs.SetInt(Mi.FreeModeIsUnLock, 1); PlayerPrefs.SetInt("FirstFree", 1);
         var c = MakeCover(); c.OnFreeMode();
@@ -387,7 +387,7 @@ public class StartupAndMenuTests : GameTest
     }
 
     [Fact]
-    public void M7_HelpShowsAndNavigates()
+    public void HelpShowsAndNavigates()
     {
         Tw("Help", true); var h = Add<HelpCtrl>("Ctrl");
         Engine.Run(0.5f); Assert.Equal(1f, Sc("Help"));
@@ -398,7 +398,7 @@ public class StartupAndMenuTests : GameTest
     }
 
     [Fact]
-    public void M8_DayNightStartsSavedAndToggles()
+    public void DayNightStartsSavedAndToggles()
     {
         User.isDayTime = false; Tw("DayTime");
         var d = Add<DayAndNightSelect>("DN"); Engine.Step();
@@ -408,7 +408,7 @@ public class StartupAndMenuTests : GameTest
     }
 
     [Fact]
-    public void M8_ToggleIgnoredWhileTweening()
+    public void ToggleIgnoredWhileTweening()
     {
         var t = Tw("DayTime"); var d = Add<DayAndNightSelect>("DN"); Engine.Step();
         d.ToggleDayAndNight(); d.ToggleDayAndNight();
@@ -416,7 +416,7 @@ public class StartupAndMenuTests : GameTest
     }
 
     [Fact]
-    public void M9_ControlSchemeChoiceSaved()
+    public void ControlSchemeChoiceSaved()
     {
         var c = Off<CtrlChoose>("Ctrl"); c.yess = new[] { Make("0"), Make("1"), Make("2") }; c.gameObject.SetActive(true);
         Engine.Step(); Assert.True(c.yess[0].activeSelf); Assert.False(c.yess[1].activeSelf);
@@ -427,7 +427,7 @@ public class StartupAndMenuTests : GameTest
     }
 
     [Fact]
-    public void M10_HeadlightSettingFlips()
+    public void HeadlightSettingFlips()
     {
         var b = Add<LightButton>("Light"); b.freash = Make("Mark").transform;
         b.Init(); Assert.Equal(0f, b.freash.localScale.x);
@@ -437,7 +437,7 @@ public class StartupAndMenuTests : GameTest
     }
 
     [Fact]
-    public void M11_ShowsStarTotal()
+    public void ShowsStarTotal()
     {
         PlayerPrefs.SetInt("level1_nowStars", 3); PlayerPrefs.SetInt("level7_nowStars", 2);
         var s = Add<StarsShow>("Stars"); s.showStars = Add<Text>("T"); Engine.Step();
@@ -447,7 +447,7 @@ public class StartupAndMenuTests : GameTest
     static AudioSource Src() { var a = Add<AudioSource>("Src"); a.loop = true; a.Play(); return a; }
 
     [Fact]
-    public void M12_SilencesSourceWhenSoundOff()
+    public void SilencesSourceWhenSoundOff()
     {
         PersistentAudioSettings.MixerVolume = 0;
         var a = Src(); a.gameObject.AddComponent<SoundVolumeCheck>().targetAudioSource = a; Engine.Step();
@@ -455,7 +455,7 @@ public class StartupAndMenuTests : GameTest
     }
 
     [Fact]
-    public void M12_SourceKeptWhileSoundOnOrUnset()
+    public void SourceKeptWhileSoundOnOrUnset()
     {
         var a = Src(); var s = a.gameObject.AddComponent<SoundVolumeCheck>(); Engine.Step();
         PersistentAudioSettings.MixerVolume = 1; s.CheckAudioSoundVolume();

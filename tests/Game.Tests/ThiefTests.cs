@@ -55,7 +55,7 @@ public class ThiefTests : GameTest
     }
 
     [Fact]
-    public void C1_ThiefStartsRunningWhenCarArrives()
+    public void ThiefStartsRunningWhenCarArrives()
     {
         var m = Thief(0, 0, At("P", 0, 50));
         Box("Check", 10, 0, 4).gameObject.AddComponent<carchek>().move = m;
@@ -69,7 +69,7 @@ public class ThiefTests : GameTest
     }
 
     [Fact]
-    public void C2_ThiefRunsItsRouteAndStopsPastTheEnd()
+    public void ThiefRunsItsRouteAndStopsPastTheEnd()
     {
         var m = Thief(0, 0, At("P0", 0, 10), At("P1", 0, 20));
         m.moveSpeed = 5;
@@ -108,7 +108,7 @@ public class ThiefTests : GameTest
     }
 
     [Fact]
-    public void C3_RammingTheLastThiefWinsTheLevel()
+    public void RammingTheLastThiefWinsTheLevel()
     {
         var (m, rule, car) = Chase();
         Engine.Step();
@@ -133,7 +133,7 @@ public class ThiefTests : GameTest
     }
 
     [Fact]
-    public void C3_RammingAThiefBeforeItsFirstWaypointCatchesIt()
+    public void RammingAThiefBeforeItsFirstWaypointCatchesIt()
     {
         var (m, rule, car) = Chase();
         m.RoadPointsIndex = 0;
@@ -143,7 +143,7 @@ public class ThiefTests : GameTest
     }
 
     [Fact]
-    public void C3_CatchAfterAnEscapeEndsLost()
+    public void CatchAfterAnEscapeEndsLost()
     {
         var other = Thief(30, 0, At("Q", 30, 9));
         other.RoadPointsIndex = 1;
@@ -157,7 +157,7 @@ public class ThiefTests : GameTest
     }
 
     [Fact]
-    public void C4_ThiefReachingTargetStopsEveryRobber()
+    public void ThiefReachingTargetStopsEveryRobber()
     {
         var m = Thief(0, 0);
         var other = Thief(30, 0);
@@ -190,7 +190,7 @@ public class ThiefTests : GameTest
     }
 
     [Fact]
-    public void C5_EscapedThiefShownForFourSeconds()
+    public void EscapedThiefShownForFourSeconds()
     {
         var t = Escape(out var ui);
         Thief(0, 0);
@@ -202,7 +202,7 @@ public class ThiefTests : GameTest
     }
 
     [Fact]
-    public void C5_LaterEscapeSaysAnother()
+    public void LaterEscapeSaysAnother()
     {
         var t = Escape(out var ui);
         Engine.Step();
@@ -212,7 +212,7 @@ public class ThiefTests : GameTest
     }
 
     [Fact]
-    public void C6_StopAndResumeAllRobbers()
+    public void StopAndResumeAllRobbers()
     {
         var a = Thief(0, 0);
         a.moveSpeed = 4;
@@ -232,7 +232,7 @@ public class ThiefTests : GameTest
     }
 
     [Fact]
-    public void C7_DollReplacesThiefOnHit()
+    public void DollReplacesThiefOnHit()
     {
         var d = Box("Hit", 0, 0).gameObject.AddComponent<dollheck>();
         d.doll = Make("Doll");

@@ -38,7 +38,7 @@ public class TrafficTests : GameTest
     }
 
     [Fact]
-    public void T1_NpcDrivesAlongSplineOnGround()
+    public void NpcDrivesAlongSplineOnGround()
     {
         var p = Spline("Road", 0, 0, 20, 40);
         var car = Npc(0, p[1]);
@@ -56,7 +56,7 @@ public class TrafficTests : GameTest
     }
 
     [Fact]
-    public void T1_SplineEndsBarriersAndMissingTarget()
+    public void SplineEndsBarriersAndMissingTarget()
     {
         var a = Spline("A", 0, 0, 40);
         var b = Spline("B", 0, 45, 80);
@@ -81,7 +81,7 @@ public class TrafficTests : GameTest
     }
 
     [Fact]
-    public void T1_LinkedSplineDirectionFollowsTheDrawnPoint()
+    public void LinkedSplineDirectionFollowsTheDrawnPoint()
     {
         var a = Spline("A", 0, 0, 40);
         var b = Spline("B", 10, 45, 80);
@@ -104,7 +104,7 @@ public class TrafficTests : GameTest
     }
 
     [Fact]
-    public void T2_StartRunPicksSegmentTowardEndPoint()
+    public void StartRunPicksSegmentTowardEndPoint()
     {
         var p = Spline("Road", 0, 0, 20, 40, 60);
         var end = Make("EndPoint").transform;
@@ -124,7 +124,7 @@ public class TrafficTests : GameTest
     }
 
     [Fact]
-    public void T3_RigidbodyHitStopsNpcForFiveSeconds()
+    public void RigidbodyHitStopsNpcForFiveSeconds()
     {
         var car = Npc(0, Spline("Road", 0, 100)[0]);
         car.gameObject.AddComponent<BoxCollider>();
@@ -147,7 +147,7 @@ public class TrafficTests : GameTest
     }
 
     [Fact]
-    public void T4_NpcLeftBehindIsRemoved()
+    public void NpcLeftBehindIsRemoved()
     {
         var car = Npc(0);
         car.gameObject.AddComponent<BoxCollider>();
@@ -163,7 +163,7 @@ public class TrafficTests : GameTest
     }
 
     [Fact]
-    public void T5_ExitTriggerStopsNpc()
+    public void ExitTriggerStopsNpc()
     {
         var car = Npc(0, Spline("Road", 0, 100)[0]);
         Make("Body", car.transform).AddComponent<BoxCollider>();
@@ -182,7 +182,7 @@ public class TrafficTests : GameTest
     }
 
     [Fact]
-    public void T6_TrafficMovesOnlyNearPlayer()
+    public void TrafficMovesOnlyNearPlayer()
     {
         var user = Level();
         var car = Npc(10);
@@ -198,7 +198,7 @@ public class TrafficTests : GameTest
     }
 
     [Fact]
-    public void T7_NodeReleasesNpcAndCompletes()
+    public void NodeReleasesNpcAndCompletes()
     {
         Level();
         Spline("Road", 0, 0, 20, 40);
@@ -216,7 +216,7 @@ public class TrafficTests : GameTest
     }
 
     [Fact]
-    public void T7_PlayerTriggerStartsNpcOnce()
+    public void PlayerTriggerStartsNpcOnce()
     {
         var user = Level();
         Spline("Road", 0, 0, 20, 40);
@@ -237,7 +237,7 @@ public class TrafficTests : GameTest
     }
 
     [Fact]
-    public void T8_SplineEndLinksNearestOtherSpline()
+    public void SplineEndLinksNearestOtherSpline()
     {
         var a = Spline("A", 0, 0, 40);
         Spline("B", 0, 60, 90);
@@ -254,7 +254,7 @@ public class TrafficTests : GameTest
     }
 
     [Fact]
-    public void T9_AICarFollowsRoadPoints()
+    public void AICarFollowsRoadPoints()
     {
         RoadPoint Point(float x, float z)
         {
@@ -280,7 +280,7 @@ public class TrafficTests : GameTest
     }
 
     [Fact]
-    public void T10_OverlappingRoadPointsMerge()
+    public void OverlappingRoadPointsMerge()
     {
         var a = Add<RoadPoint>("A");
         a.gameObject.AddComponent<BoxCollider>().isTrigger = true;
@@ -294,7 +294,7 @@ public class TrafficTests : GameTest
     }
 
     [Fact]
-    public void T11_PointSpawnsParkedCarOnGround()
+    public void PointSpawnsParkedCarOnGround()
     {
         var lot = Make("Lot").transform;
         var pt = Spot(lot);
@@ -322,7 +322,7 @@ public class TrafficTests : GameTest
     }
 
     [Fact]
-    public void T11_NoDelayOrMenuSpawnsAtOnce()
+    public void NoDelayOrMenuSpawnsAtOnce()
     {
         var pt = Spot(null);
         pt.CreateBarrierCar();
@@ -335,7 +335,7 @@ public class TrafficTests : GameTest
     }
 
     [Fact]
-    public void T12_ParkedCarFitsParkingArea()
+    public void ParkedCarFitsParkingArea()
     {
         var car = Add<RandomBarrierCar>("Parked");
         car.transform.eulerAngles = new Vector3(0, 90, 0);

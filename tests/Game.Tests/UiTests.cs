@@ -13,7 +13,7 @@ public class UiTests : GameTest
     static bool Near(Color a, Color b) => Mathf.Abs(a.r - b.r) + Mathf.Abs(a.g - b.g) + Mathf.Abs(a.b - b.b) < 0.1f;
 
     [Fact]
-    public void U1_ButtonGrowsWhilePressedEvenPaused()
+    public void ButtonGrowsWhilePressedEvenPaused()
     {
         var b = Add<ButtonScaleTween>("Btn"); Time.timeScale = 0;
         b.OnPointerDown(Ev()); Engine.Run(0.4f);
@@ -25,7 +25,7 @@ public class UiTests : GameTest
     }
 
     [Fact]
-    public void U2_TabButtonShowsChosenAndRedDot()
+    public void TabButtonShowsChosenAndRedDot()
     {
         var t = Add<Image>("Tab").gameObject.AddComponent<ThreeStateButton>();
         t.selectedObj = Make("Sel"); t.redPoint = Add<Image>("Red"); t.hideNomalImage = true;
@@ -45,7 +45,7 @@ public class UiTests : GameTest
     }
 
     [Fact]
-    public void U3_GaugeEasesToValueAndWarnsNearFull()
+    public void GaugeEasesToValueAndWarnsNearFull()
     {
         var s = Gauge(); s.maxDelataSpeed = 1; Engine.Step();
         s.FreshInfo(50); Engine.Run(0.2f);
@@ -62,7 +62,7 @@ public class UiTests : GameTest
     }
 
     [Fact]
-    public void U3_WarnsAfterTwoSecondsOnLevelTwo_HidesWarningOutsideRange()
+    public void WarnsAfterTwoSecondsOnLevelTwo_HidesWarningOutsideRange()
     {
         User.nowlevel = 2;
         var s = Gauge(); Engine.Step();
@@ -75,7 +75,7 @@ public class UiTests : GameTest
     }
 
     [Fact]
-    public void U4_InstantGaugeSetsTextFillAndWarning()
+    public void InstantGaugeSetsTextFillAndWarning()
     {
         var s = Add<ImageSlot1>("Gauge"); s.text = Add<Text>("T"); s.currentImage = Add<Image>("Fill"); s.integeter = true;
         s.warningImage = Add<Image>("Warn"); s.warningFillValue = new Vector2(0.8f, 1f);
@@ -105,7 +105,7 @@ public class UiTests : GameTest
     }
 
     [Fact]
-    public void U5_NumberDrawnWithDigitSpritesRightAligned()
+    public void NumberDrawnWithDigitSpritesRightAligned()
     {
         var f = Font(true); f.limitWidth = 90;
         f.SetText("$1.5");
@@ -114,7 +114,7 @@ public class UiTests : GameTest
     }
 
     [Fact]
-    public void U5_LeftAlignTrimsLeadingZeros_PlainTextHidesSprites()
+    public void LeftAlignTrimsLeadingZeros_PlainTextHidesSprites()
     {
         var f = Font(false);
         f.SetText("007"); Assert.Equal("7", Drawn(f)); Assert.True(f.elements[2].activeSelf);
@@ -126,7 +126,7 @@ public class UiTests : GameTest
     static moneyShow Counter() { var m = Off<moneyShow>("Coins"); m.text = Add<Text>("T"); return On(m); }
 
     [Fact]
-    public void U6_CoinCounterCountsToNewMoney()
+    public void CoinCounterCountsToNewMoney()
     {
         var m = Counter(); int a = User.money;
         Assert.Equal(a.ToString(), m.text.text); Assert.Empty(MasterAudio.PlayedSounds);
@@ -140,7 +140,7 @@ public class UiTests : GameTest
     }
 
     [Fact]
-    public void U6_CoinCounterKeepsCountingWhilePaused()
+    public void CoinCounterKeepsCountingWhilePaused()
     {
         TimeManager.scale = 0; var m = Counter(); int a = User.money;
         User.money = a + 50; Engine.Run(2f);
@@ -148,7 +148,7 @@ public class UiTests : GameTest
     }
 
     [Fact]
-    public void U7_TipTextRotatesAndFadesIn()
+    public void TipTextRotatesAndFadesIn()
     {
         var t = Add<Text>("Tip"); var c = t.gameObject.AddComponent<ChangeText>(); c.strs = new[] { "a", "b", "c" };
         Engine.Step(); int i = Array.IndexOf(c.strs, t.text);
@@ -166,7 +166,7 @@ public class UiTests : GameTest
     static string Shown(FrameImageAnimation a) => string.Concat(a.frames.ConvertAll(f => f.localScale.x.ToString()));
 
     [Fact]
-    public void U8_FramesShowOneAtATime()
+    public void FramesShowOneAtATime()
     {
         var a = Frames(3); Engine.Step();
         Assert.Equal("100", Shown(a));
@@ -175,7 +175,7 @@ public class UiTests : GameTest
     }
 
     [Fact]
-    public void U8_NoFramesDisables_RealTimeRunsWhilePaused_BadIndexHidesAll()
+    public void NoFramesDisables_RealTimeRunsWhilePaused_BadIndexHidesAll()
     {
         var none = Frames(0); var game = Frames(2); var real = Frames(2); real.ignoreTimeScale = true;
         Engine.Step(); Time.timeScale = 0; Engine.Run(0.1f);
@@ -184,7 +184,7 @@ public class UiTests : GameTest
     }
 
     [Fact]
-    public void U9_PageDotsMarkCurrentPage()
+    public void PageDotsMarkCurrentPage()
     {
         var sel = Add<PageSelect>("Pages"); sel.maxPage = 3; sel.nowPage = 1;
         var p = Off<PagePoint1>("Dots"); p.selector = sel; p.choosePoint = Sp("on"); p.noChoosePoint = Sp("off"); On(p);
@@ -205,7 +205,7 @@ public class UiTests : GameTest
     static void Flick(SelectType2 s, float dx) { s.OnPointerDown(Ev(dx)); s.OnDrag(Ev(dx)); s.OnEndDrag(Ev(dx)); }
 
     [Fact]
-    public void U10_FlickTurnsPageAndEasesIntoPlace()
+    public void FlickTurnsPageAndEasesIntoPlace()
     {
         var s = Carousel(); s.showPointIndex = 0;
         for (int i = 0; i < 3; i++) { var p = Make("P" + i).AddComponent<RectTransform>(); p.position = new Vector3(100 * i, 0, 0); s.itemTransformTargetPoints.Add(p); }
@@ -220,7 +220,7 @@ public class UiTests : GameTest
     }
 
     [Fact]
-    public void U10_ClampsAtFirstPage_SlowDragKeepsPage_LoopPassesEnd()
+    public void ClampsAtFirstPage_SlowDragKeepsPage_LoopPassesEnd()
     {
         var s = Carousel(); Engine.Step();
         Flick(s, 100); Assert.Equal(0, s.nowPage);
@@ -232,7 +232,7 @@ public class UiTests : GameTest
     }
 
     [Fact]
-    public void U11_BigHandleFollowsAndDrivesScrollbar()
+    public void BigHandleFollowsAndDrivesScrollbar()
     {
         var bar = Add<Scrollbar>("Bar"); var rt = bar.gameObject.AddComponent<RectTransform>(); rt.sizeDelta = new Vector2(300, 20);
         var h = Add<Image>("Handle", Make("Area", rt).transform); bar.handleRect = h.rectTransform; bar.value = 1;
@@ -252,7 +252,7 @@ public class UiTests : GameTest
     static string Order(Transform t) { string s = ""; for (int i = 0; i < t.childCount; i++) s += t.GetChild(i).name; return s; }
 
     [Fact]
-    public void U12_ChildrenDrawnFarthestFirst()
+    public void ChildrenDrawnFarthestFirst()
     {
         var p = Add<ChangeOrderByZ>("Stack");
         foreach (int z in new[] { 1, 5, 3 }) Make("z" + z, p.transform).transform.localPosition = new Vector3(0, 0, z);
@@ -263,7 +263,7 @@ public class UiTests : GameTest
     }
 
     [Fact]
-    public void U13_TrackerFollowsTargetOnChosenAxes()
+    public void TrackerFollowsTargetOnChosenAxes()
     {
         var g = Make("Target").transform; g.position = new Vector3(10, 5, 2); g.rotation = Quaternion.Euler(0, 90, 0);
         var t = Add<TransformTrack>("Follower"); t.Reset(); t.targetTrackPositionTransform = t.targetTrackRotationTransform = g;
@@ -273,7 +273,7 @@ public class UiTests : GameTest
     }
 
     [Fact]
-    public void U13_LocalSpaceEasesAtSlowSpeed()
+    public void LocalSpaceEasesAtSlowSpeed()
     {
         var g = Make("Target", Make("A").transform).transform; g.parent.position = new Vector3(50, 0, 0); g.localPosition = new Vector3(10, 0, 0);
         var t = Add<TransformTrack>("Follower", Make("B").transform); t.Reset();
@@ -283,7 +283,7 @@ public class UiTests : GameTest
     }
 
     [Fact]
-    public void U14_UnlockIconsPopAndSpringBack()
+    public void UnlockIconsPopAndSpringBack()
     {
         var u = Off<UnlockAnimate>("Unlock"); u.list = new Transform[3];
         for (int i = 0; i < 3; i++) { u.list[i] = Make("I" + i).transform; u.list[i].localScale = Vector3.one * 2; }
@@ -300,7 +300,7 @@ public class UiTests : GameTest
     }
 
     [Fact]
-    public void U15_PinFollowsMatchingMinimapIcon()
+    public void PinFollowsMatchingMinimapIcon()
     {
         Add<MiniMap>("Map"); var a = Point("TargetA", new Vector3(50, 60, 0)); Point("TargetB", Vector3.one);
         var pin = Off<MiniMapPointTrack>("Pin"); pin.keyWord = "A"; pin.targetMapType = MiniMapPoint.MiniPointType.Target; pin.alwayTrack = true;
@@ -312,7 +312,7 @@ public class UiTests : GameTest
     }
 
     [Fact]
-    public void U15_MissingMapOrPartsDoNothing()
+    public void MissingMapOrPartsDoNothing()
     {
         var pin = Add<MiniMapPointTrack>("Pin"); pin.transform.position = new Vector3(1, 2, 3);
         var tab = Add<ThreeStateButton>("Tab"); tab.selectedObj = Make("Sel");
@@ -322,7 +322,7 @@ public class UiTests : GameTest
     }
 
     [Fact]
-    public void U16_OutlinesAddCopiesInEffectColour()
+    public void OutlinesAddCopiesInEffectColour()
     {
         var t = Add<Text>("Label"); t.text = "A"; t.resizeTextForBestFit = true; t.resizeTextMaxSize = 41; t.cachedTextGenerator.fontSizeUsedForBestFit = 20;
         var o = t.gameObject.AddComponent<BestFitOutline>(); o.effectDistance = new Vector2(2, 2); o.effectColor = Color.red;
@@ -337,7 +337,7 @@ public class UiTests : GameTest
     }
 
     [Fact]
-    public void U17_SkyboxSpinsOnRealTimeAndIsRestored()
+    public void SkyboxSpinsOnRealTimeAndIsRestored()
     {
         var m = new Material(); m.SetFloat("_Rotation", 30);
         var s = Off<SkyBoxRotation>("Sky"); s.skyBoxMaterial = m; On(s);
@@ -349,7 +349,7 @@ public class UiTests : GameTest
     }
 
     [Fact]
-    public void U18_DoorCyclesRedGreenYellow()
+    public void DoorCyclesRedGreenYellow()
     {
         var r = Add<MeshRenderer>("Door"); r.gameObject.AddComponent<ColorDoor>(); Engine.Step();
         var m = r.material;
@@ -357,14 +357,14 @@ public class UiTests : GameTest
     }
 
     [Fact]
-    public void U19_LightCyclesAndReturns()
+    public void LightCyclesAndReturns()
     {
         var l = Add<Light>("Lamp"); l.gameObject.AddComponent<LightChange>(); Engine.Step();
         foreach (var c in new[] { Color.red, Color.green, Color.blue, Color.green, Color.red }) { Engine.Run(0.5f); Assert.True(Near(c, l.color)); }
     }
 
     [Fact]
-    public void U20_SignPulsesToHalfWhiteAndBack()
+    public void SignPulsesToHalfWhiteAndBack()
     {
         var p = Add<MeshRenderer>("Sign").gameObject.AddComponent<Pai>(); Engine.Step();
         Engine.Run(0.8f); Assert.True(Near(Color.white * 0.5f, p.mat.color));
@@ -372,7 +372,7 @@ public class UiTests : GameTest
     }
 
     [Fact]
-    public void U21_LampProjectorOnlyWhileVisible()
+    public void LampProjectorOnlyWhileVisible()
     {
         var l = Off<LampCull>("Lamp"); l.light = Add<Projector>("P"); On(l); Engine.Step();
         Assert.False(l.light.enabled);
@@ -381,7 +381,7 @@ public class UiTests : GameTest
     }
 
     [Fact]
-    public void U22_FocusMovesToRayHitAndStaysOnMiss()
+    public void FocusMovesToRayHitAndStaysOnMiss()
     {
         var d = Off<DynamicDOF>("Dof"); d.origin = Make("Eye").transform; d.target = Make("Focus"); On(d);
         var wall = Add<BoxCollider>("Wall"); wall.transform.position = new Vector3(0, 0, 10);
@@ -392,7 +392,7 @@ public class UiTests : GameTest
     }
 
     [Fact]
-    public void U23_ObjectRemovedAfterDelay()
+    public void ObjectRemovedAfterDelay()
     {
         var g = Add<DelayDistroy>("Smoke");
         Engine.Run(9.9f); Assert.True(g != null);
