@@ -29,9 +29,9 @@ public class BackLight : MonoBehaviour {
         sprender.color = currentColor;
         // Only at night is darkAlpha replaced, so daytime keeps the inspector value as the resting
         // brightness.
-        if(Main.Sington().GetUserData().isDayTime == false )
+        if(Main.Singleton().GetUserData().isDayTime == false )
         {
-            darkAlpha = Main.Sington().GetUserData().nightTimeBrakeAlpha;
+            darkAlpha = Main.Singleton().GetUserData().nightTimeBrakeAlpha;
         }
         
 

@@ -6,14 +6,14 @@ using UnityEngine;
 /// </summary>
 public class BusContainer : MonoBehaviour {
 
-	public static BusContainer sington;
+	public static BusContainer singleton;
 
 	public List<NPCPersonControl> inbusPersons = new List<NPCPersonControl>();
 
 	public PeoplePrefabLoader peoplePrefabLoader;
 	// Use this for initialization
 	public void Awake () {
-		sington = this;
+		singleton = this;
 	}
 
 	/// <summary>

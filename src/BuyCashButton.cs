@@ -30,7 +30,7 @@ public class BuyCashButton : ZallalinComponent
     public override void BuySucceeded()
     {
         // Coins are added before ad removal, for every successful purchase.
-        Main.Sington().GetUserData().money += AddCoin;
+        Main.Singleton().GetUserData().money += AddCoin;
         Debug.Log("BuyOK");
         if (removeAd)
         {

@@ -90,10 +90,10 @@ public class CarItemsView : EnhancedScrollerCellView
     void BuyYes()
     {
         //花了錢解鎖
-        if (Main.Sington().GetUserData().money >= _data.money)
+        if (Main.Singleton().GetUserData().money >= _data.money)
         {
             // Cash is deducted only when it covers the full price, and an equal amount is enough.
-            Main.Sington().GetUserData().money -= _data.money;
+            Main.Singleton().GetUserData().money -= _data.money;
             _data.isunlcok = true;
             SetLock(false);
             ChangeData();

@@ -5,13 +5,13 @@ using ZenmerexGames.Rateme;
 
 /// <summary>
 /// The rule of a level scene: level timer, thief counts, win and loss, and the result. single and
-/// instanse are the same live instance, set in Awake. userCar must be set in the scene before the
+/// instance are the same live instance, set in Awake. userCar must be set in the scene before the
 /// other scripts' Start.
 /// </summary>
 public class CarParkGameRule : MonoBehaviour
 {
     public static CarParkGameRule single;
-    public static CarParkGameRule instanse;
+    public static CarParkGameRule instance;
 
     public RCCCarControllerV2 userCar;
     public NPCCarGuider NPCCar;
@@ -51,7 +51,7 @@ public class CarParkGameRule : MonoBehaviour
     void Awake()
     {
         single = this;
-        instanse = this;
+        instance = this;
         if (userCar == null)
             userCar = FindObjectOfType<RCCCarControllerV2>();
         if (ingameMission == null)
@@ -59,10 +59,10 @@ public class CarParkGameRule : MonoBehaviour
         if (followCamera == null)
             followCamera = FindObjectOfType<CarFollowCamera>();
 
-        level = Main.Sington().GetUserData().nowlevel;
+        level = Main.Singleton().GetUserData().nowlevel;
         if (HasLevelData(level))
         {
-            GDELevelDataData data = Main.Sington().GetNowLevelData(level);
+            GDELevelDataData data = Main.Singleton().GetNowLevelData(level);
             time = data.Time;
             ThiefNum = data.thief;
         }
@@ -191,37 +191,37 @@ public class CarParkGameRule : MonoBehaviour
         if (userCar != null)
             userCar.canControl = false;
 
-        bool freeMode = ModeInfo.GetSington().IsInFreeMode();
+        bool freeMode = ModeInfo.GetSingleton().IsInFreeMode();
         if (freeMode)
             iswin = time > 0;
         if (!iswin)
             return;
 
-        GDEUserDataData userData = Main.Sington().GetUserData();
+        GDEUserDataData userData = Main.Singleton().GetUserData();
         userData.money += freeModeCashReward_Total;
         if (freeMode)
             return;
 
         if (HasLevelData(level))
         {
-            GDELevelDataData data = Main.Sington().GetNowLevelData(level);
+            GDELevelDataData data = Main.Singleton().GetNowLevelData(level);
             int stars = time >= data.g3st ? 3 : time >= data.g2st ? 2 : time >= data.g1st ? 1 : 0;
             if (stars > data.nowStars)
                 data.nowStars = stars;
             userData.money += data.money;
         }
         if (HasLevelData(level + 1))
-            Main.Sington().GetNowLevelData(level + 1).isunlcok = true;
+            Main.Singleton().GetNowLevelData(level + 1).isunlcok = true;
     }
 
     bool HasLevelData(int levelIndex)
     {
-        return Main.Sington().GetGameDate().ContainsKey("level" + levelIndex);
+        return Main.Singleton().GetGameDate().ContainsKey("level" + levelIndex);
     }
 
     public void OnFreeModeCheckPointEnter()
     {
-        if (ModeInfo.GetSington().IsInFreeMode())
+        if (ModeInfo.GetSingleton().IsInFreeMode())
             freeModeCashReward_Total += freeModeCheckPointCash;
     }
 

@@ -42,7 +42,7 @@ public class Coins : MonoBehaviour
     [ContextMenu("FreashCoins")]
     void FreashCoins()
     {
-        text.text = string.Empty + Main.Sington().GetUserData().money;
+        text.text = string.Empty + Main.Singleton().GetUserData().money;
         if (separatedNumber)
             text.text = ToSeparatedNumber (text.text);
     }

@@ -14,7 +14,7 @@ public class Cover : ZallalinComponent {
         CheckFreeModeIsUnlock();
         // The road prefabs are spawned only while Main reports the first game. OnPlayer clears
         // that flag.
-        if (Main.Sington().isfirstgame)
+        if (Main.Singleton().isfirstgame)
         {
             for (int i = 0; i < roadPrefabs.Length; i++)
             {
@@ -30,7 +30,7 @@ public class Cover : ZallalinComponent {
     /// </summary>
     public void CheckFreeModeIsUnlock()
     {
-        if (!ModeInfo.GetSington().UnlockFreeMode())
+        if (!ModeInfo.GetSingleton().UnlockFreeMode())
         {
             LockFreemodeImage.SetActive(true);
             nomalFreemodeImage.SetActive(false);
@@ -43,7 +43,7 @@ public class Cover : ZallalinComponent {
     }
 
 	void Start () {
-        Main.Sington();
+        Main.Singleton();
 
         UITween.ShowTween("Cover");
 
@@ -123,23 +123,23 @@ public class Cover : ZallalinComponent {
     /// </summary>
     public void OnPlayer()
     {
-        PlayerPrefs.SetInt(ModeInfo.GetSington().IsFreeMode, 0);
+        PlayerPrefs.SetInt(ModeInfo.GetSingleton().IsFreeMode, 0);
 
         // "FristTime" is the stored key as written. Renaming it would replay the first-run path
         // for existing players.
         if (PlayerPrefs.GetInt("FristTime", 0) == 0)
         {
-                Main.Sington().GetUserData().nowlevel = 1;
+                Main.Singleton().GetUserData().nowlevel = 1;
 
                 Loading.LoadScene("ingameDay", "Loading");
 
             PlayerPrefs.SetInt("FristTime", 1);
-            Main.Sington().isfirstgame = false;
+            Main.Singleton().isfirstgame = false;
         }
         else
         {
             Loading.LoadScene("Garage", "Loading");
-            Main.Sington().isfirstgame = false;
+            Main.Singleton().isfirstgame = false;
         }
 
     }
@@ -151,24 +151,24 @@ public class Cover : ZallalinComponent {
     public void OnFreeMode()
     {
 
-        if (ModeInfo.GetSington().UnlockFreeMode())
+        if (ModeInfo.GetSingleton().UnlockFreeMode())
         {
             if (PlayerPrefs.GetInt("FirstFree", 0) == 0)
             {
                 PlayerPrefs.SetInt("FirstFree", 1);
-                Main.Sington().isFirstFree = true;
+                Main.Singleton().isFirstFree = true;
                 Loading.LoadScene("Garage", "Loading");
 
-                PlayerPrefs.SetInt(ModeInfo.GetSington().IsFreeMode, 1);
-                PlayerPrefs.SetInt(ModeInfo.GetSington().HaveEnteredFreeMode, 1);
+                PlayerPrefs.SetInt(ModeInfo.GetSingleton().IsFreeMode, 1);
+                PlayerPrefs.SetInt(ModeInfo.GetSingleton().HaveEnteredFreeMode, 1);
             }
             else
             {
-                Main.Sington().isFirstFree = false;
+                Main.Singleton().isFirstFree = false;
                 Loading.LoadScene("Garage", "Loading");
 
-                PlayerPrefs.SetInt(ModeInfo.GetSington().IsFreeMode, 1);
-                PlayerPrefs.SetInt(ModeInfo.GetSington().HaveEnteredFreeMode, 1);
+                PlayerPrefs.SetInt(ModeInfo.GetSingleton().IsFreeMode, 1);
+                PlayerPrefs.SetInt(ModeInfo.GetSingleton().HaveEnteredFreeMode, 1);
             }
         }
         else
@@ -203,7 +203,7 @@ public class Cover : ZallalinComponent {
     public override void BuySucceeded()
     {
 
-        PlayerPrefs.SetInt(ModeInfo.GetSington().FreeModeIsUnLock, 1);
+        PlayerPrefs.SetInt(ModeInfo.GetSingleton().FreeModeIsUnLock, 1);
         HideFreePanel();
         CheckFreeModeIsUnlock();
         ZallalinSDK.Instance().CloseAdMobeInterstitialAllTheTime();

@@ -15,7 +15,7 @@ public class DayAndNightSelect : MonoBehaviour
     // state in step.
     if (!UITween.GetIsTweening("DayTime"))
     {
-      Main.Sington().GetUserData().isDayTime = !Main.Sington().GetUserData().isDayTime;      
+      Main.Singleton().GetUserData().isDayTime = !Main.Singleton().GetUserData().isDayTime;      
       FreshTime();
     }
   }
@@ -23,7 +23,7 @@ public class DayAndNightSelect : MonoBehaviour
   void FreshTime(bool withoutTween = false)
   {
     
-    if (Main.Sington().GetUserData().isDayTime)
+    if (Main.Singleton().GetUserData().isDayTime)
     {
       if (withoutTween)
         UITween.SetTweenTarget("DayTime");

@@ -6,7 +6,7 @@ public class DistanceScaleInfo : MonoBehaviour {
   public float targetScale = 1f;
   void Start()
   {
-    gameRule = CarParkGameRule.instanse;
+    gameRule = CarParkGameRule.instance;
   }
   void Update () {
     // Acts as a floor: raises distanceScale to targetScale but never lowers it.

@@ -28,7 +28,7 @@ public class DoorTrigger : MonoBehaviour {
       ToggleDoorState(true);
 
       // push 
-      RCCCarControllerV2 userCar = CarParkGameRule.instanse.userCar;
+      RCCCarControllerV2 userCar = CarParkGameRule.instance.userCar;
       // The cap applies only to the player's car, matched by its root transform.
       if (other.transform.root == userCar.transform)
       {

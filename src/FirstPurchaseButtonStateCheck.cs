@@ -59,7 +59,7 @@ public class FirstPurchaseButtonStateCheck : MonoBehaviour
     public GameDataEditor.GDESceneDataData GetMapData(int number)
     {
         List<GameDataEditor.GDESceneDataData> templist = new List<GameDataEditor.GDESceneDataData>();
-        List<string> keys = Main.Sington().GetKeysBySchema("SceneData");
+        List<string> keys = Main.Singleton().GetKeysBySchema("SceneData");
         for (int i = 0; i < keys.Count; i++)
         {
             GameDataEditor.GDESceneDataData _data;

@@ -30,7 +30,7 @@ public class FirstPurchaseControl : MonoBehaviour
     public void CashReward(int number)
     {
         // Adds the amount to the player's cash with no upper limit.
-        Main.Sington().GetUserData().money += number;
+        Main.Singleton().GetUserData().money += number;
     }
     public void CarReward(int number)
     {
@@ -45,7 +45,7 @@ public class FirstPurchaseControl : MonoBehaviour
         else
         {
             List<GameDataEditor.GDECarData> templist = new List<GameDataEditor.GDECarData>();
-            List<string> keys = Main.Sington().GetKeysBySchema("Car");
+            List<string> keys = Main.Singleton().GetKeysBySchema("Car");
             for (int i = 0; i < keys.Count; i++)
             {
                 GameDataEditor.GDECarData _data;
@@ -58,7 +58,7 @@ public class FirstPurchaseControl : MonoBehaviour
     public void MapReward(int number)
     {
         List<GameDataEditor.GDESceneDataData> templist = new List<GameDataEditor.GDESceneDataData>();
-        List<string> keys = Main.Sington().GetKeysBySchema("SceneData");
+        List<string> keys = Main.Singleton().GetKeysBySchema("SceneData");
         for (int i = 0; i < keys.Count; i++)
         {
             GameDataEditor.GDESceneDataData _data;

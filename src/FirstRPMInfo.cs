@@ -20,9 +20,9 @@ public class FirstRPMInfo : MonoBehaviour
         // max of 7000 and a percent of 0.5 cap it at 3500.
         if (userCar.motorInput < -0.05)
         {
-            if (userCar.EngineRPM > userCar.maxEngineRPM * CarParkGameRule.instanse.backwardEngineRpmPercent)
+            if (userCar.EngineRPM > userCar.maxEngineRPM * CarParkGameRule.instance.backwardEngineRpmPercent)
             {
-                engineRmpSlot.FreshInfo(userCar.maxEngineRPM * CarParkGameRule.instanse.backwardEngineRpmPercent);
+                engineRmpSlot.FreshInfo(userCar.maxEngineRPM * CarParkGameRule.instance.backwardEngineRpmPercent);
             }
             else
             {

@@ -15,7 +15,7 @@ public class FreeModeLockInfo : MonoBehaviour
     {
         // When unlocked, the lock objects are hidden and the tip shows only if ShowCanPlayFreeMode
         // allows it. When locked, the tip is hidden and the star counts are filled in.
-        if (ModeInfo.GetSington().UnlockFreeMode())
+        if (ModeInfo.GetSingleton().UnlockFreeMode())
         {
             if (freeModeObj.Length>0)
             {
@@ -25,7 +25,7 @@ public class FreeModeLockInfo : MonoBehaviour
                 }
                
             }
-            if (ModeInfo.GetSington().ShowCanPlayFreeMode())
+            if (ModeInfo.GetSingleton().ShowCanPlayFreeMode())
             {
                 // The tip is optional and null-checked. The arrays are not null-checked, but empty
                 // arrays are fine.
@@ -55,8 +55,8 @@ public class FreeModeLockInfo : MonoBehaviour
     }
     public void SetStarNumberShow()
     {
-        int destNumber = Main.Sington().GetUserData().FreeModeUnockStarNumber;
-        int nowNumber = ModeInfo.GetSington().NowStarNumber();
+        int destNumber = Main.Singleton().GetUserData().FreeModeUnockStarNumber;
+        int nowNumber = ModeInfo.GetSingleton().NowStarNumber();
         for (int i = 0; i < destStarNumber.Length; i++)
         {
             destStarNumber[i].text = destNumber.ToString();

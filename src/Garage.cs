@@ -41,7 +41,7 @@ public class Garage : ZallalinComponent
     /// </summary>
     public void Awake()
     {
-        List<string> keys = Main.Sington().GetKeysBySchema("Car");
+        List<string> keys = Main.Singleton().GetKeysBySchema("Car");
         for (int i = 0; i < keys.Count; i++)
         {
             GameDataEditor.GDECarData car;
@@ -54,7 +54,7 @@ public class Garage : ZallalinComponent
             carShow.transform.SetParent(busSpace, false);
             
             carShows.Add(carShow);
-            if (cars[i].Key == Main.Sington().GetUserData().nowcar)
+            if (cars[i].Key == Main.Singleton().GetUserData().nowcar)
                 nowCar = i;
         }
     }
@@ -207,18 +207,18 @@ public class Garage : ZallalinComponent
 
     public void Play()
     {  
-        if (!ModeInfo.GetSington().IsInFreeMode())
+        if (!ModeInfo.GetSingleton().IsInFreeMode())
         {
 
             CheckCarSurface();
-            Main.Sington().GetUserData().nowcar = GetNowCar().Key;
+            Main.Singleton().GetUserData().nowcar = GetNowCar().Key;
             LevelAndScenePanelControl.instance.Show();
         }
         else
         {
             CheckCarSurface();
-            Main.Sington().GetUserData().nowcar = GetNowCar().Key;
-            Main.Sington().GetUserData().nowlevel = 2;
+            Main.Singleton().GetUserData().nowcar = GetNowCar().Key;
+            Main.Singleton().GetUserData().nowlevel = 2;
             Loading.LoadScene("ingameDay", "Loading");
         }
     }
@@ -390,9 +390,9 @@ public class Garage : ZallalinComponent
     /// </summary>
     public void OnClickUpdate()
     {
-        if (Main.Sington().GetUserData().money >= cars[nowCar].upDateMoney)
+        if (Main.Singleton().GetUserData().money >= cars[nowCar].upDateMoney)
         {
-            Main.Sington().GetUserData().money-=cars[nowCar].upDateMoney;
+            Main.Singleton().GetUserData().money-=cars[nowCar].upDateMoney;
             cars[nowCar].nowLevel++;
             FreashPage(); 
             MasterAudio.PlaySound("upgrade");
@@ -407,9 +407,9 @@ public class Garage : ZallalinComponent
 
     void UpgradeYes()
     {
-        if (Main.Sington().GetUserData().money >= cars[nowCar].upDateMoney)
+        if (Main.Singleton().GetUserData().money >= cars[nowCar].upDateMoney)
         {
-            Main.Sington().GetUserData().money -= cars[nowCar].upDateMoney;
+            Main.Singleton().GetUserData().money -= cars[nowCar].upDateMoney;
             cars[nowCar].nowLevel++;
             FreashPage();
             MasterAudio.PlaySound("upgrade");
@@ -424,9 +424,9 @@ public class Garage : ZallalinComponent
 
     public void BuyCar()
     {
-        if (Main.Sington().GetUserData().money >= cars[nowCar].money)
+        if (Main.Singleton().GetUserData().money >= cars[nowCar].money)
         {
-            Main.Sington().GetUserData().money -= cars[nowCar].money;
+            Main.Singleton().GetUserData().money -= cars[nowCar].money;
             cars[nowCar].isunlcok = true;
             FreashPage();
             MasterAudio.PlaySound("Buy");
@@ -439,9 +439,9 @@ public class Garage : ZallalinComponent
 
     void BuyCarYes()
     {
-        if (Main.Sington().GetUserData().money >= cars[nowCar].money)
+        if (Main.Singleton().GetUserData().money >= cars[nowCar].money)
         {
-            Main.Sington().GetUserData().money -= cars[nowCar].money;
+            Main.Singleton().GetUserData().money -= cars[nowCar].money;
             cars[nowCar].isunlcok = true;
             FreashPage();
             MasterAudio.PlaySound("Buy");

@@ -31,7 +31,7 @@ public class GetOnBusNode : MissionNode
 	{
 		base.MissionStart();
 		CarParkGameRule.single.ingameMission.mainTarget.Add(transform);
-		peoplePrefabLoader = BusContainer.sington.peoplePrefabLoader;
+		peoplePrefabLoader = BusContainer.singleton.peoplePrefabLoader;
 		CreatePeople();
 		parkArea.gameObject.SetActive(true);
 	}
@@ -74,7 +74,7 @@ public class GetOnBusNode : MissionNode
 	private void NextPeople()
 	{
 		
-		BusContainer.sington.inbusPersons.Add(getInList[nowindex]);
+		BusContainer.singleton.inbusPersons.Add(getInList[nowindex]);
 		// Index is copied so the callback boards that person, not whatever nowindex holds
 		// later.
 		var lastIndex = nowindex;

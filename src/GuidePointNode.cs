@@ -57,7 +57,7 @@ public class GuidePointNode : MissionNode
             CarParkGameRule.single.ingameMission.mainTarget.Remove(transform);
         // In free mode each reached checkpoint is counted, and the player car's current position
         // and rotation are saved.
-        if (ModeInfo.GetSington().IsInFreeMode())
+        if (ModeInfo.GetSingleton().IsInFreeMode())
         {
             CarParkGameRule.single.freeModeCheckPointNumber++;
             CarParkGameRule.single.StorePosition(CarParkGameRule.single.userCar.transform.position, CarParkGameRule.single.userCar.transform.eulerAngles);

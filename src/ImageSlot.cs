@@ -43,7 +43,7 @@ public class ImageSlot : MonoBehaviour
 		/// </summary>
 		private void Start ()
 		{
-				if (Main.Sington ().GetUserData ().nowlevel != 2) {
+				if (Main.Singleton ().GetUserData ().nowlevel != 2) {
 						warningTimeLeft = 0.2f;
 				}
 		}

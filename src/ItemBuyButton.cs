@@ -108,9 +108,9 @@ public class ItemBuyButton : MonoBehaviour {
 	void BuyYes()
 	{
 		// Coins are checked before subtracting, so the balance never goes below zero here.
-		if (Main.Sington().GetUserData().money >= data.money)
+		if (Main.Singleton().GetUserData().money >= data.money)
 		{
-				Main.Sington().GetUserData().money -= data.money;
+				Main.Singleton().GetUserData().money -= data.money;
 				// Unlock comes before ChangeData so listeners see the item as owned.
 				data.isunlcok = true;
 				SetUnLock();

@@ -58,7 +58,7 @@ public class LevelIcon : MonoBehaviour {
 		if (!islock)
 		{
 			// The chosen level is stored before loading so the game scene can read it.
-			Main.Sington().GetUserData().nowlevel = level;
+			Main.Singleton().GetUserData().nowlevel = level;
 			Loading.LoadScene("ingameDay","Loading");
 		}
 	}

@@ -10,14 +10,14 @@ public class LevelSelect : MonoBehaviour {
 	void Start () 
 	{
 		//decide the level list
-		List<string> levelKeys = Main.Sington().GetKeysBySchema("LevelData");
+		List<string> levelKeys = Main.Singleton().GetKeysBySchema("LevelData");
 
 		List<GameObject> icons = maker.MakeList(levelKeys.Count);
 
 		for (int i = 0 ; i < icons.Count ; i ++)
 		{
 			GDELevelDataData levelData;
-			Main.Sington().GetGameDate().TryGetCustom(levelKeys[i], out levelData);
+			Main.Singleton().GetGameDate().TryGetCustom(levelKeys[i], out levelData);
 
 			// Drops the first five characters of the key and parses the rest, so keys need a
 			// five-character prefix followed by a number.

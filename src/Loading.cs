@@ -38,7 +38,7 @@ public class Loading : MonoBehaviour
     {
         // Free mode entering ingameDay first shows the last tip. ChangeText later picks from
         // indices 0 to 2, so the list needs at least three entries.
-        if (ModeInfo.GetSington().IsInFreeMode() && loadName == "ingameDay")
+        if (ModeInfo.GetSingleton().IsInFreeMode() && loadName == "ingameDay")
         {
             freeTips.gameObject.SetActive(true);
             NormalTips.SetActive(false);
@@ -94,7 +94,7 @@ public class Loading : MonoBehaviour
 
         // Free mode's day scene follows the async load; without async loading it takes the timed
         // branch below.
-        if (ModeInfo.GetSington().IsInFreeMode() && loadName == "ingameDay" && isAsync)
+        if (ModeInfo.GetSingleton().IsInFreeMode() && loadName == "ingameDay" && isAsync)
         {
 
             if (async != null)

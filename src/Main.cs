@@ -19,7 +19,7 @@ public class Main : MonoBehaviour
 
 	void Awake()
 	{
-		// Runs on the first Sington call, because AddComponent triggers Awake at once.
+		// Runs on the first Singleton call, because AddComponent triggers Awake at once.
 		GDEDataManager.Init("gde_data");
 	}
 
@@ -68,7 +68,7 @@ public class Main : MonoBehaviour
 		}
 	}
 
-	public static Main Sington()
+	public static Main Singleton()
 	{
 		if (mainSingleton == null)
 		{

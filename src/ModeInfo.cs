@@ -15,7 +15,7 @@ public class ModeInfo
     public readonly string HaveEnteredFreeMode = "HaveEnteredFreeMode";
     public readonly string FreeModeIsUnLock = "FreeModeIsUnLock";
 
-    public static ModeInfo GetSington()
+    public static ModeInfo GetSingleton()
     {
         if (singleton == null)
             singleton = new ModeInfo();
@@ -30,7 +30,7 @@ public class ModeInfo
     public bool UnlockFreeMode()
     {
         return PlayerPrefs.GetInt(FreeModeIsUnLock, 0) == 1
-            || NowStarNumber() >= Main.Sington().GetUserData().FreeModeUnockStarNumber;
+            || NowStarNumber() >= Main.Singleton().GetUserData().FreeModeUnockStarNumber;
     }
 
     /// <summary>True while free mode is open but has never been entered.</summary>
@@ -42,12 +42,12 @@ public class ModeInfo
     /// <summary>Stars earned over all levels.</summary>
     public int NowStarNumber()
     {
-        List<string> keys = Main.Sington().GetKeysBySchema("LevelData");
+        List<string> keys = Main.Singleton().GetKeysBySchema("LevelData");
         int stars = 0;
         for (int i = 0; i < keys.Count; i++)
         {
             GDELevelDataData level;
-            Main.Sington().GetGameDate().TryGetCustom(keys[i], out level);
+            Main.Singleton().GetGameDate().TryGetCustom(keys[i], out level);
             stars += level.nowStars;
         }
         return stars;

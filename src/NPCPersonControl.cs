@@ -199,7 +199,7 @@ public class NPCPersonControl : MonoBehaviour {
     [ContextMenu("SetTOGround")]
     public void SetTOGround()
     {
-        SetToGroundPosiiton(this.gameObject, upOffset);
+        SetToGroundPosition(this.gameObject, upOffset);
     }
 
     public float upOffset = 0.05f;
@@ -209,7 +209,7 @@ public class NPCPersonControl : MonoBehaviour {
     public LayerMask groundLayer;
 
     public int groundDetectOffset = 1;
-    private void SetToGroundPosiiton(GameObject targetObject,float targetUpOffset)
+    private void SetToGroundPosition(GameObject targetObject,float targetUpOffset)
     {
         // The object is disabled during the move, which also stops a CharacterController from
         // undoing the change.

@@ -22,7 +22,7 @@ public class NightPointLightChecker : MonoBehaviour
 		{
 				if (targetLight != null) {
 						// The light is on only at night.
-						if (Main.Sington ().GetUserData ().isDayTime) {
+						if (Main.Singleton ().GetUserData ().isDayTime) {
 								targetLight.enabled = false;
 						} else {
 								targetLight.enabled = true;

@@ -42,7 +42,7 @@ public class PartyBus : MonoBehaviour {
 			return;
 
 		GDECarData data;
-		Main.Sington().GetGameDate().TryGetCustom(CarName,out data);
+		Main.Singleton().GetGameDate().TryGetCustom(CarName,out data);
 		
 		
 		if (data != null)
@@ -76,7 +76,7 @@ public class PartyBus : MonoBehaviour {
 			return;
 		
 		GDECarData data;
-		Main.Sington().GetGameDate().TryGetCustom(CarName,out data);
+		Main.Singleton().GetGameDate().TryGetCustom(CarName,out data);
 		
 		
 		if (data != null)
@@ -103,7 +103,7 @@ public class PartyBus : MonoBehaviour {
 			return;
 		
 		GDECarData data;
-		Main.Sington().GetGameDate().TryGetCustom(CarName,out data);
+		Main.Singleton().GetGameDate().TryGetCustom(CarName,out data);
 		
 		
 		if (data != null)

@@ -46,9 +46,9 @@ public class SaveMePanel : MonoBehaviour
 
     public void OnCashBuy()
     {
-        if (Main.Sington().GetUserData().money >= coinPrice)
+        if (Main.Singleton().GetUserData().money >= coinPrice)
         {
-            Main.Sington().GetUserData().money -= coinPrice;
+            Main.Singleton().GetUserData().money -= coinPrice;
             SucceedSaveMe();
         }
         else

@@ -8,7 +8,7 @@ public static class SceneChanger
     {
         get
         {
-            string scene = Main.Sington().GetUserData().nowScene;
+            string scene = Main.Singleton().GetUserData().nowScene;
             int number;
             if (scene != null && scene.StartsWith("scene") && int.TryParse(scene.Substring(5), out number) && number >= 1 && number <= 4)
                 return number - 1;
@@ -16,7 +16,7 @@ public static class SceneChanger
         }
         set
         {
-            Main.Sington().GetUserData().nowScene = "scene" + (value + 1);
+            Main.Singleton().GetUserData().nowScene = "scene" + (value + 1);
         }
     }
 }

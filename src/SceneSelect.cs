@@ -24,7 +24,7 @@ public class SceneSelect : MonoBehaviour
 
     public void FreshScene()
     {
-        List<string> keys = Main.Sington().GetKeysBySchema("SceneData");
+        List<string> keys = Main.Singleton().GetKeysBySchema("SceneData");
         for (int i = 0; i < keys.Count && i < sceneLocks.Length; i++)
         {
             if (sceneLocks[i] != null)
@@ -35,7 +35,7 @@ public class SceneSelect : MonoBehaviour
     /// <summary>Map button: an unlocked map becomes the chosen one; a locked one does nothing.</summary>
     public void ChooseScene(int number)
     {
-        List<string> keys = Main.Sington().GetKeysBySchema("SceneData");
+        List<string> keys = Main.Singleton().GetKeysBySchema("SceneData");
         if (number >= 0 && number < keys.Count && IsUnlocked(keys[number]))
             SceneChanger.index = number;
     }
@@ -43,7 +43,7 @@ public class SceneSelect : MonoBehaviour
     static bool IsUnlocked(string key)
     {
         GDESceneDataData scene;
-        Main.Sington().GetGameDate().TryGetCustom(key, out scene);
+        Main.Singleton().GetGameDate().TryGetCustom(key, out scene);
         return scene.isunlcok;
     }
 }

@@ -111,7 +111,7 @@ public class SetCarPositionNode : MissionNode {
         base.MissionComplete();
         // In free mode the user car pose is stored on completion, so userCar must exist here even
         // in the NPC case.
-        if (ModeInfo.GetSington().IsInFreeMode())
+        if (ModeInfo.GetSingleton().IsInFreeMode())
         {
             CarParkGameRule.single.StorePosition(CarParkGameRule.single.userCar.transform.position,CarParkGameRule.single.userCar.transform.eulerAngles);
         }

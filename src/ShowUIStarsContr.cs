@@ -25,11 +25,11 @@ public class ShowUIStarsContr : MonoBehaviour
     public void Start()
     {
         // totalTime comes from the level data and scales the star positions in FreshStar.
-        totalTime = Main.Sington().GetNowLevelData(carParkGameRule.level).Time;
-        StarText.text = Main.Sington().GetNowLevelData(carParkGameRule.level).g3st + "";
-        print("g3st  " + Main.Sington().GetNowLevelData(carParkGameRule.level).g3st);
+        totalTime = Main.Singleton().GetNowLevelData(carParkGameRule.level).Time;
+        StarText.text = Main.Singleton().GetNowLevelData(carParkGameRule.level).g3st + "";
+        print("g3st  " + Main.Singleton().GetNowLevelData(carParkGameRule.level).g3st);
         // Shows the three-star limit as mm:ss, replacing the raw number set above.
-        _FreashTime(Main.Sington().GetNowLevelData(carParkGameRule.level).g3st, StarText);
+        _FreashTime(Main.Singleton().GetNowLevelData(carParkGameRule.level).g3st, StarText);
         StartCoroutine("DOUpdate");
     }
 
@@ -38,9 +38,9 @@ public class ShowUIStarsContr : MonoBehaviour
     {
         // Offset is limit / totalTime times the bar width; a limit of 60 of 120 with start x 400
         // and end x 0 gives 200.
-        float g3st = (Main.Sington().GetNowLevelData(carParkGameRule.level).g3st / totalTime) * (startPoint.anchoredPosition.x - endPoint.anchoredPosition.x);
-        float g2st = (Main.Sington().GetNowLevelData(carParkGameRule.level).g2st / totalTime) * (startPoint.anchoredPosition.x - endPoint.anchoredPosition.x);
-        float g1st = (Main.Sington().GetNowLevelData(carParkGameRule.level).g1st / totalTime) * (startPoint.anchoredPosition.x - endPoint.anchoredPosition.x);
+        float g3st = (Main.Singleton().GetNowLevelData(carParkGameRule.level).g3st / totalTime) * (startPoint.anchoredPosition.x - endPoint.anchoredPosition.x);
+        float g2st = (Main.Singleton().GetNowLevelData(carParkGameRule.level).g2st / totalTime) * (startPoint.anchoredPosition.x - endPoint.anchoredPosition.x);
+        float g1st = (Main.Singleton().GetNowLevelData(carParkGameRule.level).g1st / totalTime) * (startPoint.anchoredPosition.x - endPoint.anchoredPosition.x);
         Stars[0].rectTransform.anchoredPosition = new Vector3(g1st, Stars[0].rectTransform.anchoredPosition.y);
         Stars[1].rectTransform.anchoredPosition = new Vector3(g2st, Stars[1].rectTransform.anchoredPosition.y);
         Stars[2].rectTransform.anchoredPosition = new Vector3(g3st, Stars[2].rectTransform.anchoredPosition.y);
@@ -62,23 +62,23 @@ public class ShowUIStarsContr : MonoBehaviour
         // Once time drops below a star's limit, the label moves to the next lower limit and that
         // star's tween plays. The flags let each tween fire once, and several can fire in one
         // tick.
-        if (carParkGameRule.time < Main.Sington().GetNowLevelData(carParkGameRule.level).g3st
+        if (carParkGameRule.time < Main.Singleton().GetNowLevelData(carParkGameRule.level).g3st
             &&showStarFlag[2])
         {
-            _FreashTime(Main.Sington().GetNowLevelData(carParkGameRule.level).g2st, StarText);
+            _FreashTime(Main.Singleton().GetNowLevelData(carParkGameRule.level).g2st, StarText);
             UITween.ShowTween("ShowStar3");
             showStarFlag[2] = false;
         }
 
-        if (carParkGameRule.time < Main.Sington().GetNowLevelData(carParkGameRule.level).g2st
+        if (carParkGameRule.time < Main.Singleton().GetNowLevelData(carParkGameRule.level).g2st
            && showStarFlag[1])
         {
-            _FreashTime(Main.Sington().GetNowLevelData(carParkGameRule.level).g1st, StarText);
+            _FreashTime(Main.Singleton().GetNowLevelData(carParkGameRule.level).g1st, StarText);
             UITween.ShowTween("ShowStar2");
             showStarFlag[1] = false;
         }
 
-        if (carParkGameRule.time < Main.Sington().GetNowLevelData(carParkGameRule.level).g1st
+        if (carParkGameRule.time < Main.Singleton().GetNowLevelData(carParkGameRule.level).g1st
          && showStarFlag[0])
         {
             UITween.ShowTween("ShowStar1");

@@ -17,7 +17,7 @@ public class SpecialOffer : ZallalinComponent
 
     public override void BuySucceeded()
     {
-        Main.Sington().GetUserData().money += AddCoin;
+        Main.Singleton().GetUserData().money += AddCoin;
         Debug.Log("BuyOK");
         if(removeAd)
         {

@@ -16,7 +16,7 @@ public class SpecialOfferButton : ZallalinComponent
 
     public override void BuySucceeded()
     {
-        Main.Sington().GetUserData().money += AddCoin;
+        Main.Singleton().GetUserData().money += AddCoin;
         Debug.Log("BuyOK");
 
         // Ad removal is permanent for both interstitial and banner ads.

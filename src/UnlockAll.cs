@@ -15,10 +15,10 @@ public class UnlockAll : MonoBehaviour {
 	}
 
 	static void UNlockAllData() {
-		Main.Sington( ).GetUserData().money = 999999999;
+		Main.Singleton( ).GetUserData().money = 999999999;
 
 		for( int i = 1 ; i <= 40 ; i++ ) {
-			Main.Sington( ).GetNowLevelData( i ).isunlcok = true;
+			Main.Singleton( ).GetNowLevelData( i ).isunlcok = true;
 		}
 	}
 	

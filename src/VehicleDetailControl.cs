@@ -54,7 +54,7 @@ public class VehicleDetailControl : MonoBehaviour {
         get {
             if( nowCarIndex == -1 ) {
                 // int.Parse throws if the text after the first three characters is not a number.
-                nowCarIndex = int.Parse( Main.Sington().GetUserData().nowcar.Substring( 3 ) ) - 1;
+                nowCarIndex = int.Parse( Main.Singleton().GetUserData().nowcar.Substring( 3 ) ) - 1;
             }
 
             if( carHorns.Length > 0 ) {
@@ -78,12 +78,12 @@ public class VehicleDetailControl : MonoBehaviour {
         currentHeadLightState = targetLightState;
         currentWarningFlag = targetFlag;
 
-        userCar = CarParkGameRule.instanse.userCar;
+        userCar = CarParkGameRule.instance.userCar;
 
         speedSlot.Init( speedSlot.maxSlot , userCar.maxspeed );
         engineRmpSlot.Init( engineRmpSlot.maxSlot , userCar.maxEngineRPM );
 
-        userData = Main.Sington( ).GetUserData( );
+        userData = Main.Singleton( ).GetUserData( );
 
         if( userData.isDayTime ) {
 
@@ -128,8 +128,8 @@ public class VehicleDetailControl : MonoBehaviour {
         // While reversing, the RPM display is capped at maxEngineRPM times
         // backwardEngineRpmPercent. For example, 6000 times 0.5 gives a cap of 3000.
         if ( userCar.motorInput < -0.05) {
-            if( userCar.EngineRPM > userCar.maxEngineRPM * CarParkGameRule.instanse.backwardEngineRpmPercent ) {
-                engineRmpSlot.FreshInfo( userCar.maxEngineRPM * CarParkGameRule.instanse.backwardEngineRpmPercent );
+            if( userCar.EngineRPM > userCar.maxEngineRPM * CarParkGameRule.instance.backwardEngineRpmPercent ) {
+                engineRmpSlot.FreshInfo( userCar.maxEngineRPM * CarParkGameRule.instance.backwardEngineRpmPercent );
             } else {
                 engineRmpSlot.FreshInfo( userCar.EngineRPM );
             }
@@ -173,7 +173,7 @@ public class VehicleDetailControl : MonoBehaviour {
         if( turnWarningAudioSource != null ) {
 
             // Silences the turn-signal sound once the level is won.
-            if( CarParkGameRule.instanse.iswin  && turnWarningAudioSource.isPlaying ) {
+            if( CarParkGameRule.instance.iswin  && turnWarningAudioSource.isPlaying ) {
 
                 turnWarningAudioSource.loop = false;
                 turnWarningAudioSource.Stop( );

@@ -23,14 +23,14 @@ public class WatchADsToSkipLevel : MonoBehaviour {
 
     public void SuccessSkipLevel()
     {
-        if (Main.Sington().GetUserData().nowlevel + 1 > 40)
+        if (Main.Singleton().GetUserData().nowlevel + 1 > 40)
         {
             Loading.LoadScene("Cover", "Loading");
         }
         else
         {
-            Main.Sington().GetNowLevelData(Main.Sington().GetUserData().nowlevel + 1).isunlcok = true;
-            Main.Sington().GetUserData().nowlevel++;
+            Main.Singleton().GetNowLevelData(Main.Singleton().GetUserData().nowlevel + 1).isunlcok = true;
+            Main.Singleton().GetUserData().nowlevel++;
             // Sets TimeManager.scale to 1 before reloading the current scene with the next level
             // index.
             TimeManager.scale = 1;
@@ -48,7 +48,7 @@ public class WatchADsToSkipLevel : MonoBehaviour {
     {
         // Scale zero hides the button but keeps this object active, so Update still runs every
         // frame. The button shows only while the next level exists and is still locked.
-        if (Main.Sington().GetUserData().nowlevel + 1 > 40 || Main.Sington().GetNowLevelData(Main.Sington().GetUserData().nowlevel + 1).isunlcok)
+        if (Main.Singleton().GetUserData().nowlevel + 1 > 40 || Main.Singleton().GetNowLevelData(Main.Singleton().GetUserData().nowlevel + 1).isunlcok)
         {
             if (transform.localScale != Vector3.zero)
             {

@@ -3,7 +3,7 @@ using UnityEngine.UI;
 using UnityEngine.SceneManagement;
 
 public class WatchAdToUnlockItem : ZallalinComponent {
-	private static WatchAdToUnlockItem sington;
+	private static WatchAdToUnlockItem singleton;
 	public Text info;
 	public Transform body;
 	public GameObject messTarget;
@@ -56,9 +56,9 @@ public class WatchAdToUnlockItem : ZallalinComponent {
 	}
 
 	public static void CloseInfo(){
-		if (sington != null) {
+		if (singleton != null) {
 			// Hides through the UITween on whichever dialog FindObjectOfType returns, not through
-			// sington.
+			// singleton.
 			FindObjectOfType<WatchAdToUnlockItem> ().GetComponent<UITween> ().HideAllThisName ();
 		}
 	}
@@ -66,24 +66,24 @@ public class WatchAdToUnlockItem : ZallalinComponent {
 	public static void AddInfo(GameObject target,string info , string itemtext = "" ,string buyFunction = "" ,string watchadFunction = ""){
 		// Every request recentres the dialog and replaces target and method names, so only the
 		// latest request is answered.
-		if (sington != null) {
+		if (singleton != null) {
 			UITween.ShowTween("WatchAdToUnlockItem");
-			sington.transform.localScale = Vector3.one;
-			sington.GetComponent<RectTransform> ().anchoredPosition = Vector2.zero;
-			sington.itembuyText.text = itemtext ;
-			sington.messTarget = target;
-			sington.buyFunction = buyFunction;
-			sington.watchadFunction = watchadFunction;
+			singleton.transform.localScale = Vector3.one;
+			singleton.GetComponent<RectTransform> ().anchoredPosition = Vector2.zero;
+			singleton.itembuyText.text = itemtext ;
+			singleton.messTarget = target;
+			singleton.buyFunction = buyFunction;
+			singleton.watchadFunction = watchadFunction;
 		} else {
 			// FindObjectOfType skips inactive objects, so the dialog must be active on the first
 			// call.
-			sington = FindObjectOfType<WatchAdToUnlockItem> ().GetComponent<WatchAdToUnlockItem>();
-			sington.transform.localScale = Vector3.one;
-			sington.GetComponent<RectTransform> ().anchoredPosition = Vector2.zero;
-			sington.itembuyText.text = itemtext;
-			sington.messTarget = target;
-			sington.buyFunction = buyFunction;
-			sington.watchadFunction = watchadFunction;
+			singleton = FindObjectOfType<WatchAdToUnlockItem> ().GetComponent<WatchAdToUnlockItem>();
+			singleton.transform.localScale = Vector3.one;
+			singleton.GetComponent<RectTransform> ().anchoredPosition = Vector2.zero;
+			singleton.itembuyText.text = itemtext;
+			singleton.messTarget = target;
+			singleton.buyFunction = buyFunction;
+			singleton.watchadFunction = watchadFunction;
 		}
 	}
 }

@@ -28,7 +28,7 @@ public class moneyShow : NumberShowWithAnim
 	public override IEnumerator DoUpdate()
 	{
 		// Refreshes at once so the amount appears without the first half-second wait.
-		FreashCoins(Main.Sington().GetUserData().money);
+		FreashCoins(Main.Singleton().GetUserData().money);
 		while (true)
 		{
 			if (TimeManager.scale == 0)
@@ -39,7 +39,7 @@ public class moneyShow : NumberShowWithAnim
 			{
 				yield return new WaitForSeconds(.5f);
 			}
-			FreashCoins(Main.Sington().GetUserData().money);
+			FreashCoins(Main.Singleton().GetUserData().money);
 		}
 	}
 }

@@ -183,7 +183,7 @@ public class DrivingTests : GameTest
         Assert.Equal(330f, d.vehicleSteeringWheel.localEulerAngles.z, 1);
         d.OnToggleWarning(1);
         Assert.True(d.turnWarningAudioSource.isPlaying);
-        CarParkGameRule.instanse.iswin = true;
+        CarParkGameRule.instance.iswin = true;
         Engine.Step();
         Assert.False(d.turnWarningAudioSource.isPlaying);
     }

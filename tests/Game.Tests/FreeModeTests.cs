@@ -21,7 +21,7 @@ public class FreeModeTests : GameTest
     [Fact]
     public void LockedShowsStarProgress()
     {
-        Main.Sington().GetNowLevelData(1).nowStars = 3;
+        Main.Singleton().GetNowLevelData(1).nowStars = 3;
         var i = Lock();
         Engine.Step();
         Assert.False(i.tip.activeSelf);

@@ -54,10 +54,10 @@ public abstract class GameTest : IDisposable
     }
 
     /// <summary>The saved player record.</summary>
-    protected static GDEUserDataData User => Main.Sington().GetUserData();
+    protected static GDEUserDataData User => Main.Singleton().GetUserData();
 
     /// <summary>The game data record of the key.</summary>
-    protected static T Rec<T>(string key) where T : IGDEData, new() { T d; Main.Sington().GetGameDate().TryGetCustom(key, out d); return d; }
+    protected static T Rec<T>(string key) where T : IGDEData, new() { T d; Main.Singleton().GetGameDate().TryGetCustom(key, out d); return d; }
 
     /// <summary>A level scene: the player's car "UserCar" and the level rule.</summary>
     protected static RCCCarControllerV2 Level()

@@ -30,7 +30,7 @@ public class LevelTests : GameTest
         return r;
     }
 
-    static GDELevelDataData Lv(int n) => Main.Sington().GetNowLevelData(n);
+    static GDELevelDataData Lv(int n) => Main.Singleton().GetNowLevelData(n);
 
     // A level scene: player car with body and ParkCube, mission list, the rule of level n.
     internal static CarParkGameRule Level(int n = 1)

@@ -82,9 +82,9 @@ public class PassengerTests : GameTest
         Engine.Run(2.1f);
         Assert.False(rule.userCar.canControl || rule.decreaseTime || Tween("OpenBusDoor").isShow);
         Assert.Equal("RecieveGoods", rule.followCamera.nowViewName);
-        Assert.Same(n.getInList[0], BusContainer.sington.inbusPersons[0]);
+        Assert.Same(n.getInList[0], BusContainer.singleton.inbusPersons[0]);
         Engine.Run(6f);
-        Assert.Equal(n.getInList, BusContainer.sington.inbusPersons);
+        Assert.Equal(n.getInList, BusContainer.singleton.inbusPersons);
         Assert.All(n.getInList, p => Assert.False(p.gameObject.activeSelf));
         Assert.All(n.getInList, p => Assert.Equal(-1f, p.transform.position.y, 2));
         Assert.All(n.getInList, p => Assert.Equal("IdleStand", p.animator.currentState));
@@ -99,7 +99,7 @@ public class PassengerTests : GameTest
         n.MissionInit();
         n.MissionStart();
         Engine.Run(8f);
-        Assert.Equal(n.getInList, BusContainer.sington.inbusPersons);
+        Assert.Equal(n.getInList, BusContainer.singleton.inbusPersons);
         Assert.True(CarParkGameRule.single.userCar.canControl && n.nextNodes[0].isActive);
     }
 
@@ -219,7 +219,7 @@ public class PassengerTests : GameTest
     public void BusHandsOutRandomPassenger()
     {
         var bus = Add<BusContainer>("Bus");
-        Assert.Same(bus, BusContainer.sington);
+        Assert.Same(bus, BusContainer.singleton);
         var all = new[] { Person(), Person() };
         bus.inbusPersons.AddRange(all);
         var x = bus.GetRandomInBusPerson();

@@ -47,9 +47,9 @@ public class PurchaseTests : GameTest
         var panel = Tw("FreeModePanel"); Engine.Step();
         c.OnRealMoneyBuy(); Engine.Run(0.5f);
         Assert.Equal("FreeModeKey_6", Sdk.PendingProductId);
-        Assert.True(c.LockFreemodeImage.activeSelf); Assert.False(ModeInfo.GetSington().UnlockFreeMode()); Assert.Equal(1f, Sc(panel));
+        Assert.True(c.LockFreemodeImage.activeSelf); Assert.False(ModeInfo.GetSingleton().UnlockFreeMode()); Assert.Equal(1f, Sc(panel));
         Pay(); Engine.Run(0.5f);
-        Assert.True(ModeInfo.GetSington().UnlockFreeMode()); Assert.Equal(0f, Sc(panel)); Assert.False(AdsOn);
+        Assert.True(ModeInfo.GetSingleton().UnlockFreeMode()); Assert.Equal(0f, Sc(panel)); Assert.False(AdsOn);
         Assert.False(c.LockFreemodeImage.activeSelf); Assert.True(c.nomalFreemodeImage.activeSelf);
     }
 
@@ -164,7 +164,7 @@ public class PurchaseTests : GameTest
 
     static FirstPurchaseButtonStateCheck Entry(Kind k, int n)
     {
-        Main.Sington();
+        Main.Singleton();
         var e = Add<Button>("Entry").gameObject.AddComponent<FirstPurchaseButtonStateCheck>(); e.type = k; e.number = n;
         Make("BuyButton", e.transform); Make("Special", e.transform); return e;
     }
@@ -314,9 +314,9 @@ public class PurchaseTests : GameTest
         Assert.Equal(1f, Sc(w));
         Press(w); Assert.False(Sdk.HasPendingReward);
         Sdk.SetRewardAdReady(true); Press(w);
-        Assert.Equal(1, User.nowlevel); Assert.False(Main.Sington().GetNowLevelData(2).isunlcok);
+        Assert.Equal(1, User.nowlevel); Assert.False(Main.Singleton().GetNowLevelData(2).isunlcok);
         Assert.True(Sdk.EarnPendingReward());
-        Assert.Equal(2, User.nowlevel); Assert.True(Main.Sington().GetNowLevelData(2).isunlcok); Assert.Equal(1f, Time.timeScale);
+        Assert.Equal(2, User.nowlevel); Assert.True(Main.Singleton().GetNowLevelData(2).isunlcok); Assert.Equal(1f, Time.timeScale);
         Assert.Equal("ingameDay", Loading.loadName);
         Engine.Run(1.2f);
         Assert.Equal("Loading", Application.loadedLevelName);
@@ -325,7 +325,7 @@ public class PurchaseTests : GameTest
     [Fact]
     public void HiddenWhenNextOpenOrLast_LastGoesToCover()
     {
-        var w = Skipper(); Main.Sington().GetNowLevelData(2).isunlcok = true; Engine.Step();
+        var w = Skipper(); Main.Singleton().GetNowLevelData(2).isunlcok = true; Engine.Step();
         Assert.Equal(0f, Sc(w));
         User.nowlevel = 39; Engine.Step();
         Assert.Equal(1f, Sc(w));

@@ -7,7 +7,7 @@ using Xunit;
 
 public class StartupAndMenuTests : GameTest
 {
-    static readonly ModeInfo Mi = ModeInfo.GetSington();
+    static readonly ModeInfo Mi = ModeInfo.GetSingleton();
     static string Scene => Application.loadedLevelName;
 
     static void Go(string scene) { Application.LoadLevel(scene); Engine.Step(); }
@@ -70,10 +70,10 @@ public class StartupAndMenuTests : GameTest
     [Fact]
     public void MainIsOnePersistentObjectWithData()
     {
-        var m = Main.Sington();
+        var m = Main.Singleton();
         Assert.Same(m, GameObject.Find("Main").GetComponent<Main>());
         Go("Cover");
-        Assert.Same(m, Main.Sington());
+        Assert.Same(m, Main.Singleton());
         Assert.Equal(8, m.GetKeysBySchema("Car").Count);
     }
 
@@ -81,7 +81,7 @@ public class StartupAndMenuTests : GameTest
     public void ReadsRecordsWithSavedValues()
     {
         PlayerPrefs.SetInt("UserData_money", 55); PlayerPrefs.SetInt("level3_nowStars", 2);
-        var m = Main.Sington();
+        var m = Main.Singleton();
         Assert.Equal(55, m.GetUserData().money); Assert.Equal("car1", m.GetUserData().nowcar);
         var l = m.GetNowLevelData(3);
         Assert.Equal("level3", l.Key); Assert.Equal(2, l.nowStars); Assert.Equal(200, m.GetNowLevelData(2).unlockMoney);
@@ -93,7 +93,7 @@ public class StartupAndMenuTests : GameTest
     [Fact]
     public void MissingRecordOrSchema()
     {
-        var m = Main.Sington();
+        var m = Main.Singleton();
         var l = m.GetNowLevelData(41);
         Assert.Equal("level41", l.Key); Assert.False(l.isunlcok);
         Assert.Null(m.GetKeysBySchema("Nope"));
@@ -104,11 +104,11 @@ public class StartupAndMenuTests : GameTest
     {
         var f = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".json");
         PlayerPrefs.UseFile(f);
-        User.money = 777; Main.Sington().GetNowLevelData(2).isunlcok = true;
+        User.money = 777; Main.Singleton().GetNowLevelData(2).isunlcok = true;
         var c = Rec<GDECarData>("car2"); c.isunlcok = true; c.paint_list.Reverse(); c.Set_paint_list(); c.paint_list[0].isunlcok = true;
         Assert.Equal(777, PlayerPrefs.GetInt("UserData_money"));
         PlayerPrefs.UseFile(f); Engine.Reset();
-        Assert.Equal(777, User.money); Assert.True(Main.Sington().GetNowLevelData(2).isunlcok);
+        Assert.Equal(777, User.money); Assert.True(Main.Singleton().GetNowLevelData(2).isunlcok);
         c = Rec<GDECarData>("car2");
         Assert.True(c.isunlcok); Assert.Equal("car2_Paint5", c.paint_list[0].Key); Assert.True(c.paint_list[0].isunlcok);
         File.Delete(f);
@@ -124,8 +124,8 @@ public class StartupAndMenuTests : GameTest
         Assert.False(c.isunlcok); Assert.Equal(0, c.nowLevel);
         c = Rec<GDECarData>("car2");
         Assert.False(c.isunlcok); Assert.Equal("car2_Paint1", c.paint_list[0].Key);
-        var l = Main.Sington().GetNowLevelData(2); l.isunlcok = true; l.Reset_isunlcok();
-        Assert.False(l.isunlcok); Assert.False(Main.Sington().GetNowLevelData(2).isunlcok);
+        var l = Main.Singleton().GetNowLevelData(2); l.isunlcok = true; l.Reset_isunlcok();
+        Assert.False(l.isunlcok); Assert.False(Main.Singleton().GetNowLevelData(2).isunlcok);
         var it = c.paint_list[1]; it.isunlcok = true; it.money = 1; it.ResetAll();
         Assert.False(it.isunlcok); Assert.Equal(350, it.money); Assert.Equal(350, Rec<GDECarData>("car2").paint_list[1].money);
     }
@@ -203,7 +203,7 @@ public class StartupAndMenuTests : GameTest
         Assert.Equal("Night", MasterAudio.OnlyPlaylistController.PlaylistName);
     }
 
-    static void ExitPrefab() { Resources.Register("ExitGame", Add<ExitGame>("ExitGame").gameObject); Main.Sington(); }
+    static void ExitPrefab() { Resources.Register("ExitGame", Add<ExitGame>("ExitGame").gameObject); Main.Singleton(); }
 
     [Fact]
     public void EscapeOpensExitPrompt()
@@ -290,7 +290,7 @@ public class StartupAndMenuTests : GameTest
         for (int i = 0; i < 99; i++) Esc();
         Assert.Equal(2000, User.money);
         Esc();
-        Assert.Equal(999999999, User.money); Assert.True(Main.Sington().GetNowLevelData(40).isunlcok);
+        Assert.Equal(999999999, User.money); Assert.True(Main.Singleton().GetNowLevelData(40).isunlcok);
         User.money = 5; Esc();
         Assert.Equal(5, User.money);
     }
@@ -308,7 +308,7 @@ public class StartupAndMenuTests : GameTest
     [Fact]
     public void FreeModeUnlockByPurchaseOrStars()
     {
-        Main.Sington().isfirstgame = false; PlayerPrefs.SetInt(Mi.FreeModeIsUnLock, 1);
+        Main.Singleton().isfirstgame = false; PlayerPrefs.SetInt(Mi.FreeModeIsUnLock, 1);
         var c = MakeCover();
         Assert.True(c.nomalFreemodeImage.activeSelf); Assert.False(c.LockFreemodeImage.activeSelf);
         Assert.Null(GameObject.Find("Road(Clone)"));
@@ -353,7 +353,7 @@ public class StartupAndMenuTests : GameTest
         PlayerPrefs.SetInt(Mi.IsFreeMode, 1); User.nowlevel = 7;
         MakeCover().OnPlayer(); Engine.Run(1.1f);
         Assert.Equal("Loading", Scene); Assert.Equal("ingameDay", Loading.loadName); Assert.Equal(1, User.nowlevel);
-        Assert.False(Mi.IsInFreeMode()); Assert.Equal(1, PlayerPrefs.GetInt("FristTime")); Assert.False(Main.Sington().isfirstgame);
+        Assert.False(Mi.IsInFreeMode()); Assert.Equal(1, PlayerPrefs.GetInt("FristTime")); Assert.False(Main.Singleton().isfirstgame);
     }
 
     [Fact]
@@ -361,7 +361,7 @@ public class StartupAndMenuTests : GameTest
     {
         PlayerPrefs.SetInt("FristTime", 1); User.nowlevel = 7;
         MakeCover().OnPlayer();
-        Assert.Equal("Garage", Loading.loadName); Assert.Equal(7, User.nowlevel); Assert.False(Main.Sington().isfirstgame);
+        Assert.Equal("Garage", Loading.loadName); Assert.Equal(7, User.nowlevel); Assert.False(Main.Singleton().isfirstgame);
     }
 
     [Fact]
@@ -371,7 +371,7 @@ public class StartupAndMenuTests : GameTest
         MakeCover().OnFreeMode(); Engine.Run(1.1f);
         Assert.Equal("Loading", Scene); Assert.Equal("Garage", Loading.loadName);
         Assert.True(Mi.IsInFreeMode()); Assert.Equal(1, PlayerPrefs.GetInt(Mi.HaveEnteredFreeMode));
-        Assert.Equal(1, PlayerPrefs.GetInt("FirstFree")); Assert.True(Main.Sington().isFirstFree);
+        Assert.Equal(1, PlayerPrefs.GetInt("FirstFree")); Assert.True(Main.Singleton().isFirstFree);
     }
 
     [Fact]
@@ -379,7 +379,7 @@ public class StartupAndMenuTests : GameTest
     {
         PlayerPrefs.SetInt(Mi.FreeModeIsUnLock, 1); PlayerPrefs.SetInt("FirstFree", 1);
         var c = MakeCover(); c.OnFreeMode();
-        Assert.False(Main.Sington().isFirstFree); Assert.True(Mi.IsInFreeMode());
+        Assert.False(Main.Singleton().isFirstFree); Assert.True(Mi.IsInFreeMode());
         PlayerPrefs.SetInt(Mi.FreeModeIsUnLock, 0); PlayerPrefs.SetInt(Mi.IsFreeMode, 0); Loading.loadName = "x";
         c.OnFreeMode(); Engine.Run(0.5f);
         Assert.Equal(1f, Sc("FreeModePanel")); Assert.Equal("x", Loading.loadName); Assert.False(Mi.IsInFreeMode());
