@@ -67,7 +67,7 @@ namespace UnityEngine
         readonly Dictionary<string, AnimationState> clipStates = new Dictionary<string, AnimationState>();
 
         /// stand-in API: the name of the clip now playing (null when stopped).
-        public string playing { get; private set; }
+        public string playingClip { get; private set; }
 
         public AnimationState this[string name]
         {
@@ -82,7 +82,7 @@ namespace UnityEngine
         public bool Play(string animation)
         {
             if (animation == null) return false;
-            playing = animation;
+            playingClip = animation;
             return true;
         }
         public void CrossFade(string animation, float fadeLength) => Play(animation);

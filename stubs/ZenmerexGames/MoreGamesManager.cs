@@ -4,11 +4,11 @@ using UnityEngine;
 public class MoreGamesManager : ZenmerexGames.Common.Singleton<MoreGamesManager>
 {
     /// <summary>stand-in API: how many times the page was asked for.</summary>
-    public int shown { get; private set; }
+    public int shownCount { get; private set; }
 
     public void Show()
     {
-        shown++;
+        shownCount++;
         Debug.Log("More games page requested (not opened)");
     }
 }

@@ -170,12 +170,12 @@ public class AnimalTests : GameTest
         Engine.Step();
         Assert.Equal(DinosaurStates.escape, a.state);
         Assert.Equal(0.878f, a.transform.position.x, 3);
-        Assert.Equal("run", a.animation.playing);
+        Assert.Equal("run", a.animation.playingClip);
         Assert.Equal(1.3f, a.animation["run"].speed);
         Engine.Run(1f);
         Assert.False(a.dangering);
         Assert.InRange(a.transform.position.x, 3f, 3.1f);
-        Assert.Equal("eat", a.animation.playing);
+        Assert.Equal("eat", a.animation.playingClip);
     }
 
     [Fact]
@@ -184,14 +184,14 @@ public class AnimalTests : GameTest
         Level();
         var a = Animal<AnimalAINpc>(50, 60);
         Engine.Step();
-        Assert.Equal("walk", a.animation.playing);
+        Assert.Equal("walk", a.animation.playingClip);
         a.state = DinosaurStates.run;
         Engine.Step();
-        Assert.Equal("run", a.animation.playing);
+        Assert.Equal("run", a.animation.playingClip);
         Assert.Equal(1f, a.animation["run"].speed);
         a.state = DinosaurStates.idle;
         Engine.Step();
-        Assert.Equal("eat", a.animation.playing);
+        Assert.Equal("eat", a.animation.playingClip);
     }
 
     static AnimalAINpcWater Swimmer(out BoxCollider water)
@@ -215,10 +215,10 @@ public class AnimalTests : GameTest
         a.state = DinosaurStates.run;
         Engine.Run(0.6f);
         Assert.True(a.Inwater);
-        Assert.Equal("swim", a.animation.playing);
+        Assert.Equal("swim", a.animation.playingClip);
         a.state = DinosaurStates.escape;
         Engine.Step();
-        Assert.Equal("swim", a.animation.playing);
+        Assert.Equal("swim", a.animation.playingClip);
     }
 
     [Fact]
@@ -226,7 +226,7 @@ public class AnimalTests : GameTest
     {
         var a = Swimmer(out var water);
         Engine.Run(0.6f);
-        Assert.Equal("swim", a.animation.playing);
+        Assert.Equal("swim", a.animation.playingClip);
         water.transform.position = Vector3.down * 10;
         Engine.Run(0.5f);
         Assert.True(a.Inwater);
@@ -234,10 +234,10 @@ public class AnimalTests : GameTest
         water.gameObject.layer = 8;
         Engine.Run(0.5f);
         Assert.False(a.Inwater);
-        Assert.Equal("walk", a.animation.playing);
+        Assert.Equal("walk", a.animation.playingClip);
         a.state = DinosaurStates.run;
         Engine.Step();
-        Assert.Equal("run", a.animation.playing);
+        Assert.Equal("run", a.animation.playingClip);
         Assert.Equal(1.3f, a.animation["run"].speed);
     }
 

@@ -237,7 +237,7 @@ public class StartupAndMenuTests : GameTest
     {
         var e = Add<ExitGame>("ExitGame");
         e.ShowMoreGame(); Engine.Step();
-        Assert.Equal(1, ZenmerexGames.Common.Singleton<MoreGamesManager>.GetInstance().shown); Assert.True(e == null);
+        Assert.Equal(1, ZenmerexGames.Common.Singleton<MoreGamesManager>.GetInstance().shownCount); Assert.True(e == null);
     }
 
     [Fact]
