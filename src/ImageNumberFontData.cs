@@ -36,10 +36,10 @@ public class ImageNumberFontData : MonoBehaviour
 		/// Returns null instead of throwing when the index falls outside the list, so callers must
 		/// null-check the result.
 		/// </summary>
-		public Sprite GetSourceSprite (List<Sprite> array, int targetCharIndex)
+		public Sprite GetSourceSprite (List<Sprite> sprites, int targetCharIndex)
 		{
-				if (targetCharIndex >= 0 && targetCharIndex < array.Count) {
-						return array [targetCharIndex];
+				if (targetCharIndex >= 0 && targetCharIndex < sprites.Count) {
+						return sprites [targetCharIndex];
 				}
 				return null;
 		}
